@@ -1,0 +1,15 @@
+using System;
+using Dratezo.Business;
+
+namespace CFP.Data
+{
+    public class CurrentUserOP
+    {
+        public static void Login(string username, string password, string Version)
+        {
+            // The logged-in user is stored globally; whatever UserManager.Login returns, including
+            // on a failed login, replaces the current user.
+            GlobalDataInstance.Instance.CurrentUser = UserManager.Login(username, password, Version);
+        }
+    }
+}

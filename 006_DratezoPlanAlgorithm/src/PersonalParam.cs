@@ -1,0 +1,21 @@
+using Dratezo.Tools;
+using Dratezo.Tools.DataAccess;
+
+namespace Dratezo.PlanAlgorithm
+{
+    /// <summary>
+    /// Personal income tax parameters; LoadContent does nothing here.
+    /// </summary>
+    public class PersonalParam : AlgorithmParam
+    {
+        public PersonalParam()
+            : base(ParameterType.PersonalIncomeTax)
+        {
+            this.LoadContent();
+        }
+
+        public override void LoadContent()
+        {
+        }
+    }
+}
