@@ -467,27 +467,27 @@ using VeldeDex.UI.Controls;
             int result = 0;
             try
             {
-                if (ClientData.HasGroup(PlanGroup.PrivateFund))
+                if (ClientData.HasGroup(PlanGroup.投资类))
                 {
                     result++;
                 }
-                if (ClientData.HasGroup(PlanGroup.Insurance))
+                if (ClientData.HasGroup(PlanGroup.保险类))
                 {
                     result++;
                 }
-                if (ClientData.HasGroup(PlanGroup.Retirement))
+                if (ClientData.HasGroup(PlanGroup.退休类))
                 {
                     result++;
                 }
-                if (ClientData.HasGroup(PlanGroup.Tax))
+                if (ClientData.HasGroup(PlanGroup.税务类))
                 {
                     result++;
                 }
-                if (ClientData.HasGroup(PlanGroup.Education))
+                if (ClientData.HasGroup(PlanGroup.教育金类))
                 {
                     result++;
                 }
-                if (ClientData.HasGroup(PlanGroup.Others))
+                if (ClientData.HasGroup(PlanGroup.特殊资金类))
                 {
                     result++;
                 }

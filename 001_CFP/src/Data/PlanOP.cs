@@ -20,7 +20,7 @@ namespace CFP.Data
                 adjust =((home * homeAdjust + entertainment * entertainmentAdjust + bringup * bringupAdjust) / (home + entertainment + bringup));
 
             }
-            else if (familyType == DataDictionary.FamilyMember.Sponsor)
+            else if (familyType == DataDictionary.FamilyMember.Sponse)
             {
                 // The spouse branch still takes the client's home total.
                 int home = IncomeOutcome.GetClientHomeTotal();

@@ -241,8 +241,8 @@ namespace CFP.Utils
                     enumStr = ((InsurancePayMethod)iValue).ToString();
                     break;
                 case "CarType":
-                    ctype = typeof(CarType);
-                    enumStr = ((CarType)iValue).ToString();
+                    ctype = typeof(CarClass);
+                    enumStr = ((CarClass)iValue).ToString();
                     break;
                 case "InsuranceLimit":
                     ctype = typeof(InsuranceLimit);

@@ -208,7 +208,7 @@ namespace CFP.Modules.Clients
                 }
 
                 // 当前规划
-                if (ClientData.HasGroup(Dratezo.Tools.DataDictionary.PlanGroup.Education))
+                if (ClientData.HasGroup(Dratezo.Tools.DataDictionary.PlanGroup.教育金类))
                 {
                     // Each plan group the client has sets one bit: Education 0x01, Retire 0x02,
                     // Insurance 0x04, Fund 0x08, CompanyInsurance 0x10, LoanPayment 0x20. For
@@ -217,23 +217,23 @@ namespace CFP.Modules.Clients
                     // PlanGroupFlag.
                     planGroupFlag |= 0x00000001;
                 }
-                if (ClientData.HasGroup(Dratezo.Tools.DataDictionary.PlanGroup.Retire))
+                if (ClientData.HasGroup(Dratezo.Tools.DataDictionary.PlanGroup.退休类))
                 {
                     planGroupFlag |= 0x00000002;
                 }
-                if (ClientData.HasGroup(Dratezo.Tools.DataDictionary.PlanGroup.Insurance))
+                if (ClientData.HasGroup(Dratezo.Tools.DataDictionary.PlanGroup.保险类))
                 {
                     planGroupFlag |= 0x00000004;
                 }
-                if (ClientData.HasGroup(Dratezo.Tools.DataDictionary.PlanGroup.Fund))
+                if (ClientData.HasGroup(Dratezo.Tools.DataDictionary.PlanGroup.投资类))
                 {
                     planGroupFlag |= 0x00000008;
                 }
-                if (ClientData.HasGroup(Dratezo.Tools.DataDictionary.PlanGroup.CompanyInsurance))
+                if (ClientData.HasGroup(Dratezo.Tools.DataDictionary.PlanGroup.税务类))
                 {
                     planGroupFlag |= 0x00000010;
                 }
-                if (ClientData.HasGroup(Dratezo.Tools.DataDictionary.PlanGroup.LoanPayment))
+                if (ClientData.HasGroup(Dratezo.Tools.DataDictionary.PlanGroup.债务类))
                 {
                     planGroupFlag |= 0x00000020;
                 }
@@ -788,27 +788,27 @@ namespace CFP.Modules.Clients
                 }
 
                 // 当前规划
-                if (ClientData.HasGroup(Dratezo.Tools.DataDictionary.PlanGroup.Education))
+                if (ClientData.HasGroup(Dratezo.Tools.DataDictionary.PlanGroup.教育金类))
                 {
                     planGroupFlag |= 0x00000001;
                 }
-                if (ClientData.HasGroup(Dratezo.Tools.DataDictionary.PlanGroup.Retire))
+                if (ClientData.HasGroup(Dratezo.Tools.DataDictionary.PlanGroup.退休类))
                 {
                     planGroupFlag |= 0x00000002;
                 }
-                if (ClientData.HasGroup(Dratezo.Tools.DataDictionary.PlanGroup.Insurance))
+                if (ClientData.HasGroup(Dratezo.Tools.DataDictionary.PlanGroup.保险类))
                 {
                     planGroupFlag |= 0x00000004;
                 }
-                if (ClientData.HasGroup(Dratezo.Tools.DataDictionary.PlanGroup.Fund))
+                if (ClientData.HasGroup(Dratezo.Tools.DataDictionary.PlanGroup.投资类))
                 {
                     planGroupFlag |= 0x00000008;
                 }
-                if (ClientData.HasGroup(Dratezo.Tools.DataDictionary.PlanGroup.CompanyInsurance))
+                if (ClientData.HasGroup(Dratezo.Tools.DataDictionary.PlanGroup.税务类))
                 {
                     planGroupFlag |= 0x00000010;
                 }
-                if (ClientData.HasGroup(Dratezo.Tools.DataDictionary.PlanGroup.LoanPayment))
+                if (ClientData.HasGroup(Dratezo.Tools.DataDictionary.PlanGroup.债务类))
                 {
                     planGroupFlag |= 0x00000020;
                 }

@@ -363,8 +363,8 @@ namespace CFP.Modules.EducationPlan
                 group = new EducationGroup();
 
             //更正当前数据显示数据到对象
-            SaveFurtherData(group, FamilyMember.HouseHolder, isRestore);
-            SaveFurtherData(group, FamilyMember.Spouse, isRestore);
+            SaveFurtherData(group, FamilyMember.Client, isRestore);
+            SaveFurtherData(group, FamilyMember.Sponse, isRestore);
             SaveChildEducation(group, isRestore, parm);
         }
         /// <summary>
@@ -484,7 +484,7 @@ namespace CFP.Modules.EducationPlan
         {
             XElement data = isRestore ? _planBackup : _PlanStudies;
             var students = from el in data.Elements("FurtherStudy")
-                           where el.Element("Type").ToEnum(FamilyMember.HouseHolder) == member
+                           where el.Element("Type").ToEnum(FamilyMember.Client) == member
                            select el;
 
             XElement furtherStudies = new XElement("FurtherStudies");
@@ -732,11 +732,11 @@ namespace CFP.Modules.EducationPlan
         {
             _PlanStudies = new XElement("FurtherStudies");
 
-            XElement houseStudies = ClientData.Get().EducationGroup.GetStudyPlan(FamilyMember.HouseHolder);
-            XElement spouseStudies = ClientData.Get().EducationGroup.GetStudyPlan(FamilyMember.Spouse);
+            XElement houseStudies = ClientData.Get().EducationGroup.GetStudyPlan(FamilyMember.Client);
+            XElement spouseStudies = ClientData.Get().EducationGroup.GetStudyPlan(FamilyMember.Sponse);
 
-            AddToStudyList(houseStudies, FamilyMember.HouseHolder);
-            AddToStudyList(spouseStudies, FamilyMember.Spouse);
+            AddToStudyList(houseStudies, FamilyMember.Client);
+            AddToStudyList(spouseStudies, FamilyMember.Sponse);
         }
         private void AddFurtherstudy(object sender, RoutedEventArgs e)
         {

@@ -22,7 +22,7 @@ namespace CFP.Modules.InsurancePlan
             //绑定投保人
             ComboBoxOP.BindComboBoxItems(typeof(FamilyMember), 2, 4, cboPolicyholder);
             //绑定汽车类别
-            ComboBoxOP.BindComboBoxItems(typeof(Dratezo.Tools.DataDictionary.CarType), cboCarType);
+            ComboBoxOP.BindComboBoxItems(typeof(Dratezo.PlanAlgorithm.CarClass), cboCarType);
             //绑定选择赔偿金额
             ComboBoxOP.BindComboBoxItems(typeof(Dratezo.PlanAlgorithm.InsuranceLimit), this.cboCompensationAmount);
             //绑定汽车产地
@@ -168,7 +168,7 @@ namespace CFP.Modules.InsurancePlan
             // Controls are read here on the UI thread, because the background action must not
             // touch them. The combo indices are cast straight to enum values, so the combo order
             // must match the enum order. The limit is -1 when CB_5 is off.
-            var carType = (Dratezo.Tools.DataDictionary.CarType)cboCarType.SelectedIndex;
+            var carType = (Dratezo.PlanAlgorithm.CarClass)cboCarType.SelectedIndex;
             var carproductPlace = (CarProducingPlace)cmb_Product.SelectedIndex;
             var carAge = (CarAgeType)cmb_CarAgge.SelectedIndex;
             var limit = (InsuranceLimit)cboCompensationAmount.SelectedIndex;

@@ -298,7 +298,7 @@ namespace CFP.Modules.InsurancePlan
         {
 
 
-            InsurancePayMethod paymethod = InsurancePayMethod.Once;
+            InsurancePayMethod paymethod = InsurancePayMethod.OneTime;
 
             CboItem item = cboPayType.SelectedItem as CboItem;
 
@@ -390,7 +390,7 @@ namespace CFP.Modules.InsurancePlan
                 return;
 
 
-            InsurancePayMethod paymethod = InsurancePayMethod.Once;
+            InsurancePayMethod paymethod = InsurancePayMethod.OneTime;
 
             CboItem item = cboPayType.SelectedItem as CboItem;
 
@@ -405,28 +405,28 @@ namespace CFP.Modules.InsurancePlan
 
             switch (paymethod)
             {
-                case InsurancePayMethod.ThreeYears:
+                case InsurancePayMethod.Pay3Year:
 
                     payyears = 3;
 
                     break;
-                case InsurancePayMethod.FiveYears:
+                case InsurancePayMethod.Pay5Year:
 
                     payyears = 5;
                     break;
-                case InsurancePayMethod.TenYears:
+                case InsurancePayMethod.Pay10Year:
 
                     payyears = 10;
                     break;
-                case InsurancePayMethod.FifteenYears:
+                case InsurancePayMethod.Pay15Year:
 
                     payyears = 15;
                     break;
-                case InsurancePayMethod.TwentyYears:
+                case InsurancePayMethod.Pay20Year:
 
                     payyears = 20;
                     break;
-                case InsurancePayMethod.Whole:
+                case InsurancePayMethod.UntillRetire:
 
                     // Whole-life payment runs to retirement; a spouse with no retirement age gives
                     // 0 - age, a negative count.

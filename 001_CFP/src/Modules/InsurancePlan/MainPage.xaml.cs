@@ -467,7 +467,7 @@ namespace CFP.Modules.InsurancePlan
         private void RefreshChart()
         {
             // ChartType must be set before Load, which decides what to draw.
-            this.AssetChart.ChartType = PlanGroup.Insurance;
+            this.AssetChart.ChartType = PlanGroup.保险类;
             this.AssetChart.Load();
         }
         #endregion

@@ -136,7 +136,7 @@ namespace CFP.Modules.InvestPlan
                 {
                     ClientData.Get().InvestGroup = new InvestGroup();
                 }
-                if (ClientData.Get().InvestGroup.HasPlan(FamilyMember.Self, PlanType.InvestPlan))
+                if (ClientData.Get().InvestGroup.HasPlan(FamilyMember.Client, PlanType.InvestPlan))
                 {
                     PlanData = ClientData.Get().InvestGroup.GetInvestPlan();
                 }

@@ -39,7 +39,7 @@ namespace CFP.Modules.PlanCommon
         private List<double> CashBefore = null;
         private List<double> CashAfter = null;
 
-        private PlanGroup _chartType = PlanGroup.ChilrenEducation;
+        private PlanGroup _chartType = PlanGroup.教育金类;
         private Dictionary<int, List<DebtItem>> AllDebtItemBefore = new Dictionary<int, List<DebtItem>>();
         private Dictionary<int, List<DebtItem>> AllDebtItemAfter = new Dictionary<int, List<DebtItem>>();
 
@@ -72,24 +72,24 @@ namespace CFP.Modules.PlanCommon
             }
 
             BusinessPlanGroup cur_group = null;
-            // Any plan group without its own case, including ChilrenEducation (the default), uses
+            // Any plan group without its own case, including 教育金类 (the default), uses
             // the education group. If the client has no saved group, an empty new group is used so
             // the getters still have an object to read from.
             switch (_chartType)
             {
-                case PlanGroup.Instinct:
+                case PlanGroup.退休类:
                     cur_group = ClientData.Get().RetireGroup ?? new RetireGroup();
                     break;
-                case PlanGroup.Tax:
+                case PlanGroup.保险类:
                     cur_group = ClientData.Get().InsuranceGroup ?? new InsuranceGroup();
                     break;
-                case PlanGroup.Investment:
+                case PlanGroup.投资类:
                     cur_group = ClientData.Get().InvestGroup ?? new InvestGroup();
                     break;
-                case PlanGroup.Debt:
+                case PlanGroup.债务类:
                     cur_group = ClientData.Get().DebtGroup ?? new DebtGroup();
                     break;
-                case PlanGroup.TaxPlanning:
+                case PlanGroup.税务类:
                     cur_group = ClientData.Get().TaxGroup ?? new TaxGroup();
                     break;
                 default:

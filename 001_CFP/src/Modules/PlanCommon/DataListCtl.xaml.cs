@@ -194,17 +194,17 @@ namespace CFP.Modules.PlanCommon
 
             foreach (DebtItem debt in item) {
                 switch (debt.item) {
-                    case CashItem.AdditionalMortgage:
-                    case CashItem.MortgageDebt:
+                    case CashItem.Fixed_purchase:
+                    case CashItem.Fixed_Balance:
                         data[0] += debt.Amount;
                         break;
-                    case CashItem.CarLoan:
+                    case CashItem.Buy_CarPlan:
                         data[1] += debt.Amount;
                         break;
-                    case CashItem.ConsumersLoans:
+                    case CashItem.Debt_ConsumeLoan:
                         data[2] += debt.Amount;
                         break;
-                    case CashItem.BusinessLoans:
+                    case CashItem.Buy_HousePlan:
                         data[3] += debt.Amount;
                         break;
                     default:

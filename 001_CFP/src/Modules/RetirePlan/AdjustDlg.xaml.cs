@@ -47,7 +47,7 @@ namespace CFP.Modules.RetirePlan
                 BringupTotal.Text = IncomeOutcome.GetClientBringupTotal().ToString();
                    
             }
-            else if (_ClientType == FamilyMember.Spouse)
+            else if (_ClientType == FamilyMember.Sponse)
             {
                 HomeTotal.Text = IncomeOutcome.GetSponseHomeTotal().ToString();
                 EntertainmentTotal.Text = IncomeOutcome.GetSponseEntertainmentTotal().ToString();

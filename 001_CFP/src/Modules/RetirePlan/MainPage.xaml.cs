@@ -216,7 +216,7 @@ namespace CFP.Modules.RetirePlan
                 _RetirePlanClient = ClientData.Get().RetireGroup.GetRetirePlan(FamilyMember.Client);
                 _RetirePlanSponse = ClientData.Get().RetireGroup.GetRetirePlan(FamilyMember.Sponse);
 
-                if (ClientData.Get().RetireGroup.HasPlan(FamilyMember.Unknow, PlanType.Retire))
+                if (ClientData.Get().RetireGroup.HasPlan(FamilyMember.None, PlanType.Retire))
                 { _RetireAuxiliaryPlans = ClientData.Get().RetireGroup.GetRetireAuxiliaryPlan(); }
 
                 // An empty container guarantees that AddFirst in UpdateRetire always has a parent,
@@ -366,7 +366,7 @@ namespace CFP.Modules.RetirePlan
 
         private void RefreshChart()
         {
-            AssetChart.ChartType = PlanGroup.RetirePlanGroup;
+            AssetChart.ChartType = PlanGroup.退休类;
             AssetChart.Load();
         }
         #endregion
