@@ -20,6 +20,12 @@ namespace Dratezo.Tools.DataDictionary
         Debt_ConsumeLoan = 4,
 
         /// <summary>Mortgage.</summary>
-        Buy_HousePlan = 5
+        Buy_HousePlan = 5,
+
+        /// <summary>Salary, pension and other income.</summary>
+        Income = 6,
+
+        /// <summary>Living, education, insurance and tax spending.</summary>
+        Outcome = 7
     }
 }

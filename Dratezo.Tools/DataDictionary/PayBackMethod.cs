@@ -9,6 +9,9 @@ namespace Dratezo.Tools.DataDictionary
     public enum PayBackMethod
     {
         [Description("等额本息")]
-        AverageCapitalPlusInterest = 0
+        AverageCapitalPlusInterest = 0,
+
+        [Description("等额本金")]
+        AverageCapital = 1
     }
 }

@@ -30,10 +30,40 @@ namespace Dratezo.Tools.DataDictionary
         [Description("投资规划")]
         InvestPlan = 7,
 
+        [Description("子女教育")]
+        ChildEducation = 8,
+
+        [Description("进修")]
+        FurtherStudy = 9,
+
+        [Description("社保养老金")]
+        SocailInsurance = 10,
+
+        [Description("企业年金(DB)")]
+        AnnuityDB = 11,
+
+        [Description("企业年金(DC)")]
+        AnnuityDC = 12,
+
+        [Description("其他养老金")]
+        RetireAuxiliary = 13,
+
         [Description("购房")]
         House = 14,
 
         [Description("购车")]
-        Car = 15
+        Car = 15,
+
+        [Description("税务规划")]
+        Tax = 16,
+
+        [Description("消费贷款")]
+        ConsumerLoan = 17,
+
+        [Description("抵押贷款")]
+        Mortgage = 18,
+
+        [Description("提前还款")]
+        Prepay = 19
     }
 }
