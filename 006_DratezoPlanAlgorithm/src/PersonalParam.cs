@@ -1,5 +1,4 @@
 using Dratezo.Tools;
-using Dratezo.Tools.DataAccess;
 
 namespace Dratezo.PlanAlgorithm
 {

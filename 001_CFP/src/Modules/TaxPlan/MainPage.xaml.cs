@@ -20,7 +20,7 @@ namespace CFP.Modules.TaxPlan
         private FamilyTaxStrategyType StrategyType;
         private List<TaxItem> ClientItems = new List<TaxItem>();
         private List<TaxItem> SponseItems = new List<TaxItem>();
-        static TaxType[] types = new TaxType[] { TaxType.Salary, TaxType.Rent, TaxType.WorkReward, TaxType.Invest};
+        static TaxType[] types = new TaxType[] { TaxType.Salary, TaxType.LeaseOutProperty, TaxType.WorkReward, TaxType.NormalDividend};
 
         private XElement TaxData, TaxDataBak;
         private bool _isComplete;
