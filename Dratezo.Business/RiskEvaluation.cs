@@ -1,0 +1,94 @@
+using System;
+using Dratezo.Entity;
+
+namespace Dratezo.Business
+{
+    /// <summary>
+    /// 风险测评：当前客户的问卷结果、风险承受能力和推荐资产配置（比例为小数）。
+    /// </summary>
+    public class RiskEvaluation
+    {
+        /// <summary>
+        /// 当前客户该版本问卷的最新结果；没有时两者为 null。
+        /// </summary>
+        public static void GetResult(int version, ref QuestionResult questionResult, ref RiskResult riskResult)
+        {
+            RiskDAL.GetResult(ClientData.Get().ClientInfo.ClientId, version, ref questionResult, ref riskResult);
+        }
+
+        /// <summary>
+        /// 保存问卷和测评结果；a result already stored (ResultId above 0) is updated.
+        /// </summary>
+        public static void SaveResult(ref QuestionResult questionResult, ref RiskResult riskResult)
+        {
+            RiskDAL.SaveResult(questionResult, riskResult);
+        }
+
+        /// <summary>
+        /// 推荐配置：风险承受能力（GetRiskCapacity）和风险态度（问卷得分）各分五档（每 20 分一档），
+        /// 两档的平均 k（0–4）越高，股票越多、现金越少：股票 10% + 17.5%·k，现金 50% − 11.25%·k，
+        /// 其他 5%，债券为余下部分。
+        /// </summary>
+        public static RiskResult CalcResult(int score)
+        {
+            int capacity = GetRiskCapacity();
+            decimal k = (Level(capacity) + Level(score)) / 2m;
+            RiskResult result = new RiskResult();
+            result.RiskCapacity = (short)capacity;
+            result.RiskAttitude = (short)score;
+            result.Stock_Default = 0.10m + 0.175m * k;
+            result.Cash_Default = 0.50m - 0.1125m * k;
+            result.Other_Default = 0.05m;
+            result.Bond_Default = 1 - result.Stock_Default - result.Cash_Default - result.Other_Default;
+            return result;
+        }
+
+        private static int Level(int score)
+        {
+            return Math.Max(0, Math.Min(4, score / 20));
+        }
+
+        /// <summary>
+        /// 风险承受能力（0–100）：年龄 50 分（25 岁及以下满分，每大一岁减 1 分），置业 10 分（有房无房贷
+        /// 10，有房有房贷 6，无房 2），储蓄比率 10 分（30% 及以上满分），金融投资资产占金融资产的比例
+        /// 30 分。
+        /// </summary>
+        public static int GetRiskCapacity()
+        {
+            ClientData data = ClientData.Get();
+            int age = DateTime.Today.Year - data.ClientInfo.ClientBirth.Year;
+            double score = Math.Max(0, Math.Min(50, 75 - age));
+            Asset asset = data.ClientAsset;
+            if (asset != null && asset.House > 0)
+                score += AssetLiability.GetTotalLiability() > 0 ? 6 : 10;
+            else
+                score += 2;
+            double income = IncomeOutcome.GetTotalIncome();
+            if (income > 0)
+                score += Math.Max(0, Math.Min(10, (income - IncomeOutcome.GetTotalOutcome()) / income / 0.3 * 10));
+            double financial = AssetLiability.GetFinancialAsset();
+            if (financial > 0)
+                score += AssetLiability.GetInvestAsset(asset) / financial * 30;
+            return (int)Math.Round(score);
+        }
+
+        /// <summary>
+        /// 当前金融资产的配置：股票（股票、股票及混合基金）、债券（债券、债券基金、一年以上定期）、
+        /// 现金（现金及现金等价物）、其他（期货、黄金）；没有金融资产时都为 0。
+        /// </summary>
+        public static void GetAssetAllocation(ref double stock, ref double bond, ref double cash, ref double other)
+        {
+            Asset a = ClientData.Get().ClientAsset;
+            double total = a == null ? 0 : AssetLiability.GetFinancialAsset();
+            if (total == 0)
+            {
+                stock = bond = cash = other = 0;
+                return;
+            }
+            stock = (double)(a.Stock + a.EquityFund + a.BalanceFund) / total;
+            bond = (double)(a.Bond + a.BondFund + a.DepositG1Year) / total;
+            cash = AssetLiability.GetCashAsset(a) / total;
+            other = (double)(a.Future + a.Gold) / total;
+        }
+    }
+}
