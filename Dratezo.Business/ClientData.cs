@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using Dratezo.Entity;
 
 namespace Dratezo.Business
@@ -69,13 +70,17 @@ namespace Dratezo.Business
         public ClientComment ClientComment { get; set; }
 
         /// <summary>
-        /// 城市：税率和社保费率按城市取，客户没有城市字段，用理财师（当前用户）的城市。
+        /// 城市：税率和社保费率按城市取。客户没有城市字段，用理财师（当前用户）所在城市。
         /// </summary>
         public int CityId
         {
-            get { return _cityId ?? (UserManager.CurrentUser != null ? UserManager.CurrentUser.CityId : 0); }
-            set { _cityId = value; }
+            get
+            {
+                using (PlanDataContext db = DbFactory.GetDbContext())
+                {
+                    return db.Users.Where(u => u.UserId == UserManager.CurrentUser.UserId).Select(u => u.CityId).FirstOrDefault();
+                }
+            }
         }
-        private int? _cityId;
     }
 }
