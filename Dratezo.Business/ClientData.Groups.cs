@@ -56,6 +56,14 @@ namespace Dratezo.Business
         }
 
         /// <summary>
+        /// Reads the groups from the plans of the loaded client's current project.
+        /// </summary>
+        partial void LoadPlans()
+        {
+            LoadPlans(PlanDAL.GetClientPlans(ClientInfo.ClientId, null));
+        }
+
+        /// <summary>
         /// Puts the plans into new groups (e.g. the plans of a loaded project).
         /// </summary>
         internal void LoadPlans(List<Plan> plans)
@@ -170,13 +178,38 @@ namespace Dratezo.Business
 
         private CashFlow NewCashFlow(List<CashFlowCommand> commands, double returnRate)
         {
-            var param = new CashFlowParam
+            return new CashFlow { Commands = commands, param = NewParam(returnRate) };
+        }
+
+        /// <summary>
+        /// The projection's span, the client's assets (all of them, and the financial ones that
+        /// are invested) and the return.
+        /// </summary>
+        private CashFlowParam NewParam(double returnRate)
+        {
+            return new CashFlowParam
             {
                 StartYear = DateTime.Now.Year, LiveYear = GetEndYear(ClientInfo), ReturnRate = returnRate,
                 TNA = ClientAsset == null ? 0 : typeof(Asset).GetProperties().Where(p => p.PropertyType == typeof(decimal)).Sum(p => (double)(decimal)p.GetValue(ClientAsset, null)),
                 Liquidity = InvestGroup.GetFinancialAssets(ClientAsset)
             };
-            return new CashFlow { Commands = commands, param = param };
+        }
+
+        /// <summary>
+        /// The current client's commands and projection parameters with the given plans in
+        /// place of the client's plan groups (projects, adjustments, simulations).
+        /// </summary>
+        internal static List<CashFlowCommand> GetCommands(List<Plan> plans, out CashFlowParam param)
+        {
+            ClientData current = Get();
+            var data = new ClientData
+            {
+                ClientInfo = current.ClientInfo, ClientAsset = current.ClientAsset, ClientLiability = current.ClientLiability,
+                ClientIncome = current.ClientIncome, ClientOutcome = current.ClientOutcome
+            };
+            data.LoadPlans(plans);
+            param = data.NewParam(data.GetReturnRate(null));
+            return data.GetCommands((PlanGroup?)null);
         }
 
         private double GetReturnRate(PlanGroup? excludedGroup)

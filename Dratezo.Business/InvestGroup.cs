@@ -76,14 +76,7 @@ namespace Dratezo.Business
         /// </summary>
         public void ReCalcFrontier()
         {
-            XElement financial = ParamManager.Get(ParamType.Financial);
-            _returns = Classes.Select(c => (double)financial.Element(c).Element("Return")).ToArray();
-            double[] std = Classes.Select(c => (double)financial.Element(c).Element("Std")).ToArray();
-            var rows = financial.Element("Correlation").Elements("Row").Select(r => r.Value.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries)).ToList();
-            _cov = new double[4, 4];
-            for (int i = 0; i < 4; i++)
-                for (int j = 0; j < 4; j++)
-                    _cov[i, j] = double.Parse(rows[i][j], System.Globalization.CultureInfo.InvariantCulture) * std[i] * std[j];
+            LoadClasses();
 
             var mixes = new List<double[]>();
             int n = (int)Math.Round(1 / Step);
@@ -103,6 +96,41 @@ namespace Dratezo.Business
                     best = point[1];
                 }
             }
+        }
+
+        private void LoadClasses()
+        {
+            XElement financial = ParamManager.Get(ParamType.Financial);
+            _returns = Classes.Select(c => (double)financial.Element(c).Element("Return")).ToArray();
+            double[] std = Classes.Select(c => (double)financial.Element(c).Element("Std")).ToArray();
+            var rows = financial.Element("Correlation").Elements("Row").Select(r => r.Value.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries)).ToList();
+            _cov = new double[4, 4];
+            for (int i = 0; i < 4; i++)
+                for (int j = 0; j < 4; j++)
+                    _cov[i, j] = double.Parse(rows[i][j], System.Globalization.CultureInfo.InvariantCulture) * std[i] * std[j];
+        }
+
+        /// <summary>
+        /// Expected yearly return of a mix of the four classes.
+        /// </summary>
+        internal static double GetReturn(double stock, double bond, double cash, double other)
+        {
+            var group = new InvestGroup();
+            group.LoadClasses();
+            return group.GetReturn(new[] { stock, bond, cash, other });
+        }
+
+        /// <summary>
+        /// Standard deviation of the current client's planned mix (CurStd), else of the mix held.
+        /// </summary>
+        internal static double GetStdDev()
+        {
+            InvestGroup group = ClientData.Get().InvestGroup;
+            XElement plan = group.GetInvestPlan();
+            if (plan != null && plan.HasElements && (double)plan.Element("CurStd") != 0)
+                return (double)plan.Element("CurStd");
+            group.LoadClasses();
+            return group.GetStd(GetMix(ClientData.Get().ClientAsset));
         }
 
         private double GetReturn(double[] mix)
@@ -210,7 +238,7 @@ namespace Dratezo.Business
             if (usePlan && plan != null && plan.HasElements && (double)plan.Element("CurReturn") != 0)
                 return (double)plan.Element("CurReturn");
             if (_returns == null)
-                ReCalcFrontier();
+                LoadClasses();
             return GetReturn(GetMix(data.ClientAsset));
         }
     }
