@@ -63,7 +63,7 @@ namespace Dratezo.Business
         {
             ClientData data = ClientData.Get();
             Client client = data.ClientInfo;
-            var life = new LifeInsurance(new LifeInsuranceParam { FinancialParam = ParamManager.Get(ParamType.Financial) });
+            var life = new LifeInsurance(new LifeInsuranceParam { FinancialParam = ParamManager.Get(ParamType.Rate) });
             int endAge = 80 + client.AddLifeYears;
             double debts = DebtGroup.GetExistingLoans(data.ClientLiability, null).Sum(l => l.Amount);
             double education = data.EducationGroup.GetFamilyMembers().Sum(child => -data.EducationGroup.GetAnnualPay(child).Sum(r => r.Cash));

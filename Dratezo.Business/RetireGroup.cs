@@ -67,8 +67,8 @@ namespace Dratezo.Business
 
         private static SocailInsurance GetSocailInsurance(out SocialInsuranceParam param)
         {
-            XElement normal = ParamManager.Get(ParamType.Normal);
-            param = new SocialInsuranceParam { Months = normal.Element("Months"), MonthSalary = normal.Element("SalaryStandard") };
+            XElement rate = ParamManager.Get(ParamType.Rate);
+            param = new SocialInsuranceParam { Months = rate.Element("Months"), MonthSalary = rate.Element("SalaryStandard") };
             return new SocailInsurance(param);
         }
 
