@@ -13,11 +13,11 @@ namespace Dratezo.PlanAlgorithm
     {
         protected XElement paraXml;
 
-        public ParameterType ParamType { get; private set; }
+        protected ParameterType ParameterType { get; private set; }
 
         protected AlgorithmParam(ParameterType type)
         {
-            ParamType = type;
+            ParameterType = type;
         }
 
         public abstract void LoadContent();
@@ -30,12 +30,12 @@ namespace Dratezo.PlanAlgorithm
         {
             if (paraXml == null)
             {
-                throw new InvalidOperationException(ParamType + " parameters are not loaded");
+                throw new InvalidOperationException(ParameterType + " parameters are not loaded");
             }
             XElement node = paraXml.XPathSelectElement(path);
             if (node == null)
             {
-                throw new ArgumentException(string.Format("{0} parameter {1} not found", ParamType, path));
+                throw new ArgumentException(string.Format("{0} parameter {1} not found", ParameterType, path));
             }
             if (typeof(T) == typeof(XElement))
             {
