@@ -8,7 +8,6 @@ using System.Windows;
 using System.Windows.Threading;
 using CFP.infrastructure.Resource.Web;
 using CFP.Utils;
-using Microsoft.Practices.Composite.Logging;
 using CFP.Dialog;
 using Microsoft.Practices.Composite.UnityExtensions;
 using Dratezo.Business;

@@ -1,10 +1,10 @@
 using System;
-using Microsoft.Practices.Composite.Logging;
 using Microsoft.Practices.Composite.Modularity;
 using Microsoft.Practices.Composite.Regions;
 using System.Windows.Controls;
 using CFP.Modules;
 using Microsoft.Practices.Composite.UnityExtensions;
+using Unity;
 using System.Windows;
 using VeldeDex.UI.Controls;
 using CFP.Dialog;

@@ -2,7 +2,7 @@ using System.Windows;
 using VeldeDex.UI.Controls;
 using System.Windows.Controls;
 using CFP.Infrastructure;
-using Microsoft.Practices.Unity;
+using Unity;
 using Microsoft.Practices.Composite.Modularity;
 using Microsoft.Practices.Composite.Regions;
 using Microsoft.Practices.Composite.Presentation.Regions;

@@ -1,6 +1,6 @@
 #region NameSpaces
 using System.Windows.Media.Animation;
-using Microsoft.Practices.Unity;
+using Unity;
 using Dratezo.Entity;
 using Dratezo.Business;
 #endregion

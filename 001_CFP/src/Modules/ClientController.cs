@@ -1,6 +1,6 @@
 using System;
 using Microsoft.Practices.Composite.Regions;
-using Microsoft.Practices.Unity;
+using Unity;
 using Microsoft.Practices.Composite.Events;
 using CFP.Infrastructure;
 using Dratezo.FOF.Log;

@@ -15,7 +15,7 @@ using System.Xml.Linq;
 using Dratezo.FOF.Log;
 using CFP.Commands;
 using System.Data;
-using DatePicker = Microsoft.Windows.Controls.DatePicker;
+using DatePicker = System.Windows.Controls.DatePicker;
 
 namespace CFP.Modules.Clients
 {

@@ -6,7 +6,7 @@ using System.Windows.Input;
 using Dratezo.Entity;
 using Dratezo.Business;
 using System.Runtime.Serialization.Formatters.Binary;
-using Microsoft.Practices.Unity;
+using Unity;
 using CFP.Commands;
 using CFP.Utils;
 using Visifire.Charts;

@@ -3,7 +3,6 @@ using System.Windows;
 using Dratezo.Business;
 using Dratezo.Tools.DataDictionary;
 using System.Windows.Controls;
-using System.Windows.Controls.DataVisualization.Charting;
 using CFP.Utils;
 
 namespace CFP.Modules.OverAllPlan

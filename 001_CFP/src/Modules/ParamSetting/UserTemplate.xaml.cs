@@ -12,7 +12,7 @@ using CFP.Controls;
 using Visifire.Charts;
 using CFP.Infrastructure;
 using CFP.Common;
-using Microsoft.Practices.Unity;
+using Unity;
 using Microsoft.Win32;
 using Dratezo.Tools;
 using Dratezo.PlanAlgorithm;

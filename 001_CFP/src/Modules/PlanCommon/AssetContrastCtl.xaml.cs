@@ -9,7 +9,6 @@ using System.Windows.Media;
 using System.ComponentModel;
 using System.Windows.Media.Animation;
 using CFP.Utils;
-using Dratezo.Controls.WPFVisifire.Charts;
 using Dratezo.Business;
 using System.Threading;
 using Dratezo.PlanAlgorithm;

@@ -6,7 +6,6 @@ using CFP.Utils;
 using Dratezo.Business;
 using Dratezo.FOF.Log;
 using Visifire.Charts;
-using Visifire.Commons;
 
 namespace CFP.Modules.PlanCommon
 {

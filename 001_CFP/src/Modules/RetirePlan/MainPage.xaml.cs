@@ -12,7 +12,6 @@ using System.Xml.Linq;
 using Dratezo.PlanAlgorithm;
 using CFP.Data;
 using CFP.Modules.PlanCommon;
-using WPFVisifire.Charts;
 
 namespace CFP.Modules.RetirePlan
 {
