@@ -32,6 +32,13 @@ namespace CFP.Tests.Calc
         }
 
         [Fact]
+        public void StdDevDrawsNewReturnsOnEveryCall()
+        {
+            var flow = new CashFlow { param = new CashFlowParam { Liquidity = 100000, ReturnRate = 0.05, StdDev = 0.2, StartYear = 2020, LiveYear = 2030 } };
+            Assert.NotEqual(flow.GetLiquitity(2030, true), flow.GetLiquitity(2030, true));
+        }
+
+        [Fact]
         public void AnnuityPaysTheGrownAccountOutInEqualYears()
         {
             var annuity = new AnnuityDCCommand(CashItem.Fixed_Balance) { AnnualPay = 1000, InvestReturn = 0.1, BeginYear = 2020, RetireYear = 2023, EndYear = 2025 };
