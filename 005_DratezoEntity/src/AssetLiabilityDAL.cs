@@ -3,7 +3,7 @@ using System.Linq;
 
 namespace Dratezo.Entity
 {
-    public class AssetLiability
+    public class AssetLiabilityDAL
     {
         #region   资产和负债
         //添加 修改 删除 对应的 资产 与负债
