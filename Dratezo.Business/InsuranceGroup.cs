@@ -182,13 +182,13 @@ namespace Dratezo.Business
             {
                 yield return new RegularOutcomeCommand(CashItem.Outcome)
                 {
-                    Outcome = Number(plan, "AnnualPay"), BeginYear = year, OutcomeStopYear = year + (int)Number(plan, "NeedYears")
+                    Outcome = Number(plan, "AnnualPay"), BeginYear = year, OutcomeStopYear = year + Math.Max((int)Number(plan, "NeedYears"), 0)
                 };
                 int pensionYear = (int)Number(plan, "PensionBeginYear");
                 if (Number(plan, "Pension") > 0 && pensionYear > 0)
                     yield return new RegularIncomeCommand(CashItem.Income)
                     {
-                        Income = Number(plan, "Pension"), BeginYear = pensionYear, IncomeStopYear = pensionYear + (int)Number(plan, "PensionYears")
+                        Income = Number(plan, "Pension"), BeginYear = pensionYear, IncomeStopYear = pensionYear + Math.Max((int)Number(plan, "PensionYears"), 0)
                     };
             }
             foreach (XElement plan in GetPlans(PlanType.InPropertyInsurcePlan).Concat(GetPlans(PlanType.InCarInsurcePlan)).SelectMany(p => p.Value.Elements()))

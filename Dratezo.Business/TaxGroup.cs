@@ -30,7 +30,7 @@ namespace Dratezo.Business
                 yield break;
             yield return new RegularIncomeCommand(CashItem.Income)
             {
-                Income = (double)plan.Element("TaxEarn"), BeginYear = DateTime.Now.Year, IncomeStopYear = data.RetireGroup.GetRetireYear(FamilyMember.Client)
+                Income = (double)plan.Element("TaxEarn"), BeginYear = DateTime.Now.Year, IncomeStopYear = Math.Max(data.RetireGroup.GetRetireYear(FamilyMember.Client), DateTime.Now.Year)
             };
         }
     }
