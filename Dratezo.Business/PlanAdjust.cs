@@ -6,7 +6,6 @@ using System.Xml.XPath;
 using Dratezo.Entity;
 using Dratezo.PlanAlgorithm;
 using Dratezo.Tools.DataDictionary;
-using Microsoft.VisualBasic;
 
 namespace Dratezo.Business
 {
@@ -30,9 +29,7 @@ namespace Dratezo.Business
     private List<Plan> _adjusted;
     private Dictionary<FamilyMember, int> _retireAges;
     private XElement _sellPlan;
-    private LoanCommand _loan;
     private double? _savingRate;
-    private double[] _allocation;
     private PlanCalc _before, _after;
 
     public PlanAdjust()
@@ -51,9 +48,7 @@ namespace Dratezo.Business
       _adjusted = _plans.Select(p => new BusinessPlan(p).ToPlan()).ToList();
       _retireAges = new Dictionary<FamilyMember, int>();
       _sellPlan = null;
-      _loan = null;
       _savingRate = null;
-      _allocation = null;
       _after = null;
     }
 
@@ -65,13 +60,15 @@ namespace Dratezo.Business
       if (_after == null)
       {
         var commands = new List<CashFlowCommand>();
+        List<Plan> plans = _adjusted;
         if (_sellPlan != null)
+        {
           commands.Add(GetSellCommand(_sellPlan));
-        if (_loan != null)
-          commands.Add(_loan);
+          plans = GetRepayments(_sellPlan);
+        }
         if (_savingRate.HasValue)
           commands.Add(GetSavingCommand(_savingRate.Value));
-        _after = new PlanCalc(_adjusted, commands, _retireAges, _allocation);
+        _after = new PlanCalc(plans, commands, _retireAges);
       }
       return _after;
     }
@@ -153,25 +150,37 @@ namespace Dratezo.Business
     }
 
     /// <summary>
-    /// The sale brings SellAssetAmount in SellYear, less the house loans chosen for repayment, and
-    /// takes the sold assets' value out of the fixed assets.
+    /// The sale brings SellAssetAmount in SellYear and takes the sold assets' value out of the
+    /// fixed assets.
     /// </summary>
-    private SellAssetCommand GetSellCommand(XElement plan)
+    private static SellAssetCommand GetSellCommand(XElement plan)
     {
-      Liability liability = ClientData.Get().ClientLiability;
-      double repay = 0;
-      foreach (XElement loan in plan.Elements("DeleteLoan"))
-      {
-        var column = typeof(Liability).GetProperty(loan.Value);
-        if (column != null && column.PropertyType == typeof(decimal))
-          repay += (double)(decimal)column.GetValue(liability, null);
-      }
       return new SellAssetCommand(CashItem.Fixed_purchase)
       {
-        Income = Value(plan, "SellAssetAmount") - repay,
+        Income = Value(plan, "SellAssetAmount"),
         SellAsset = plan.Element("Sell").Elements().Sum(e => Value(e)),
         BeginYear = (int)Value(plan, "SellYear")
       };
+    }
+
+    /// <summary>
+    /// The adjusted plans with the house loans chosen in the sale (DeleteLoan, a Liability column)
+    /// paid off in SellYear, as prepayments of the debt plans.
+    /// </summary>
+    private List<Plan> GetRepayments(XElement plan)
+    {
+      var debt = new DebtGroup();
+      debt.Load(_adjusted);
+      XElement prepays = debt.GetPrepayPlan() ?? new XElement("Prepays");
+      foreach (XElement loan in plan.Elements("DeleteLoan").Reverse())
+      {
+        var column = typeof(Liability).GetProperty(loan.Value);
+        if (column != null && column.PropertyType == typeof(decimal))
+          prepays.AddFirst(new XElement("Prepay", new XElement("PrepayType", loan.Value),
+            new XElement("PrepayAmount", column.GetValue(ClientData.Get().ClientLiability, null)), new XElement("BeginYear", Value(plan, "SellYear"))));
+      }
+      debt.SetPrePay(prepays);
+      return Replace(_adjusted, debt, PlanType.Prepay);
     }
 
     private static double Value(XElement parent, string name)
@@ -196,44 +205,29 @@ namespace Dratezo.Business
     }
 
     /// <summary>
-    /// A consumer loan taken this year and paid back in equal yearly instalments.
+    /// A consumer loan of the debt plans, received this year and paid back by equal instalments;
+    /// rate in percent, as DebtGroup.GetConsumerRate gives it.
     /// </summary>
     public void Loan(double amount, int years, double rate)
     {
-      _loan = new LoanCommand(CashItem.Debt_ConsumeLoan) { Amount = amount, Years = years, Rate = rate, BeginYear = DateTime.Today.Year };
+      var debt = new DebtGroup();
+      debt.Load(_adjusted);
+      XElement plan = debt.GetConsumerPlan() ?? new XElement("Loans");
+      plan.Add(new XElement("Loan", new XElement("TotalAmount", 0), new XElement("LoanAmount", amount / 10000),
+        new XElement("LoanRate", rate), new XElement("LoanYears", years), new XElement("BeginYear", DateTime.Today.Year),
+        new XElement("LoanPayMethod", (int)PayBackMethod.AverageCapitalPlusInterest)));
+      debt.SetConsumerLoan(plan);
+      _adjusted = Replace(_adjusted, debt, PlanType.ConsumerLoan);
       _after = null;
     }
 
     /// <summary>
-    /// Loan in BeginYear, then Years yearly payments from the next year; the debt is the principal
-    /// still owed at the end of each year.
+    /// The plans with those of this type taken from the group.
     /// </summary>
-    private class LoanCommand : CashFlowCommand
+    private static List<Plan> Replace(List<Plan> plans, BusinessPlanGroup group, PlanType type)
     {
-      public double Amount { get; set; }
-      public int Years { get; set; }
-      public double Rate { get; set; }
-      public int BeginYear { get; set; }
-
-      public LoanCommand(CashItem item) : base(item) { }
-
-      public override List<CommandResult> GetResult()
-      {
-        _commandResults = new List<CommandResult> { new CommandResult { Year = BeginYear, Cash = Amount, commandItem = _commandItem } };
-        double pay = Rate == 0 ? Amount / Years : -Financial.Pmt(Rate, Years, Amount);
-        for (int i = 1; i <= Years; i++)
-          _commandResults.Add(new CommandResult { Year = BeginYear + i, Cash = -pay, commandItem = _commandItem });
-        return _commandResults;
-      }
-
-      public override DebtItem GetDebt(int Year)
-      {
-        int paid = Year - BeginYear;
-        if (paid < 0 || paid >= Years)
-          return null;
-        double owed = Rate == 0 ? Amount * (Years - paid) / Years : -Financial.PV(Rate, Years - paid, -Financial.Pmt(Rate, Years, Amount));
-        return new DebtItem { item = _commandItem, Amount = owed };
-      }
+      return plans.Where(p => p.PlanGroupId != (int)group.Group || p.PlanTypeId != (int)type)
+        .Concat(group.Plans.Where(p => p.PlanTypeId == (int)type).Select(p => p.ToPlan())).ToList();
     }
     #endregion
 
@@ -278,9 +272,21 @@ namespace Dratezo.Business
     #endregion
 
     #region 风险投资
+    /// <summary>
+    /// The investment plan's mix and the return it earns.
+    /// </summary>
     public void SetAssetAllocation(double stock, double bond, double cash, double other)
     {
-      _allocation = new[] { stock, bond, cash, other };
+      var invest = new InvestGroup();
+      invest.Load(_adjusted);
+      XElement plan = invest.GetInvestPlan() ?? new XElement("InvestPlan");
+      plan.SetElementValue("Stock", stock);
+      plan.SetElementValue("Bond", bond);
+      plan.SetElementValue("Cash", cash);
+      plan.SetElementValue("Other", other);
+      plan.SetElementValue("CurReturn", InvestGroup.GetReturn(stock, bond, cash, other));
+      invest.SetInvestPlan(plan);
+      _adjusted = Replace(_adjusted, invest, PlanType.InvestPlan);
       _after = null;
     }
 
@@ -298,11 +304,12 @@ namespace Dratezo.Business
     #endregion
 
     /// <summary>
-    /// Saves the adjusted plans as a new project; plans the adjustments left unchanged stay linked.
+    /// Saves the new and changed plans as a new project; plans the adjustments left unchanged stay
+    /// linked.
     /// </summary>
     public void SaveProject(string name)
     {
-      var changed = _adjusted.Where((p, i) => !XNode.DeepEquals(p.UIData, _plans[i].UIData)).ToList();
+      var changed = _adjusted.Where(p => !_plans.Any(o => o.PlanId == p.PlanId && XNode.DeepEquals(o.UIData, p.UIData))).ToList();
       PlanDAL.SaveClientPlans(Client.ClientId, name, changed);
     }
   }

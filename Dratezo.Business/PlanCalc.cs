@@ -19,13 +19,13 @@ namespace Dratezo.Business
     private readonly CashFlow _flow;
     private readonly int _birthYear;
 
-    internal PlanCalc(List<Plan> plans) : this(plans, new List<CashFlowCommand>(), null, null) { }
+    internal PlanCalc(List<Plan> plans) : this(plans, new List<CashFlowCommand>(), null) { }
 
     /// <summary>
-    /// retireAges replace the client's and spouse's retirement ages and allocation (stock, bond,
-    /// cash, other) the portfolio whose return the liquidity earns.
+    /// extra commands join the plans' ones; retireAges replace the client's and spouse's
+    /// retirement ages that plans without a retirement year go by.
     /// </summary>
-    internal PlanCalc(List<Plan> plans, List<CashFlowCommand> extra, Dictionary<FamilyMember, int> retireAges, double[] allocation)
+    internal PlanCalc(List<Plan> plans, List<CashFlowCommand> extra, Dictionary<FamilyMember, int> retireAges)
     {
       Client client = ClientData.Get().ClientInfo;
       _birthYear = client.ClientBirth.Year;
@@ -45,8 +45,6 @@ namespace Dratezo.Business
         client.SponseRetireAge = sponseRetire;
       }
       _commands.AddRange(extra);
-      if (allocation != null)
-        _param.ReturnRate = InvestGroup.GetReturn(allocation[0], allocation[1], allocation[2], allocation[3]);
       _flow = new CashFlow { Commands = _commands, param = _param };
     }
 
@@ -60,21 +58,19 @@ namespace Dratezo.Business
     internal List<double> GetTNAList() { return _flow.GetTotalAsset(_param.StartYear, _param.LiveYear, true); }
 
     /// <summary>
-    /// Each year's inflows of the commands and the investment return when it gains.
+    /// Each year's inflows of the commands, the investment return aside.
     /// </summary>
     internal List<double> GetIncomeList()
     {
-      GetCashList();
-      return Years.Select(y => _commands.Sum(c => Math.Max(c.GetCashFlow(y), 0)) + Math.Max(_flow.GetInvestReturn(y), 0)).ToList();
+      return Years.Select(y => _commands.Sum(c => Math.Max(c.GetCashFlow(y), 0))).ToList();
     }
 
     /// <summary>
-    /// Each year's outflows, as negative numbers.
+    /// Each year's outflows of the commands, as negative numbers.
     /// </summary>
     internal List<double> GetOutcomeList()
     {
-      GetCashList();
-      return Years.Select(y => _commands.Sum(c => Math.Min(c.GetCashFlow(y), 0)) + Math.Min(_flow.GetInvestReturn(y), 0)).ToList();
+      return Years.Select(y => _commands.Sum(c => Math.Min(c.GetCashFlow(y), 0))).ToList();
     }
 
     internal List<DebtItem> GetDebts(int age)
