@@ -40,7 +40,7 @@ namespace CFP.Modules.PlanCommon
             set { _SolutionName = value; }
         }
 
-        public FutureCash futurecash;
+        public Dratezo.Business.FutureCash futurecash;
         XElement DataXml = new XElement("Data");
 
         public FutureCashDataListCtl()
