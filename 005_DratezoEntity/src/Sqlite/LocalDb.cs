@@ -1,0 +1,29 @@
+using Microsoft.Data.Sqlite;
+
+namespace Dratezo.Entity.Sqlite
+{
+    /// <summary>
+    /// The program's own SQLite file (report history and remembered logins), beside the program or in
+    /// the folder that the AppDomain's DataDirectory names; the file and its tables are made on first use.
+    /// </summary>
+    internal static class LocalDb
+    {
+        private const string ConnectionString = "Data Source=|DataDirectory|CFPLocal.db;Pooling=False";
+
+        public static SqliteConnection Open()
+        {
+            SqliteConnection connection = new SqliteConnection(ConnectionString);
+            connection.Open();
+            using (SqliteCommand command = connection.CreateCommand())
+            {
+                command.CommandText =
+                    "CREATE TABLE IF NOT EXISTS PlanReport (UserId TEXT NOT NULL, ClientId TEXT NOT NULL, CreateDate TEXT NOT NULL, " +
+                    "CoverPage INTEGER NOT NULL, BasicInformation INTEGER NOT NULL, AssetEvaluation INTEGER NOT NULL, Planning INTEGER NOT NULL, " +
+                    "Summary INTEGER NOT NULL, Disclaimer INTEGER NOT NULL, FinancialParam INTEGER NOT NULL, CashFlowTable INTEGER NOT NULL, FilePath TEXT);" +
+                    "CREATE TABLE IF NOT EXISTS UserLocal (Email TEXT NOT NULL PRIMARY KEY COLLATE NOCASE, Password TEXT);";
+                command.ExecuteNonQuery();
+            }
+            return connection;
+        }
+    }
+}
