@@ -1,0 +1,99 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Xml.Linq;
+using Dratezo.Entity;
+using Dratezo.Tools.DataDictionary;
+using Xunit;
+
+namespace CFP.Tests.Data
+{
+    [Collection(StandInDatabase.Collection)]
+    public class PlanDataTests : IClassFixture<StandInDatabase>
+    {
+        private readonly StandInDatabase db;
+        public PlanDataTests(StandInDatabase db) { this.db = db; }
+
+        private static Plan NewPlan(string name, PlanGroup group)
+        {
+            return new Plan { PlanName = name, PlanGroupId = (int)group, PlanTypeId = 1, FamilyMember = 1, UIData = XElement.Parse("<UIData><Plan><Amount>100</Amount></Plan></UIData>") };
+        }
+
+        [Fact]
+        public void SavedPlansAndProjectsAreReadBack()
+        {
+            Guid client = db.NewClient(db.NewUser("plans@example.com", "pw", new DateTime(2031, 1, 1)), "P");
+            List<int> ids = PlanDAL.SaveClientPlans(client, "first", new List<Plan> { NewPlan("school", PlanGroup.教育金类), NewPlan("pension", PlanGroup.退休类) });
+            Assert.All(ids, id => Assert.True(id > 0));
+
+            // A second save of one group carries the other group's plans into the new project.
+            Plan school = PlanDAL.GetClientPlans(client, PlanGroup.教育金类).Single();
+            school.PlanName = "university";
+            PlanDAL.SaveClientPlans(client, "second", new List<Plan> { school });
+
+            List<Project> projects = PlanDAL.GetProjectList(client).OrderBy(p => p.ProjectId).ToList();
+            Assert.Equal(new[] { "first", "second" }, projects.Select(p => p.ProjectName));
+            Assert.Equal(new[] { "pension", "university" }, PlanDAL.GetClientPlans(client, null).Select(p => p.PlanName).OrderBy(n => n));
+            Assert.Equal(new[] { "pension", "school" }, PlanDAL.GetClientPlans(projects[0].ProjectId).Select(p => p.PlanName).OrderBy(n => n));
+            Assert.Equal("100", PlanDAL.GetClientPlans(projects[1].ProjectId)[0].UIData.Element("Plan").Element("Amount").Value);
+        }
+
+        [Fact]
+        public void OneFinalProjectAndDeletedProjectsGo()
+        {
+            Guid client = db.NewClient(db.NewUser("final@example.com", "pw", new DateTime(2031, 1, 1)), "F");
+            PlanDAL.SaveClientPlans(client, "a", new List<Plan> { NewPlan("x", PlanGroup.保险类) });
+            PlanDAL.SaveClientPlans(client, "b", new List<Plan> { NewPlan("y", PlanGroup.保险类) });
+            List<Project> projects = PlanDAL.GetProjectList(client).OrderBy(p => p.ProjectId).ToList();
+
+            PlanDAL.SetFinalProject(projects[0].ProjectId);
+            PlanDAL.SetFinalProject(projects[1].ProjectId);
+            Assert.Equal(new[] { false, true }, PlanDAL.GetProjectList(client).OrderBy(p => p.ProjectId).Select(p => p.ProjectStatus));
+
+            projects[1].Comment = "chosen";
+            PlanDAL.UpdateProject(projects[1]);
+            PlanDAL.DeleteClientProject(projects[0].ProjectId);
+            Project left = Assert.Single(PlanDAL.GetProjectList(client));
+            Assert.Equal("chosen", left.Comment);
+            Assert.Empty(PlanDAL.GetClientPlans(projects[0].ProjectId));
+        }
+
+        [Fact]
+        public void SystemParametersFallBackToTheDefaultsUntilTheUserSavesHisOwn()
+        {
+            Guid user = db.NewUser("params@example.com", "pw", new DateTime(2031, 1, 1));
+            SystemParam tax = SystemParamDAL.GetParam(user, ParamType.Tax, "");
+            Assert.Null(tax.UserId);
+            Assert.Equal((byte)ParamType.Tax, tax.ParamType);
+
+            XElement rate = SystemParamDAL.GetParam(user, ParamType.Rate, "").ParamContent;
+            rate.Element("CPI").Value = "0.025";
+            int id = SystemParamDAL.UpdateParam(new SystemParam { UserId = user, ParamType = (byte)ParamType.Rate, ParamContent = rate });
+            Assert.Equal(id, SystemParamDAL.UpdateParam(new SystemParam { UserId = user, ParamType = (byte)ParamType.Rate, ParamContent = rate }));
+
+            SystemParam mine = SystemParamDAL.GetParam(user, ParamType.Rate, "");
+            Assert.Equal(id, mine.ParamId);
+            Assert.Equal("0.025", mine.ParamContent.Element("CPI").Value);
+            Guid other = db.NewUser("params2@example.com", "pw", new DateTime(2031, 1, 1));
+            Assert.Equal("0.03", SystemParamDAL.GetParam(other, ParamType.Rate, "").ParamContent.Element("CPI").Value);
+        }
+
+        [Fact]
+        public void InsuranceProductsPayMethodsAndFees()
+        {
+            db.Execute("InsuranceDbConn", "INSERT INTO [dbo].[ProductList] ([CompanyName], [ProductName], [ProductTypeId], [InsureLimit], [Gender], [Multiple]) VALUES (N'Co', N'Whole life', 1, 100, NULL, 1)");
+            db.Execute("InsuranceDbConn", "INSERT INTO [dbo].[LifeFee] ([ProductId], [BeginAge], [OneTime], [Pay10Year], [UntillRetire]) VALUES (1, 0, @p0, @p1, @p2)", 30m, 4.5m, 1.25m);
+            db.Execute("InsuranceDbConn", "INSERT INTO [dbo].[LifeFee] ([ProductId], [BeginAge], [OneTime], [Pay10Year], [UntillRetire]) VALUES (1, 40, @p0, @p1, @p2)", 45m, 6m, 2m);
+            db.Execute("InsuranceDbConn", "INSERT INTO [dbo].[MedicalFee] ([Gender], [BeginAge], [Fee]) VALUES (1, 30, @p0)", 210m);
+
+            Assert.Equal("Whole life", InsuranceDAL.GetProductList(LifeInsuranceType.LifeTime).Single().ProductName);
+            Assert.Empty(InsuranceDAL.GetProductList(LifeInsuranceType.FixedTime));
+            Assert.Equal(new List<InsurancePayMethod> { InsurancePayMethod.OneTime, InsurancePayMethod.Pay10Year, InsurancePayMethod.UntillRetire }, InsuranceDAL.GetPayMethod(LifeInsuranceType.LifeTime));
+            Assert.Equal(45.0, InsuranceDAL.GetLifeTimeFee(true, 10, 35, InsurancePayMethod.Pay10Year));
+            Assert.Equal(40.0, InsuranceDAL.GetLifeTimeFee(false, 20, 41, InsurancePayMethod.UntillRetire));
+            Assert.Equal(420.0, InsuranceDAL.GetMedicalFee(true, 33, 2));
+            // No rate for this cover: the procedure leaves the fee NULL and the DAL throws.
+            Assert.Throws<InvalidOperationException>(() => InsuranceDAL.GetFixedTimeFee(true, 10, 35, InsurancePayMethod.OneTime));
+        }
+    }
+}
