@@ -176,14 +176,14 @@ namespace Veldedex.Tools
                     for (int m = 0; m < i; m++)
                     {
                         // The capture runs from "name=" to the end of the header, so attributes
-                        // such as path or expires stay in the stored value. A later header
-                        // overwrites an earlier match, and a header that does not match leaves an
-                        // empty string.
+                        // such as path or expires stay in the stored value. Only a header that
+                        // matches sets the value.
                         var match = System.Text.RegularExpressions.Regex.Match(
                         sessionCookieHeader,
                         cname[m] + "=(.*?)$",
                         System.Text.RegularExpressions.RegexOptions.IgnoreCase);
-                        cavalue[m] = match.Groups[1].ToString();
+                        if (match.Success)
+                            cavalue[m] = match.Groups[1].ToString();
                     }
                 }
 

@@ -86,7 +86,7 @@ namespace Veldedex.Tools
             byte[] splitBegin = Encoding.UTF8.GetBytes(tempString);
             // The boundary consists only of ASCII characters, so ASCII encoding yields the same
             // bytes as UTF-8 would.
-            byte[] splitEnd = Encoding.ASCII.GetBytes("\r\n--" + boundary + "\r\n");
+            byte[] splitEnd = Encoding.ASCII.GetBytes("\r\n--" + boundary + "--\r\n");
             FileStream fileStream = new FileStream(uploadfile, FileMode.Open, FileAccess.Read);
             // The whole body, including the entire file, is held in one array, so the file size is
             // limited by available memory and array size.
