@@ -38,8 +38,9 @@ namespace CFP.Tests.Data
             return ClientDAL.NewClient(userId, new Client { ClientName = name, ClientBirth = new DateTime(1975, 5, 1), Gender = true, ClientRetireAge = 60 });
         }
 
-        /// <summary>Runs SQL with @p0, @p1... on the database of the named connection setting (test rows the program has no job to write).</summary>
-        public void Execute(string connectionSetting, string sql, params object[] values)
+        /// <summary>Runs SQL with @p0, @p1... on the database of the named connection setting (rows the program
+        /// has no job to write or read) and returns the first value it selects.</summary>
+        public object Execute(string connectionSetting, string sql, params object[] values)
         {
             using (var connection = new StandInConnection(ConfigurationManager.AppSettings[connectionSetting]))
             using (var command = connection.CreateCommand())
@@ -53,7 +54,7 @@ namespace CFP.Tests.Data
                     p.Value = values[i];
                     command.Parameters.Add(p);
                 }
-                command.ExecuteNonQuery();
+                return command.ExecuteScalar();
             }
         }
 
