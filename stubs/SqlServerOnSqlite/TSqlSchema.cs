@@ -70,17 +70,23 @@ namespace SqlServerOnSqlite
             using (var tx = connection.Inner.BeginTransaction())
             {
                 connection.CurrentTransaction = tx;
-                var runner = new TSqlRunner(connection);
-                foreach (string batch in TableAndRowBatches)
-                    foreach (string statement in TSqlText.SplitStatements(batch))
-                    {
-                        if (Regex.IsMatch(statement, @"^\s*CREATE\s+TABLE", RegexOptions.IgnoreCase))
-                            runner.ExecuteSqlite(TableToSqlite(statement));
-                        else
-                            runner.ExecuteBatch(statement, new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase));
-                    }
-                tx.Commit();
-                connection.CurrentTransaction = null;
+                try
+                {
+                    var runner = new TSqlRunner(connection);
+                    foreach (string batch in TableAndRowBatches)
+                        foreach (string statement in TSqlText.SplitStatements(batch))
+                        {
+                            if (Regex.IsMatch(statement, @"^\s*CREATE\s+TABLE", RegexOptions.IgnoreCase))
+                                runner.ExecuteSqlite(TableToSqlite(statement));
+                            else
+                                runner.ExecuteBatch(statement, new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase));
+                        }
+                    tx.Commit();
+                }
+                finally
+                {
+                    connection.CurrentTransaction = null;
+                }
             }
         }
 

@@ -41,7 +41,7 @@ namespace SqlServerOnSqlite
         /// <summary>Replaces string literals by markers so that rewrites never touch their contents.</summary>
         public static string Mask(string sql, List<string> literals)
         {
-            return Regex.Replace(sql, @"N?'(?:[^']|'')*'", m =>
+            return Regex.Replace(sql, @"(?<!\w)N'(?:[^']|'')*'|'(?:[^']|'')*'", m =>
             {
                 literals.Add(m.Value.StartsWith("N") ? m.Value.Substring(1) : m.Value);
                 return "\u0001" + (literals.Count - 1) + "\u0002";

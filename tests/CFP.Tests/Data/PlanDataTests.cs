@@ -65,6 +65,7 @@ namespace CFP.Tests.Data
             SystemParam tax = SystemParamDAL.GetParam(user, ParamType.Tax, "");
             Assert.Null(tax.UserId);
             Assert.Equal((byte)ParamType.Tax, tax.ParamType);
+            Assert.True(XNode.DeepEquals(XElement.Load(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "Tax.xml")), tax.ParamContent));
 
             XElement rate = SystemParamDAL.GetParam(user, ParamType.Rate, "").ParamContent;
             rate.Element("CPI").Value = "0.025";
