@@ -32,13 +32,8 @@ namespace SqlServerOnSqlite
             var variables = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
             foreach (StandInParameter p in parameters)
                 variables[p.ParameterName.StartsWith("@") ? p.ParameterName : "@" + p.ParameterName] = p.Value;
-            string text = CommandText;
-            if (CommandType == CommandType.StoredProcedure)
-                text = "EXEC " + text + " " + string.Join(", ", parameters.Cast<StandInParameter>()
-                    .Where(p => p.Direction != ParameterDirection.ReturnValue)
-                    .Select(p => p.ParameterName + " = " + p.ParameterName + (p.Direction == ParameterDirection.Input ? "" : " OUTPUT")));
             var runner = new TSqlRunner(connection);
-            runner.ExecuteBatch(text, variables);
+            runner.ExecuteBatch(CommandText, variables);
             foreach (StandInParameter p in parameters)
             {
                 if (p.Direction == ParameterDirection.Input) continue;

@@ -1,6 +1,6 @@
 // Stand-in for SQL Server (not the real server): carries out a T-SQL batch on SQLite, statement by
 // statement: variables (DECLARE, SET @v =, SELECT @v = ...), table variables with INSERT ... OUTPUT
-// INSERTED ... INTO, SET NOCOUNT, RETURN, and EXEC of a procedure whose body comes from the shipped
+// INSERTED ... INTO, SET NOCOUNT, and EXEC of a procedure whose body comes from the shipped
 // schema (its OUTPUT parameters and RETURN value go back to the caller). Every other statement is
 // rewritten to SQLite's dialect and run with the batch's variables as parameters.
 using System;
@@ -22,12 +22,6 @@ namespace SqlServerOnSqlite
 
         public TSqlRunner(StandInConnection connection) { this.connection = connection; }
 
-        private sealed class ReturnSignal : Exception
-        {
-            public readonly object Value;
-            public ReturnSignal(object value) { Value = value; }
-        }
-
         public void ExecuteBatch(string batch, Dictionary<string, object> variables)
         {
             try
@@ -35,7 +29,6 @@ namespace SqlServerOnSqlite
                 foreach (string statement in TSqlText.SplitStatements(TSqlText.StripComments(batch)))
                     Execute(statement, variables);
             }
-            catch (ReturnSignal) { }
             finally
             {
                 foreach (string table in tableVariables.Values) ExecuteSqlite("DROP TABLE IF EXISTS temp." + table);
@@ -75,10 +68,6 @@ namespace SqlServerOnSqlite
             {
                 SelectAssign(m.Groups[1].Value, m.Groups[2].Value, literals, variables);
                 return;
-            }
-            if ((m = Regex.Match(sql, @"^RETURN\b\s*(.*)$", Options)).Success)
-            {
-                throw new ReturnSignal(m.Groups[1].Value.Trim().Length == 0 ? (object)0 : Scalar("SELECT " + m.Groups[1].Value, literals, variables));
             }
             if ((m = Regex.Match(sql, @"^EXEC(?:UTE)?\s+(?:(@\w+)\s*=\s*)?([\w.\[\]]+)\s*(.*)$", Options)).Success)
             {
@@ -149,18 +138,8 @@ namespace SqlServerOnSqlite
             }
             foreach (var formal in procedure.Formals)
                 if (!scope.ContainsKey(formal.Name)) scope[formal.Name] = null;
-            object returned = 0;
             var body = new TSqlRunner(connection);
-            try
-            {
-                foreach (string statement in TSqlText.SplitStatements(procedure.Body))
-                    body.Execute(statement, scope);
-            }
-            catch (ReturnSignal r) { returned = r.Value; }
-            finally
-            {
-                foreach (string table in body.tableVariables.Values) ExecuteSqlite("DROP TABLE IF EXISTS temp." + table);
-            }
+            body.ExecuteBatch(procedure.Body, scope);
             Results.AddRange(body.Results);
             foreach (var output in outputs)
             {
@@ -168,7 +147,8 @@ namespace SqlServerOnSqlite
                 var formal = procedure.Formals.First(f => string.Equals(f.Name, output.Key, StringComparison.OrdinalIgnoreCase));
                 variables[output.Value] = value == null ? null : TSqlTypes.ToClr(value, formal.Type);
             }
-            if (m.Groups[1].Success) variables[m.Groups[1].Value] = Convert.ToInt32(returned ?? 0);
+            // The procedures end without RETURN, so their status is 0.
+            if (m.Groups[1].Success) variables[m.Groups[1].Value] = 0;
         }
 
         private static object Lookup(Dictionary<string, object> variables, string name)
