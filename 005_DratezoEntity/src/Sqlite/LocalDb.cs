@@ -1,18 +1,22 @@
+using System;
+using System.IO;
 using Microsoft.Data.Sqlite;
 
 namespace Dratezo.Entity.Sqlite
 {
     /// <summary>
-    /// The program's own SQLite file (report history and remembered logins), beside the program or in
-    /// the folder that the AppDomain's DataDirectory names; the file and its tables are made on first use.
+    /// The program's own SQLite file (report history and remembered logins), in the folder that the
+    /// AppDomain's DataDirectory names, else in the user's local application data; the file and its
+    /// tables are made on first use.
     /// </summary>
     internal static class LocalDb
     {
-        private const string ConnectionString = "Data Source=|DataDirectory|CFPLocal.db;Pooling=False";
-
         public static SqliteConnection Open()
         {
-            SqliteConnection connection = new SqliteConnection(ConnectionString);
+            string folder = AppDomain.CurrentDomain.GetData("DataDirectory") as string
+                            ?? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "CFP");
+            Directory.CreateDirectory(folder);
+            SqliteConnection connection = new SqliteConnection("Data Source=" + Path.Combine(folder, "CFPLocal.db") + ";Pooling=False");
             connection.Open();
             using (SqliteCommand command = connection.CreateCommand())
             {
