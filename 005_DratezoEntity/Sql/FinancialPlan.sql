@@ -483,12 +483,14 @@ CREATE PROCEDURE [dbo].[sp_UserLogin]
     @p_Password nvarchar(50)
 AS
     -- No row when e-mail and password do not match; an expired account still comes back with its
-    -- ExpireDate, which the program checks.
+    -- ExpireDate, which the program checks. The newest package is offered until the updater has
+    -- reported installing it (UserManager.SetUpdateSuccess logs level UPDATE with its address).
     SET NOCOUNT ON;
-    SELECT u.[UserId], u.[UserName], u.[ExpireDate],
-        (SELECT TOP 1 k.[PackageAddress] FROM [dbo].[UpdatePackage] k ORDER BY k.[PackageId] DESC) AS [PackageAddress],
-        (SELECT TOP 1 k.[Description] FROM [dbo].[UpdatePackage] k ORDER BY k.[PackageId] DESC) AS [Description]
+    SELECT u.[UserId], u.[UserName], u.[ExpireDate], k.[PackageAddress], k.[Description]
     FROM [dbo].[Users] u
+    LEFT JOIN (SELECT TOP 1 [PackageAddress], [Description] FROM [dbo].[UpdatePackage] ORDER BY [PackageId] DESC) k
+        ON NOT EXISTS (SELECT 1 FROM [dbo].[LogMessage] m WHERE m.[UserId] = u.[UserId]
+            AND m.[LogLevel] = 'UPDATE' AND CAST(m.[Message] AS nvarchar(500)) = k.[PackageAddress])
     WHERE u.[Email] = @p_Email AND u.[Password] = @p_Password;
 GO
 CREATE PROCEDURE [dbo].[sp_LogMessage]

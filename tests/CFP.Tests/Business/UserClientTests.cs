@@ -1,0 +1,133 @@
+using System;
+using System.Configuration;
+using CFP.Tests.Data;
+using Dratezo.Business;
+using Dratezo.Entity;
+using Dratezo.FOF.Log;
+using SqlServerOnSqlite;
+using Xunit;
+
+namespace CFP.Tests.Business
+{
+    /// <summary>
+    /// Log-in, registration, the client list and the error log, through Dratezo.Business as the
+    /// program calls it, on the SQL Server stand-in.
+    /// </summary>
+    [Collection(StandInDatabase.Collection)]
+    public class UserClientTests : IClassFixture<StandInDatabase>
+    {
+        private readonly StandInDatabase db;
+        public UserClientTests(StandInDatabase db) { this.db = db; }
+
+        internal static Guid LogIn(string email)
+        {
+            UserManager.Register(email, email, "pw");
+            return UserManager.Login(email, "pw", "2.1.30").UserId;
+        }
+
+        [Fact]
+        public void LogInARegisteredUserAndReadThePackageAddress()
+        {
+            Assert.Equal(0, UserManager.Register("张三", "zhang@example.com", "pw-1"));
+            db.Execute("DbConn", "INSERT INTO [dbo].[UpdatePackage] ([PackageAddress], [Description]) VALUES (@p0, @p1)",
+                "http://127.0.0.1/cfp-2.1.31.zip", "修复若干问题");
+
+            sp_UserLoginResult user = UserManager.Login("zhang@example.com", "pw-1", "2.1.30");
+
+            Assert.Same(user, UserManager.CurrentUser);
+            Assert.Equal("张三", user.UserName);
+            Assert.Equal("http://127.0.0.1/cfp-2.1.31.zip", user.PackageAddress);
+            Assert.Equal("修复若干问题", user.Description);
+            // A new account has no term yet: the login dialog's expiry check refuses it.
+            Assert.True(user.ExpireDate <= DateTime.Now);
+
+            // The updater reports the package installed; it is not offered again.
+            UserManager.SetUpdateSuccess(user.UserId, user.PackageAddress);
+            Assert.Null(UserManager.Login("zhang@example.com", "pw-1", "2.1.31").PackageAddress);
+        }
+
+        [Fact]
+        public void RegisterTwiceWithOneEmailAndAWrongPassword()
+        {
+            Assert.Equal(0, UserManager.Register("王五", "wang@example.com", "pw"));
+            Assert.Equal(1, UserManager.Register("王五五", "wang@example.com", "other"));
+            Assert.Equal("王五", UserManager.Login("wang@example.com", "pw", "").UserName);
+
+            Assert.Null(UserManager.Login("wang@example.com", "other", ""));
+            Assert.Null(UserManager.CurrentUser);
+        }
+
+        [Fact]
+        public void ListCreateOpenSaveAndDeleteAClient()
+        {
+            Guid userId = LogIn("advisor@example.com");
+            var client = new Client { ClientName = "李四", ClientBirth = new DateTime(1978, 3, 1), Gender = true, ClientRetireAge = 60 };
+
+            Guid id = ClientManager.NewClient(userId, client);
+            Assert.Contains(ClientManager.GetUserClient(userId), c => c.ClientId == id && c.ClientName == "李四");
+            Assert.Same(client, ClientData.Get().ClientInfo);
+
+            ClientData.PrepareToNewClient();
+            Assert.Null(ClientData.Get().ClientInfo);
+            ClientManager.GetClientById(id);
+            Client opened = ClientData.Get().ClientInfo;
+            Assert.Equal("李四", opened.ClientName);
+            Assert.False(ClientManager.HasSponse());
+
+            opened.SponseName = "赵六";
+            opened.SponseBirth = new DateTime(1980, 6, 1);
+            ClientData.Get().ClientInfo = opened;
+            ClientManager.UpdateClient();
+            ClientManager.GetClientById(id);
+            Assert.Equal("赵六", ClientData.Get().ClientInfo.SponseName);
+            Assert.True(ClientManager.HasSponse());
+
+            ClientManager.DeleteClient(userId, id);
+            Assert.DoesNotContain(ClientManager.GetUserClient(userId), c => c.ClientId == id);
+            Assert.Null(ClientData.Get().ClientInfo);
+        }
+
+        [Fact]
+        public void TheDefaultTemplateClientIsLoadedAsTheCurrentClient()
+        {
+            Guid userId = LogIn("template@example.com");
+            Guid single = db.NewClient(userId, "单身模板");
+            Guid family = db.NewClient(userId, "家庭模板");
+            db.Execute("DbConn", "UPDATE [dbo].[UserClient] SET [TemplateClient] = 1 WHERE [UserID] = @p0", userId);
+
+            Assert.Equal(2, UserManager.GetTemplateClientList(userId).Count);
+            UserManager.SetDefaultTemplateClient(userId, family);
+            Assert.Equal(family, ClientManager.GetDefaultTemplateClient(userId).ClientId);
+            Assert.Equal("家庭模板", ClientData.Get().ClientInfo.ClientName);
+        }
+
+        [Fact]
+        public void AnErrorLoggedThroughLoggerReachesTheLogTable()
+        {
+            Guid userId = LogIn("logger@example.com");
+            Logger.InitialLog();
+
+            try { throw new Exception("磁盘已满"); }
+            catch (Exception ex) { Logger.GetLogger().Error(ex); }
+            Logger.GetLogger().Error("计算失败");
+            Logger.GetLogger().Info("不记录");
+
+            Assert.StartsWith("磁盘已满\n", LogMessage(userId, "磁盘已满%"));
+            Assert.Equal("计算失败", LogMessage(userId, "计算失败"));
+            Assert.Null(LogMessage(userId, "不记录"));
+        }
+
+        private static string LogMessage(Guid userId, string like)
+        {
+            using (var connection = new StandInConnection(ConfigurationManager.AppSettings["DbConn"]))
+            using (var command = connection.CreateCommand())
+            {
+                connection.Open();
+                command.CommandText = "SELECT [Message] FROM [dbo].[LogMessage] WHERE [UserId] = @p0 AND [LogLevel] = 'ERROR' AND [Message] LIKE @p1";
+                var p0 = command.CreateParameter(); p0.ParameterName = "@p0"; p0.Value = userId; command.Parameters.Add(p0);
+                var p1 = command.CreateParameter(); p1.ParameterName = "@p1"; p1.Value = like; command.Parameters.Add(p1);
+                return command.ExecuteScalar() as string;
+            }
+        }
+    }
+}
