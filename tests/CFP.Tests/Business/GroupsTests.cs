@@ -211,6 +211,17 @@ namespace CFP.Tests.Business
             Assert.True(group.GetTNAList().Last() > held);
             group.SaveProject("投资规划");
             Assert.True(Reload().InvestGroup.HasPlan(FamilyMember.Client, PlanType.InvestPlan));
+
+            // The return needed: none while savings suffice, some for a 3000000 house paid in cash in
+            // five years, none is enough for a 1000000000 one this year.
+            Assert.Equal(0, ClientData.Get().GetEssentialReturn());
+            Func<int, int, XElement> house = (price, year) => new XElement("Loans", new XElement("Loan", new XElement("TotalAmount", price),
+                new XElement("BeginYear", year), new XElement("LoanYears", 0), new XElement("LoanAmount", 0), new XElement("LoanRate", 0), new XElement("LoanPayMethod", 0)));
+            ClientData.Get().DebtGroup.SetHouseLoan(house(300, Year + 5));
+            double needed = ClientData.Get().GetEssentialReturn();
+            Assert.True(needed > 0 && needed < 1);
+            ClientData.Get().DebtGroup.SetHouseLoan(house(100000, Year));
+            Assert.True(double.IsNaN(ClientData.Get().GetEssentialReturn()));
         }
 
         [Theory]
