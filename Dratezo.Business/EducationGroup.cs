@@ -55,7 +55,7 @@ namespace Dratezo.Business
         }
 
         public XElement GetChildEducation(FamilyMember member) { return GetPlan(PlanType.ChildEducation, member); }
-        public XElement GetStudyPlan(FamilyMember member) { return GetPlan(PlanType.FurtherStudy, member); }
+        public XElement GetStudyPlan(FamilyMember member) { return GetPlan(PlanType.FurtherStudy, member) ?? new XElement("FurtherStudies"); }
 
         public void SetChildEducation(FamilyMember child, XElement childEducation)
         {

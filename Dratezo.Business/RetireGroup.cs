@@ -23,13 +23,16 @@ namespace Dratezo.Business
         public XElement GetSocailInsurancePlan(FamilyMember member) { return GetPlan(PlanType.SocailInsurance, member); }
         public XElement GetDBPlan(FamilyMember member) { return GetPlan(PlanType.AnnuityDB, member); }
         public XElement GetDCPlan(FamilyMember member) { return GetPlan(PlanType.AnnuityDC, member); }
-        public XElement GetRetireAuxiliaryPlan() { return GetPlan(PlanType.RetireAuxiliary, FamilyMember.Client); }
+        /// <summary>
+        /// The household's other retirement goals, kept as its retirement plan (FamilyMember.None).
+        /// </summary>
+        public XElement GetRetireAuxiliaryPlan() { return GetPlan(PlanType.Retire, FamilyMember.None); }
 
         public void SetRetirePlan(FamilyMember member, XElement plan) { SetPlan(PlanType.Retire, member, CashItem.Outcome, plan); }
         public void SetSocailInsurancePlan(FamilyMember member, XElement plan) { SetPlan(PlanType.SocailInsurance, member, CashItem.Income, plan); }
         public void SetAnnuityDB(FamilyMember member, XElement plan) { SetPlan(PlanType.AnnuityDB, member, CashItem.Income, plan); }
         public void SetAnnuityDC(FamilyMember member, XElement plan) { SetPlan(PlanType.AnnuityDC, member, CashItem.Income, plan); }
-        public void SetAuxiliaryPlan(XElement plan) { SetPlan(PlanType.RetireAuxiliary, FamilyMember.Client, CashItem.Outcome, plan); }
+        public void SetAuxiliaryPlan(XElement plan) { SetPlan(PlanType.Retire, FamilyMember.None, CashItem.Outcome, plan); }
 
         /// <summary>
         /// The member's retirement year: the plan's RetireYear, else birth year plus the retirement
@@ -128,7 +131,7 @@ namespace Dratezo.Business
                     InvestReturn = (double)plan.Value.Element("InvestReturn"), SalaryGrowth = (double?)plan.Value.Element("AnnualGrowth") ?? 0,
                     BeginYear = DateTime.Now.Year, RetireYear = GetRetireYear(plan.Key), EndYear = end
                 });
-            foreach (var plan in GetPlans(PlanType.RetireAuxiliary))
+            foreach (var plan in GetPlans(PlanType.Retire))
                 commands.AddRange(plan.Value.Elements("RetireAuxiliaryPlan").Select(goal => new RegularOutcomeCommand(CashItem.Outcome)
                 {
                     Outcome = (double)goal.Element("AnnualMoney"), BeginYear = (int)goal.Element("BeginYear"),

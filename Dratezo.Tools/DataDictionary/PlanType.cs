@@ -45,9 +45,6 @@ namespace Dratezo.Tools.DataDictionary
         [Description("企业年金(DC)")]
         AnnuityDC = 12,
 
-        [Description("其他养老金")]
-        RetireAuxiliary = 13,
-
         [Description("购房")]
         House = 14,
 

@@ -143,14 +143,19 @@ namespace CFP.Tests.Business
                 new XElement("HomeAdjust", 0.5), new XElement("EntertainmentAdjust", 0.5), new XElement("BringupAdjust", 0.5)));
             group.SetSocailInsurancePlan(FamilyMember.Client, new XElement("SocailInsurancePlan", new XElement("RetireYearIncome", income),
                 new XElement("EndYear", end), new XElement("AnnualGrowth", 0)));
+            group.SetAuxiliaryPlan(new XElement("RetireAuxiliaryPlans", new XElement("RetireAuxiliaryPlan", new XElement("BeginYear", Year + 25),
+                new XElement("NeedYears", 5), new XElement("AnnualMoney", 10000), new XElement("AnnualGrowth", 0))));
             ClientData.DoCalc();
             Assert.Equal(240000 * Math.Pow(1.05, 21), ClientData.GetIncomeList()[21], 4);
             Assert.Equal(income, ClientData.GetIncomeList()[22], 4);
             Assert.Equal(60000 * Math.Pow(1.03, 22) * 0.5, ClientData.GetOutcomeList()[22], 4);
+            Assert.Equal(60000 * Math.Pow(1.03, 25) * 0.5 + 10000, ClientData.GetOutcomeList()[25], 4);
 
             group.SaveProject("退休规划");
-            Assert.Equal(Year + 22, (int)Reload().RetireGroup.GetRetirePlan(FamilyMember.Client).Element("RetireYear"));
-            Assert.True(ClientData.HasGroup(PlanGroup.退休类));
+            var data = Reload();
+            Assert.Equal(Year + 22, (int)data.RetireGroup.GetRetirePlan(FamilyMember.Client).Element("RetireYear"));
+            Assert.True(data.RetireGroup.HasPlan(FamilyMember.None, PlanType.Retire));
+            Assert.Single(data.RetireGroup.GetRetireAuxiliaryPlan().Elements());
         }
 
         [Fact]
