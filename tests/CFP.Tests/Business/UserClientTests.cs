@@ -73,6 +73,8 @@ namespace CFP.Tests.Business
             Client opened = ClientData.Get().ClientInfo;
             Assert.Equal("李四", opened.ClientName);
             Assert.False(ClientManager.HasSponse());
+            db.Execute("DbConn", "UPDATE [dbo].[Users] SET [CityId] = 21 WHERE [UserId] = @p0", userId);
+            Assert.Equal(21, ClientData.Get().CityId);
 
             opened.SponseName = "赵六";
             opened.SponseBirth = new DateTime(1980, 6, 1);
