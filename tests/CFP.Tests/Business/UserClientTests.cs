@@ -39,7 +39,7 @@ namespace CFP.Tests.Business
             Assert.Equal("http://127.0.0.1/cfp-2.1.31.zip", user.PackageAddress);
             Assert.Equal("修复若干问题", user.Description);
             // A new account has no term yet: the login dialog's expiry check refuses it.
-            Assert.True(user.ExpireDate <= DateTime.Now);
+            Assert.True(user.ExpireDate < DateTime.Now);
 
             // The updater reports the package installed; it is not offered again.
             UserManager.SetUpdateSuccess(user.UserId, user.PackageAddress);
