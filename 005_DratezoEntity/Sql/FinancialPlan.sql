@@ -354,8 +354,9 @@ CREATE TABLE [dbo].[UpdatePackage] (
   CONSTRAINT [PK_UpdatePackage] PRIMARY KEY ([PackageId])
 );
 GO
--- Default parameters (UserId NULL), the same documents as 006_DratezoPlanAlgorithm/Data:
--- ParamType Rate (3) from Rate.xml and Tax (5) from Tax.xml.
+-- Default parameters (UserId NULL): ParamType Rate (3) and Tax (5), the same documents as
+-- 006_DratezoPlanAlgorithm/Data/Rate.xml and Tax.xml; then the plan groups' Normal (0) loan rates,
+-- Financial (2) parameters and Education (4) fees.
 INSERT INTO [dbo].[SystemParam] ([ParamType], [UserId], [ParamContent]) VALUES (3, NULL, N'<!-- Default rates (ParamType.Rate): the CPI (LifeInsuranceParam.FinancialParam and the retirement
      plan read it), the months a personal pension account is paid over by age at retirement
      (国发〔2005〕38号), and each city''s average monthly wage by year with the shares of the
@@ -474,6 +475,61 @@ INSERT INTO [dbo].[SystemParam] ([ParamType], [UserId], [ParamContent]) VALUES (
     </Rate>
   </Invest>
 </Tax>');
+INSERT INTO [dbo].[SystemParam] ([ParamType], [UserId], [ParamContent]) VALUES (0, NULL, N'<!-- Default loan rates in percent (ParamType.Normal), by term band: MinYears 1 for terms under 4
+     years, 4 for 4-5 years, 6 above; HouseFundRates Type="Second" holds the rates of further
+     house loans. -->
+<Normal>
+  <ProvidentFundRates>
+    <ProvidentFundRate><MinYears>1</MinYears><Rate>2.75</Rate></ProvidentFundRate>
+    <ProvidentFundRate><MinYears>6</MinYears><Rate>3.25</Rate></ProvidentFundRate>
+  </ProvidentFundRates>
+  <HouseFundRates Type="First">
+    <HouseFundRate><MinYears>1</MinYears><Rate>4.75</Rate></HouseFundRate>
+    <HouseFundRate><MinYears>4</MinYears><Rate>4.75</Rate></HouseFundRate>
+    <HouseFundRate><MinYears>6</MinYears><Rate>4.9</Rate></HouseFundRate>
+  </HouseFundRates>
+  <HouseFundRates Type="Second">
+    <HouseFundRate><MinYears>1</MinYears><Rate>5.23</Rate></HouseFundRate>
+    <HouseFundRate><MinYears>4</MinYears><Rate>5.23</Rate></HouseFundRate>
+    <HouseFundRate><MinYears>6</MinYears><Rate>5.39</Rate></HouseFundRate>
+  </HouseFundRates>
+  <ConsumerRates>
+    <ConsumerRate><MinYears>1</MinYears><Rate>4.35</Rate></ConsumerRate>
+    <ConsumerRate><MinYears>4</MinYears><Rate>4.75</Rate></ConsumerRate>
+    <ConsumerRate><MinYears>6</MinYears><Rate>4.9</Rate></ConsumerRate>
+  </ConsumerRates>
+</Normal>');
+INSERT INTO [dbo].[SystemParam] ([ParamType], [UserId], [ParamContent]) VALUES (2, NULL, N'<!-- Default financial parameters (ParamType.Financial): the return above which the required
+     return shows red, the income multiple of the simple life cover, and the expected yearly
+     return, standard deviation and correlations (rows in the order Stock, Bond, Cash, Other) of
+     the four asset classes the investment plan mixes; Cash''s return is the risk-free rate. -->
+<Financial>
+  <InvestReturnAlert>0.08</InvestReturnAlert>
+  <InsuranceMultiple>10</InsuranceMultiple>
+  <Stock><Return>0.10</Return><Std>0.25</Std></Stock>
+  <Bond><Return>0.045</Return><Std>0.06</Std></Bond>
+  <Cash><Return>0.025</Return><Std>0.005</Std></Cash>
+  <Other><Return>0.07</Return><Std>0.18</Std></Other>
+  <Correlation>
+    <Row>1 0.1 0 0.4</Row>
+    <Row>0.1 1 0.2 0.1</Row>
+    <Row>0 0.2 1 0</Row>
+    <Row>0.4 0.1 0 1</Row>
+  </Correlation>
+</Financial>');
+INSERT INTO [dbo].[SystemParam] ([ParamType], [UserId], [ParamContent]) VALUES (4, NULL, N'<!-- Default education fees (ParamType.Education): for each school phase the age it starts at, the
+     years it lasts and the yearly fee where it is taken (a ChildEducation names the place per
+     phase, or None); Growth is the yearly rise of the fees. -->
+<Education>
+  <Growth>0.05</Growth>
+  <Nursery Age="3" Years="3"><China>12000</China><Abroad>80000</Abroad></Nursery>
+  <Primary Age="6" Years="6"><China>8000</China><Abroad>100000</Abroad></Primary>
+  <Junior Age="12" Years="3"><China>10000</China><Abroad>120000</Abroad></Junior>
+  <Senior Age="15" Years="3"><China>15000</China><Abroad>150000</Abroad></Senior>
+  <University Age="18" Years="4"><China>20000</China><Abroad>250000</Abroad></University>
+  <Master Age="22" Years="3"><China>25000</China><Abroad>300000</Abroad></Master>
+  <Doctor Age="25" Years="3"><China>30000</China><Abroad>300000</Abroad></Doctor>
+</Education>');
 GO
 
 -- ---------- procedures ----------
@@ -483,12 +539,14 @@ CREATE PROCEDURE [dbo].[sp_UserLogin]
     @p_Password nvarchar(50)
 AS
     -- No row when e-mail and password do not match; an expired account still comes back with its
-    -- ExpireDate, which the program checks.
+    -- ExpireDate, which the program checks. The newest package is offered until the updater has
+    -- reported installing it (UserManager.SetUpdateSuccess logs level UPDATE with its address).
     SET NOCOUNT ON;
-    SELECT u.[UserId], u.[UserName], u.[ExpireDate],
-        (SELECT TOP 1 k.[PackageAddress] FROM [dbo].[UpdatePackage] k ORDER BY k.[PackageId] DESC) AS [PackageAddress],
-        (SELECT TOP 1 k.[Description] FROM [dbo].[UpdatePackage] k ORDER BY k.[PackageId] DESC) AS [Description]
+    SELECT u.[UserId], u.[UserName], u.[ExpireDate], k.[PackageAddress], k.[Description]
     FROM [dbo].[Users] u
+    LEFT JOIN (SELECT TOP 1 [PackageAddress], [Description] FROM [dbo].[UpdatePackage] ORDER BY [PackageId] DESC) k
+        ON NOT EXISTS (SELECT 1 FROM [dbo].[LogMessage] m WHERE m.[UserId] = u.[UserId]
+            AND m.[LogLevel] = 'UPDATE' AND CAST(m.[Message] AS nvarchar(500)) = k.[PackageAddress])
     WHERE u.[Email] = @p_Email AND u.[Password] = @p_Password;
 GO
 CREATE PROCEDURE [dbo].[sp_LogMessage]
