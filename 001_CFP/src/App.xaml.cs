@@ -6,7 +6,6 @@ using System.Reflection;
 using System.Text;
 using System.Windows;
 using System.Windows.Threading;
-using CFP.infrastructure.Resource.Web;
 using CFP.Utils;
 using CFP.Dialog;
 using Microsoft.Practices.Composite.UnityExtensions;

@@ -4,7 +4,6 @@ namespace CFP
 using CFP.Commands;
 using CFP.Dialog;
 using CFP.Infrastructure;
-using CFP.Loader;
 using CFP.Modules;
 using CFP.Toolbars;
 using CFP.Utils;

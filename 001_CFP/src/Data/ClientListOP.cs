@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using Dratezo.Entity;
 using Dratezo.Business;
 using CFP.Infrastructure;
-using CFP.Infrastructure.Modules;
 using CFP.Utils;
 
 namespace CFP.Data

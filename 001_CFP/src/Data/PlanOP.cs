@@ -1,5 +1,6 @@
 using Dratezo.Business;
 using Dratezo.Tools;
+using DataDictionary = Dratezo.Tools.DataDictionary;
 using Dratezo.PlanAlgorithm;
 using CFP.Utils;
 

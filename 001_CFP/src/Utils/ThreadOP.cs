@@ -2,7 +2,7 @@ using System;
 using System.Windows.Controls;
 using System.ComponentModel;
 using System.Windows;
-using CFP.Infrastructure.CFPCommands;
+using static CFP.Infrastructure.CFPCommands;
 using Dratezo.FOF.Log;
 
 namespace CFP.Utils

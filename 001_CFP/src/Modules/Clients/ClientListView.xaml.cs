@@ -6,7 +6,6 @@ using System.Windows.Input;
 using System.Windows.Controls;
 using System.Windows.Data;
 
-using VeldeDex.Core;
 using VeldeDex.UI.Controls;
 
 using Dratezo.Entity;

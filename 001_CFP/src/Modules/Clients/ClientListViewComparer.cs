@@ -1,4 +1,3 @@
-using Dratezo.Additional;
 using Dratezo.Entity;
 using System;
 using System.Reflection;

@@ -9,7 +9,6 @@ using System.Xml.Linq;
 using CFP.Commands;
 using CFP.Infrastructure;
 using CFP.Modules.ParamSetting;
-using CFP.VeldedexControls;
 using CFP.Utils;
 using Dratezo.Business;
 using Dratezo.Tools;

@@ -10,7 +10,6 @@ using CFP.Modules.PlanCommon;
 using Microsoft.Practices.Composite.Events;
 using Dratezo.Business;
 using System.Xml.Linq;
-using VeldeDex.Windows.Controls;
 using CFP.Utils;
 using CFP.Controls;
 using Dratezo.Entity;

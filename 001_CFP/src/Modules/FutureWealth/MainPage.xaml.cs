@@ -18,7 +18,6 @@ using Dratezo.Business;
 using FutureWealthCtl;
 using Dratezo.FOF.Log;
 using Dratezo.Tools;
-using CFP.Lbp;
 
 namespace CFP.Modules.FutureWealth
 {

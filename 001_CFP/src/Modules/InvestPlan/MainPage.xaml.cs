@@ -15,8 +15,6 @@ using CFP.Utils;
 using Dratezo.Tools.DataDictionary;
 using Dratezo.Tools;
 using CFP.Modules.PlanCommon;
-using Dratezo.Business.Finance;
-using CFP.Modules.IncomePlan;
 using Dratezo.FOF.Log;
 namespace CFP.Modules.InvestPlan
 {

@@ -5,7 +5,6 @@ using System.Windows.Controls;
 using System.Xml.Linq;
 using System.Xml.XPath;
 
-using VeldeDex.Core;
 using CFP.Utils;
 
 using Dratezo.Business;

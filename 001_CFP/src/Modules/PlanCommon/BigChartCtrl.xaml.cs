@@ -8,7 +8,6 @@ using CFP.Utils;
 using Microsoft.Win32;
 using CFP.Dialog;
 using VeldeDex.UI.Controls;
-using CFP.Resources;
 
 namespace CFP.Modules.PlanCommon
 {

@@ -3,7 +3,6 @@ using System.Windows.Controls;
 using System.Windows.Threading;
 using CFP.Utils;
 using CFP.Infrastructure;
-using CFP.Resources;
 using CFP.Data;
 
 namespace CFP.Modules.PlanCommon

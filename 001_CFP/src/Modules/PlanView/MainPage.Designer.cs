@@ -13,7 +13,7 @@ namespace CFP.Modules.PlanView
     using System.Windows.Markup;
     using System.Windows.Media.Media3D;
 
-    public class MainPage : CFP.Infrastructure.ClientView, System.Windows.Markup.IComponentConnector, System.Windows.Markup.IStyleConnector
+    public class MainPage : CFP.Modules.ClientView, System.Windows.Markup.IComponentConnector, System.Windows.Markup.IStyleConnector
     {
         #region
 

@@ -11,7 +11,6 @@ using Dratezo.Tools;
 using VeldeDex.UI.Controls;
 using Dratezo.Business;
 using System.Collections.Generic;
-using CFP.Modules.Innerview;
 using Dratezo.Tools.DataDictionary;
 
 namespace CFP.Modules.PlanView

@@ -5,7 +5,6 @@ using Dratezo.Tools;
 using Dratezo.Business;
 using Dratezo.Tools.DataDictionary;
 using System.Xml.Linq;
-using VeldeDex.Business.Controls;
 using System.Windows.Controls;
 using CFP.Data;
 

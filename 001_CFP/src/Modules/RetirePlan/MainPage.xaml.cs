@@ -7,7 +7,6 @@ using CFP.Utils;
 using Dratezo.Business;
 using CFP.Commands;
 using Dratezo.Tools.DataDictionary;
-using Dratezo.Business.Common;
 using System.Xml.Linq;
 using Dratezo.PlanAlgorithm;
 using CFP.Data;

@@ -4,7 +4,6 @@ using System.Windows.Controls;
 using CFP.Utils;
 using System.Xml.Linq;
 using Dratezo.Business;
-using FutureWealthCtl.NumericBase;
 using Dratezo.FOF.Log;
 using FutureWealthCtl;
 

@@ -1,9 +1,7 @@
 namespace CFP.Modules.SpecialPlan
 {
-    using CFP.Business;
     using CFP.Commands;
     using CFP.Infrastructure;
-    using CFP.Models;
     using CFP.Modules.PlanCommon;
     using CFP.Utils;
     using Dratezo.Business;

@@ -5,7 +5,6 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using CFP.Commands;
 using CFP.Infrastructure;
-using CFP.QueryServiceReference;
 using CFP.Utils;
 using Dratezo.Business;
 using Dratezo.PlanAlgorithm;
