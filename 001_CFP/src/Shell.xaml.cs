@@ -134,15 +134,15 @@ using VeldeDex.UI.Controls;
 				// redirected to ClientManagement. The prompt is skipped when ClientManagement
 				// itself was requested, and the switch is skipped when it is already active.
 				if (GlobalDataInstance.Instance.CurrentClientID == Guid.Empty && !GlobalDataInstance.Instance.IsNewClient
-					&& view != ViewNames.Evaluation)
+					&& view != ViewNames.Questionnaire)
 				{
-					if (view != ViewNames.ClientManagement)
+					if (view != ViewNames.ClientListView)
 					{
                         Common.MessageBoxShow(this._parentDialogFrame, "当前客户为空,请选择当前客户!");
 					}
-					if (GlobalDataInstance.Instance.ActiveView == null || GlobalDataInstance.Instance.ActiveView.ViewName != ViewNames.ClientManagement)
+					if (GlobalDataInstance.Instance.ActiveView == null || GlobalDataInstance.Instance.ActiveView.ViewName != ViewNames.ClientListView)
 					{
-						CFPCommands.SwitchViewCommand.Execute(ViewNames.ClientManagement);
+						CFPCommands.SwitchViewCommand.Execute(ViewNames.ClientListView);
 						GlobalDataInstance.Instance.CurrentClient.ClientName = "未选择";
 					}
 
@@ -157,7 +157,7 @@ using VeldeDex.UI.Controls;
 			// Reached only after a switch has been requested; the early returns above leave the
 			// toolbar highlight and the group-count image untouched.
 			this.NavigateButton(view);
-			CFPCommands.OnSelectedClientChangedCommand.Execute(ViewNames.None);
+			CFPCommands.OnSelectedClientChangedCommand.Execute(ViewNames.StartViewFlag);
 		}
 
 		private void ResetFocusHandle(object sender, ExecutedRoutedEventArgs e)
@@ -168,7 +168,7 @@ using VeldeDex.UI.Controls;
 		private void NewClientHandle(object sender, ExecutedRoutedEventArgs e)
 		{
 			GlobalDataInstance.Instance.IsNewClient = true;
-			CFPCommands.OnViewChangedCommand.Execute(ViewNames.IntroductionMessage);
+			CFPCommands.OnViewChangedCommand.Execute(ViewNames.ClientInformation);
 		}
 
 		#region Wizard CommandHandle
@@ -190,7 +190,7 @@ using VeldeDex.UI.Controls;
 			// Wizard steps follow the numeric order of ViewNames, from ClientManagement up to
 			// OtherExpenses; a step back or forward is the neighbouring enum value. Both the
 			// Execute and CanExecute handlers check the same bounds.
-			if (GlobalDataInstance.Instance.ActiveView.ViewName > ViewNames.ClientManagement)
+			if (GlobalDataInstance.Instance.ActiveView.ViewName > ViewNames.ClientListView)
 			{
 				CFPCommands.OnViewChangedCommand.Execute((ViewNames)(GlobalDataInstance.Instance.ActiveView.ViewName - 1));
 			}
@@ -198,12 +198,12 @@ using VeldeDex.UI.Controls;
 
 		private void LastStepCanExecute(object sender, CanExecuteRoutedEventArgs e)
 		{
-			e.CanExecute = (GlobalDataInstance.Instance.ActiveView.ViewName > ViewNames.ClientManagement);
+			e.CanExecute = (GlobalDataInstance.Instance.ActiveView.ViewName > ViewNames.ClientListView);
 		}
 
 		private void NextStepHandle(object sender, ExecutedRoutedEventArgs e)
 		{
-			if (GlobalDataInstance.Instance.ActiveView.ViewName < ViewNames.OtherExpenses)
+			if (GlobalDataInstance.Instance.ActiveView.ViewName < ViewNames.IncomeInformation)
 			{
 				CFPCommands.OnViewChangedCommand.Execute((ViewNames)(GlobalDataInstance.Instance.ActiveView.ViewName + 1));
 			}
@@ -211,7 +211,7 @@ using VeldeDex.UI.Controls;
 
 		private void NextStepCanExecute(object sender, CanExecuteRoutedEventArgs e)
 		{
-			e.CanExecute = (GlobalDataInstance.Instance.ActiveView.ViewName < ViewNames.OtherExpenses);
+			e.CanExecute = (GlobalDataInstance.Instance.ActiveView.ViewName < ViewNames.IncomeInformation);
 		}
 
 		#endregion
@@ -428,7 +428,7 @@ using VeldeDex.UI.Controls;
         private void FeedBack(object sender, MouseButtonEventArgs e)
         {
             FeedBackDlg dlg = new FeedBackDlg();
-            ModelDialog.Show(new DialogFrame(dlg) { MaximizeButtonState = WindowButtonState.Disabled, MinimizeButtonState = WindowButtonState.Disabled, ShowInTaskbar = true }, null);
+            ModelDialog.Show(new DialogFrame(dlg) { MaximizeButtonState = WindowButtonState.Disable, MinimizeButtonState = WindowButtonState.Disable, ShowInTaskbar = true }, null);
         }
 
         private void TextBlock_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)

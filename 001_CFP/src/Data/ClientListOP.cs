@@ -6,6 +6,7 @@ using Dratezo.Entity;
 using Dratezo.Business;
 using CFP.Infrastructure;
 using CFP.Utils;
+using Dratezo.Tools.DataDictionary;
 
 namespace CFP.Data
 {

@@ -25,7 +25,7 @@ namespace CFP.Modules
             // Any later SwitchViewCommand call is routed to OnViewChangedCommand in this
             // controller.
             CFPCommands.SwitchViewCommand = new Microsoft.Practices.Composite.Presentation.Commands.DelegateCommand<object>(OnViewChangedCommand);
-            CFPCommands.OnViewChangedCommand.Execute(ViewNames.BasicInformation);
+            CFPCommands.OnViewChangedCommand.Execute(ViewNames.ClientInformation);
         }
 
         /// <summary>

@@ -33,7 +33,7 @@ namespace CFP.Modules
         {
             // Registers every view from StatusCenter up to EnumCount, which is excluded. Members
             // ordered before StatusCenter are skipped.
-            for (ViewNames view = ViewNames.StatusCenter; view < ViewNames.EnumCount; ++view)
+            for (ViewNames view = ViewNames.ClientListView; view < ViewNames.EndViewFlag; ++view)
             {
                 // The description must give the class name below CFP.Modules. An unqualified name
                 // is looked up only in the calling assembly and mscorlib.

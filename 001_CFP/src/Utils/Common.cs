@@ -322,8 +322,8 @@ namespace CFP.Utils
 
             var viewName =  view;
 
-            // ViewNames.All means "switch client only" and fires no view change.
-            if (viewName != ViewNames.All)
+            // ViewNames.StartViewFlag means "switch client only" and fires no view change.
+            if (viewName != ViewNames.StartViewFlag)
             {
                 //触发更新
                 CFPCommands.OnViewChangedCommand.Execute(viewName);

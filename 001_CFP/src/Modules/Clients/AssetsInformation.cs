@@ -10,6 +10,7 @@ using CFP.Utils;
 using System.Xml.Linq;
 using CFP.Data;
 using Dratezo.Tools;
+using DataDictionary = Dratezo.Tools.DataDictionary;
 using Dratezo.FOF.Log;
 using System.Windows.Markup;
 
@@ -50,7 +51,7 @@ namespace CFP.Modules.Clients
         {
             get
             {
-                return Infrastructure.ViewNames.AmiHomeView;
+                return Infrastructure.ViewNames.AssetsInformation;
             }
         }
 

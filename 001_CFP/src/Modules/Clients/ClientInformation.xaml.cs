@@ -32,7 +32,7 @@ namespace CFP.Modules.Clients
 
         public override ViewNames ViewName
         {
-            get { return ViewNames.客户资料; }
+            get { return ViewNames.ClientInformation; }
         }
 
         public override bool IsModified

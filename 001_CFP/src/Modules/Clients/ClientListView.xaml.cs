@@ -168,12 +168,12 @@ namespace CFP.Modules.Clients
 
         private void SetCurrentClientHandle(object sender, ExecutedRoutedEventArgs e)
         {
-            ChangeToClientView(ViewNames.PlanDataList);
+            ChangeToClientView(ViewNames.PlanView);
         }
 
         private void EditClientHandle(object sender, ExecutedRoutedEventArgs e)
         {
-            ChangeToClientView(ViewNames.MainClientView);
+            ChangeToClientView(ViewNames.ClientInformation);
         }
 
         private void DeleteClientHandle(object sender, ExecutedRoutedEventArgs e)
@@ -223,7 +223,7 @@ namespace CFP.Modules.Clients
         /// <param name="e"></param>
         protected void HandleDoubleClick(object sender, MouseButtonEventArgs e)
         {
-            ChangeToClientView(ViewNames.MainClientView);
+            ChangeToClientView(ViewNames.ClientInformation);
         }
 
         private void ChangeToClientView(ViewNames view)

@@ -28,7 +28,7 @@ namespace CFP.Modules.Clients
         {
             get
             {
-                return Infrastructure.ViewNames.ConsumptionView;
+                return Infrastructure.ViewNames.IncomeInformation;
             }
         }
 

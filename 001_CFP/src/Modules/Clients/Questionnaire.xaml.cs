@@ -441,7 +441,7 @@ namespace CFP.Modules.Clients
                 {
                     // The answers are restored after Clear, so the saved choices are the ones left
                     // checked.
-                    LoadFromXml(_questionResult.Result.OuterXml);
+                    LoadFromXml(_questionResult.Result.ToString());
                 }
 
                 // The charts and deviations are rebuilt from the text just written, so they must
@@ -897,7 +897,7 @@ namespace CFP.Modules.Clients
                 {
                     XmlDocument result = new XmlDocument();
                     result.LoadXml(anwsers);
-                    _questionResult.Result = result.DocumentElement;
+                    _questionResult.Result = System.Xml.Linq.XElement.Parse(result.DocumentElement.OuterXml);
                     // The attitude is recomputed from the checked answers, not read from the
                     // result panel.
                     _riskResult.RiskAttitude = (short)CalcRiskAttitude();

@@ -120,7 +120,7 @@ namespace CFP.Modules.EducationPlan
         {
             get
             {
-                return ViewNames.EducationPage;
+                return ViewNames.EducationPlan;
             }
         }
         /// <summary>

@@ -57,7 +57,7 @@ namespace CFP.Modules.FutureCash
 
         public override CFP.Infrastructure.ViewNames ViewName
         {
-            get { return CFP.Infrastructure.ViewNames.FutureCashView; }
+            get { return CFP.Infrastructure.ViewNames.FutureCash; }
         }
 
         /// <summary>
@@ -181,7 +181,7 @@ namespace CFP.Modules.FutureCash
 
             // Clears the previous final plan first so that at most one project has ProjectStatus
             // true.
-            Project p=projects.Find(item => { return (item.ProjectStatus == true); });
+            Project p=projects.Find(final => { return (final.ProjectStatus == true); });
             if (p != null)
                 p.ProjectStatus = false;
 

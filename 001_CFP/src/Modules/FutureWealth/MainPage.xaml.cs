@@ -62,7 +62,7 @@ namespace CFP.Modules.FutureWealth
 
         public override ViewNames ViewName
         {
-            get { return ViewNames.FortuneSimulateView; }
+            get { return ViewNames.FutureWealth; }
         }
          
         #endregion

@@ -98,7 +98,7 @@ namespace CFP.Modules.InsurancePlan
         /// </summary>
         public ViewNames ViewName
         {
-            get { return ViewNames.InsurancePlanView; }
+            get { return ViewNames.InsurancePlan; }
         }
         /// <summary>
         /// 数据是否已更改

@@ -39,7 +39,7 @@ namespace CFP.Modules.InvestPlan
 
         public override Infrastructure.ViewNames ViewName
         {
-            get { return Infrastructure.ViewNames.InvestPlanPage; }
+            get { return Infrastructure.ViewNames.InvesmentPlan; }
         }
         #endregion
         #region  事件定义
@@ -274,7 +274,7 @@ namespace CFP.Modules.InvestPlan
 
                 }
                 // Reloads the investment view once the user has been told the result.
-                CFPCommands.OnSelectedClientChangedCommand.Execute(LoadView.Invest);
+                CFPCommands.OnSelectedClientChangedCommand.Execute(ViewNames.InvesmentPlan);
             };
 
 

@@ -74,7 +74,7 @@ namespace CFP.Modules.OverAllPlan
         #region IClientView
         public ViewNames ViewName
         {
-            get { return ViewNames.OverAllPlanPage; }
+            get { return ViewNames.OverAllPlan; }
         }
         public bool IsModified
         {

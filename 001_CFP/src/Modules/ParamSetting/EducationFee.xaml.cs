@@ -30,7 +30,7 @@ namespace CFP.Modules.ParamSetting
 
         public ViewNames ViewName
         {
-            get { return ViewNames.EducationFee; }
+            get { return ViewNames.ParamSetting; }
         }
 
         public bool IsModified

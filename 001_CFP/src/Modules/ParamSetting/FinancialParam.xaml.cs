@@ -14,7 +14,7 @@ namespace CFP.Modules.ParamSetting
 {
     public partial class FinancialParam : UserControl
     {
-        public ViewNames ViewName { get { return ViewNames.ParamView3; } }
+        public ViewNames ViewName { get { return ViewNames.ParamSetting; } }
         private System.Windows.Data.XmlDataProvider provider = new System.Windows.Data.XmlDataProvider();
         public FinancialParam()
         {

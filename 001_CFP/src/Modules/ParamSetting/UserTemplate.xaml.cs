@@ -94,7 +94,7 @@ namespace CFP.Modules.ParamSetting
                     Dratezo.Entity.Client tempClient = ClientListOP.GetClient(clientid);
 
                     // Switches to the Home view after the selected client becomes current.
-                    CFPCommands.OnViewChangedCommand.Execute(ViewNames.Home);
+                    CFPCommands.OnViewChangedCommand.Execute(ViewNames.ClientInformation);
                 }
             }
             catch

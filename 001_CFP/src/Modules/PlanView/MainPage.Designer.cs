@@ -73,7 +73,7 @@ namespace CFP.Modules.PlanView
         {
             get
             {
-                return CFP.Infrastructure.ViewNames.MainPlan;
+                return CFP.Infrastructure.ViewNames.PlanView;
             }
         }
         #region 属性成员
@@ -497,25 +497,25 @@ namespace CFP.Modules.PlanView
                     switch (PG)
                     {
                         case Dratezo.Tools.DataDictionary.PlanGroup.债务类:
-                            CFP.Infrastructure.CFPCommands.OnViewChangedCommand.Execute(CFP.Infrastructure.ViewNames.DebtPlan);
+                            CFP.Infrastructure.CFPCommands.OnViewChangedCommand.Execute(CFP.Infrastructure.ViewNames.OthersPlan);
                             break;
                         case Dratezo.Tools.DataDictionary.PlanGroup.教育金类:
-                            CFP.Infrastructure.CFPCommands.OnViewChangedCommand.Execute(CFP.Infrastructure.ViewNames.EduPlanView);
+                            CFP.Infrastructure.CFPCommands.OnViewChangedCommand.Execute(CFP.Infrastructure.ViewNames.EducationPlan);
                             break;
                         case Dratezo.Tools.DataDictionary.PlanGroup.保险类:
-                            CFP.Infrastructure.CFPCommands.OnViewChangedCommand.Execute(CFP.Infrastructure.ViewNames.InsurancePlanView);
+                            CFP.Infrastructure.CFPCommands.OnViewChangedCommand.Execute(CFP.Infrastructure.ViewNames.InsurancePlan);
                             break;
                         case Dratezo.Tools.DataDictionary.PlanGroup.投资类:
-                            CFP.Infrastructure.CFPCommands.OnViewChangedCommand.Execute(CFP.Infrastructure.ViewNames.InvestPlanView);
+                            CFP.Infrastructure.CFPCommands.OnViewChangedCommand.Execute(CFP.Infrastructure.ViewNames.InvesmentPlan);
                             break;
                         case Dratezo.Tools.DataDictionary.PlanGroup.退休类:
-                            CFP.Infrastructure.CFPCommands.OnViewChangedCommand.Execute(CFP.Infrastructure.ViewNames.RetirePlanView);
+                            CFP.Infrastructure.CFPCommands.OnViewChangedCommand.Execute(CFP.Infrastructure.ViewNames.RetirementPlan);
                             break;
                         case Dratezo.Tools.DataDictionary.PlanGroup.税务类:
-                            CFP.Infrastructure.CFPCommands.OnViewChangedCommand.Execute(CFP.Infrastructure.ViewNames.TaxPlanView);
+                            CFP.Infrastructure.CFPCommands.OnViewChangedCommand.Execute(CFP.Infrastructure.ViewNames.TaxPlan);
                             break;
                         case Dratezo.Tools.DataDictionary.PlanGroup.特殊资金类:
-                            CFP.Infrastructure.CFPCommands.OnViewChangedCommand.Execute(CFP.Infrastructure.ViewNames.SpecialPlan);
+                            CFP.Infrastructure.CFPCommands.OnViewChangedCommand.Execute(CFP.Infrastructure.ViewNames.OthersPlan);
                             break;
                         default:
                             break;

@@ -5,7 +5,7 @@ using VeldeDex.UI.Controls;
 using Dratezo.Business;
 using System.Reflection;
 
-namespace CFP.Modules.PlanView
+namespace CFP.Utils
 {
     /// <summary>
     /// 方案列表排序

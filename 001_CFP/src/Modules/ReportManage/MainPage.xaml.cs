@@ -28,7 +28,7 @@ namespace CFP.Modules.ReportManage
 
         public override ViewNames ViewName
         {
-            get { return ViewNames.FrameMenu; }
+            get { return ViewNames.ReportManage; }
         }
 
         protected override void BindCommand()

@@ -37,7 +37,7 @@ namespace CFP.Modules.RetirePlan
         private XElement _DCPlanClient, _OriginalDCPlanClient;
         private XElement _DCPlanSponse, _OriginalDCPlanSponse;
 
-        public override ViewNames ViewName { get { return ViewNames.RetirePlanModule; } }
+        public override ViewNames ViewName { get { return ViewNames.RetirementPlan; } }
         public override bool IsModified { get { return CheckIsModified(); } }
 
         public MainPage()

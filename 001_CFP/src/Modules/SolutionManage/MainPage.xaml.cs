@@ -32,7 +32,7 @@ namespace CFP.Modules.SolutionManage
 
         public override ViewNames ViewName
         {
-            get { return ViewNames.MainPage; }
+            get { return ViewNames.SolutionManage; }
         }
 
         protected override void BindCommand()

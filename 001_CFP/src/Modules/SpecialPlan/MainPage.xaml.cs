@@ -70,7 +70,7 @@ namespace CFP.Modules.SpecialPlan
         /// </summary>
         public ViewNames ViewName
         {
-            get { return ViewNames.DebtPage; }
+            get { return ViewNames.OthersPlan; }
         }
 
         /// <summary>

@@ -70,7 +70,7 @@ namespace CFP.Modules.TaxPlan
         }
 
         #region IClientView 成员
-        public Infrastructure.ViewNames ViewName { get { return Infrastructure.ViewNames.TaxPlanItemView; } }
+        public Infrastructure.ViewNames ViewName { get { return Infrastructure.ViewNames.TaxPlan; } }
         public bool IsModified
         {
             // Moving focus here makes the box being edited lose focus. That pushes its binding
