@@ -27,11 +27,20 @@ namespace Dratezo.Business
     }
 
     /// <summary>
-    /// The client's current plans: those of the final project, else of the newest one.
+    /// The plans of the final project (ProjectStatus set), else the client's current plans.
     /// </summary>
     private PlanCalc Final
     {
-      get { return _final ?? (_final = new PlanCalc(PlanDAL.GetClientPlans(ClientData.Get().ClientInfo.ClientId, null))); }
+      get
+      {
+        if (_final == null)
+        {
+          Guid clientId = ClientData.Get().ClientInfo.ClientId;
+          Project final = PlanDAL.GetProjectList(clientId).FirstOrDefault(p => p.ProjectStatus);
+          _final = new PlanCalc(final == null ? PlanDAL.GetClientPlans(clientId, null) : PlanDAL.GetClientPlans(final.ProjectId));
+        }
+        return _final;
+      }
     }
 
     /// <summary>

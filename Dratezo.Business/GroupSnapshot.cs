@@ -34,7 +34,7 @@ namespace Dratezo.Business
     /// </summary>
     public static void DeletePlan(List<BusinessPlan> plans)
     {
-      foreach (BusinessPlan plan in plans)
+      foreach (BusinessPlan plan in plans.ToList())
       {
         if (!_deleted.Contains(plan))
           _deleted.Add(plan);

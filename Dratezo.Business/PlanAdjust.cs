@@ -226,7 +226,7 @@ namespace Dratezo.Business
     /// </summary>
     private static List<Plan> Replace(List<Plan> plans, BusinessPlanGroup group, PlanType type)
     {
-      return plans.Where(p => p.PlanGroupId != (int)group.Group || p.PlanTypeId != (int)type)
+      return plans.Where(p => p.PlanTypeId != (int)type)
         .Concat(group.Plans.Where(p => p.PlanTypeId == (int)type).Select(p => p.ToPlan())).ToList();
     }
     #endregion
