@@ -119,7 +119,7 @@ namespace CFP.Modules.OverAllPlan
             MaxLoans = _adjust.GetCanLoanAmount();
             // The lower bound is existing liabilities plus other debt, and the upper bound is what
             // the adjustment allows.
-            MinLoans = AssetLiability.GetTotalLiability() + ClientData.Get().ClientLiability.OtherDebt;
+            MinLoans = AssetLiability.GetTotalLiability() + (double)ClientData.Get().ClientLiability.OtherDebt;
 
             //总资产
             TNA = AssetLiability.GetTotalAsset();
