@@ -81,9 +81,11 @@ namespace Dratezo.Business
     #endregion
 
     #region 推迟退休
-    private Plan RetirePlan(FamilyMember member)
+    private RetireGroup GetRetireGroup()
     {
-      return _adjusted.FirstOrDefault(p => p.PlanTypeId == (int)PlanType.Retire && p.FamilyMember == (byte)member && p.UIData.XPathSelectElement("//RetireYear") != null);
+      var retire = new RetireGroup();
+      retire.Load(_adjusted);
+      return retire;
     }
 
     private static int BirthYear(FamilyMember member)
@@ -92,24 +94,30 @@ namespace Dratezo.Business
     }
 
     /// <summary>
-    /// The retirement age of the retirement plan, else of the client's data.
+    /// The age set here, else the retirement plan's, else the client's data's.
     /// </summary>
     public int GetRetireAge(FamilyMember member)
     {
       if (_retireAges.ContainsKey(member))
         return _retireAges[member];
-      Plan plan = RetirePlan(member);
-      if (plan != null)
-        return (int)plan.UIData.XPathSelectElement("//RetireYear") - BirthYear(member);
-      return member == FamilyMember.Sponse ? Client.SponseRetireAge ?? 0 : Client.ClientRetireAge;
+      return GetRetireGroup().GetRetireYear(member) - BirthYear(member);
     }
 
+    /// <summary>
+    /// Moves the retirement plan's RetireYear; without one, the calculation takes the age in place
+    /// of the client's data's.
+    /// </summary>
     public void SetRetireAge(FamilyMember member, int retireAge)
     {
       _retireAges[member] = retireAge;
-      Plan plan = RetirePlan(member);
-      if (plan != null)
-        plan.UIData.XPathSelectElement("//RetireYear").Value = (BirthYear(member) + retireAge).ToString();
+      RetireGroup retire = GetRetireGroup();
+      XElement plan = retire.GetRetirePlan(member);
+      if (plan != null && plan.Element("RetireYear") != null)
+      {
+        plan.SetElementValue("RetireYear", BirthYear(member) + retireAge);
+        retire.SetRetirePlan(member, plan);
+        _adjusted = Replace(_adjusted, retire, PlanType.Retire);
+      }
       _after = null;
     }
     #endregion

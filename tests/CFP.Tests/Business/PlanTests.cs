@@ -78,6 +78,15 @@ namespace CFP.Tests.Business
             // Three more years of salary: more income in the year the client is 61.
             Assert.True(adjust.GetIncomeList(false)[61 - age] > adjust.GetIncomeList(true)[61 - age]);
             Assert.Equal(60, ClientData.Get().ClientInfo.ClientRetireAge);
+
+            RetireGroup retire = ClientData.Get().RetireGroup;
+            retire.SetRetirePlan(FamilyMember.Client, XElement.Parse("<RetirePlan><RetireYear>" + AgeYear(58) + "</RetireYear></RetirePlan>"));
+            retire.SaveProject("退休");
+            adjust = new PlanAdjust();
+            Assert.Equal(58, adjust.GetRetireAge(FamilyMember.Client));
+            adjust.SetRetireAge(FamilyMember.Client, 62);
+            adjust.SaveProject("推迟退休");
+            Assert.Equal(62, new PlanAdjust().GetRetireAge(FamilyMember.Client));
         }
 
         [Fact]
