@@ -24,7 +24,10 @@
     <xsl:param name="title"/>
     <xsl:param name="items"/>
     <w:p><w:r><w:t><xsl:value-of select="$title"/></w:t></w:r></w:p>
+    <xsl:if test="$items">
     <w:tbl>
+      <w:tblPr><w:tblW w:w="0" w:type="auto"/></w:tblPr>
+      <w:tblGrid><w:gridCol w:w="3000"/><w:gridCol w:w="3000"/></w:tblGrid>
       <xsl:for-each select="$items">
         <w:tr>
           <w:tc><w:p><w:r><w:t><xsl:value-of select="local-name()"/></w:t></w:r></w:p></w:tc>
@@ -32,5 +35,6 @@
         </w:tr>
       </xsl:for-each>
     </w:tbl>
+    </xsl:if>
   </xsl:template>
 </xsl:stylesheet>

@@ -19,7 +19,10 @@
         </xsl:if>
         <xsl:if test="Setting/Planning">
           <w:p><w:r><w:t>规划方案</w:t></w:r></w:p>
+          <xsl:if test="Plans/Plan">
           <w:tbl>
+            <w:tblPr><w:tblW w:w="0" w:type="auto"/></w:tblPr>
+            <w:tblGrid><w:gridCol w:w="3000"/><w:gridCol w:w="1500"/><w:gridCol w:w="1500"/></w:tblGrid>
             <xsl:for-each select="Plans/Plan">
               <w:tr>
                 <w:tc><w:p><w:r><w:t><xsl:value-of select="PlanName"/></w:t></w:r></w:p></w:tc>
@@ -28,6 +31,7 @@
               </w:tr>
             </xsl:for-each>
           </w:tbl>
+          </xsl:if>
         </xsl:if>
         <xsl:if test="Setting/FinancialParam">
           <xsl:call-template name="table"><xsl:with-param name="title">理财参数</xsl:with-param><xsl:with-param name="items" select="FinancialParam//*[not(*)]"/></xsl:call-template>
@@ -35,6 +39,8 @@
         <xsl:if test="Setting/CashFlowTable">
           <w:p><w:r><w:t>现金流量表</w:t></w:r></w:p>
           <w:tbl>
+            <w:tblPr><w:tblW w:w="0" w:type="auto"/></w:tblPr>
+            <w:tblGrid><w:gridCol w:w="1500"/><w:gridCol w:w="1500"/><w:gridCol w:w="1500"/><w:gridCol w:w="1500"/></w:tblGrid>
             <w:tr>
               <w:tc><w:p><w:r><w:t>年龄</w:t></w:r></w:p></w:tc>
               <w:tc><w:p><w:r><w:t>现金流</w:t></w:r></w:p></w:tc>
@@ -65,7 +71,10 @@
     <xsl:param name="title"/>
     <xsl:param name="items"/>
     <w:p><w:r><w:t><xsl:value-of select="$title"/></w:t></w:r></w:p>
+    <xsl:if test="$items">
     <w:tbl>
+      <w:tblPr><w:tblW w:w="0" w:type="auto"/></w:tblPr>
+      <w:tblGrid><w:gridCol w:w="3000"/><w:gridCol w:w="3000"/></w:tblGrid>
       <xsl:for-each select="$items">
         <w:tr>
           <w:tc><w:p><w:r><w:t><xsl:value-of select="local-name()"/></w:t></w:r></w:p></w:tc>
@@ -73,5 +82,6 @@
         </w:tr>
       </xsl:for-each>
     </w:tbl>
+    </xsl:if>
   </xsl:template>
 </xsl:stylesheet>
