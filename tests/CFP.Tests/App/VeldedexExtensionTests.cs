@@ -1,0 +1,47 @@
+using System.Xml.Linq;
+using CFP.Infrastructure;
+using CFP.Utils;
+using Dratezo.Tools.DataDictionary;
+using Xunit;
+
+namespace CFP.Tests.App
+{
+    // The screens' conversions (CFP.Utils.VeldedexExtension): what does not parse gives the default.
+    public class VeldedexExtensionTests
+    {
+        [Fact]
+        public void TextAndXmlValuesConvertWithTheirDefaults()
+        {
+            Assert.Equal(13, "12.6".ToInt32());
+            Assert.Equal(-1, " abc ".ToInt32(-1));
+            Assert.Equal(-1, ((string)null).ToDouble(-1));
+            Assert.Equal(2.5, new XElement("Rate", " 2.5 ").ToDouble());
+            Assert.Equal(7, ((XElement)null).ToInt32(7));
+            Assert.Equal(FamilyMember.Sponse, new XElement("Type", "Sponse").ToEnum(FamilyMember.Client));
+            Assert.Equal(FamilyMember.Client, "nobody".ToEnum(FamilyMember.Client));
+        }
+
+        // The modified checks compare a screen's XML with its backup copy.
+        [Fact]
+        public void CopyIsDeepAndEqualsExComparesContent()
+        {
+            var plan = new XElement("FurtherStudies", new XElement("FurtherStudy", new XElement("Years", 2)));
+            XElement backup = plan.Copy();
+            Assert.True(plan.EqualsEx(backup));
+            plan.Element("FurtherStudy").SetElementValue("Years", 3);
+            Assert.False(plan.EqualsEx(backup));
+            Assert.True(((XElement)null).EqualsEx(null));
+            Assert.True(new XElement("SocailInsurancePlan").IsNullOrEmpty());
+            Assert.True(backup.NotNullOrEmpty());
+        }
+
+        // ClientsModule and ClientController find a view's class by its ViewNames description.
+        [Fact]
+        public void ViewDescriptionNamesTheViewClass()
+        {
+            Assert.Equal("Clients.ClientListView", ViewNames.ClientListView.GetDescription());
+            Assert.Equal("SpecialPlan.MainPage", ViewNames.OthersPlan.GetDescription());
+            Assert.Equal("1.23", 12345.6.To10KF2().ToString());
+        }
+    }
+}
