@@ -130,8 +130,8 @@ using VeldeDex.UI.Controls;
 					GlobalDataInstance.Instance.ActiveView.Cancel();
 				}
 
-				// With no client chosen and not creating one, every view except Evaluation is
-				// redirected to ClientManagement. The prompt is skipped when ClientManagement
+				// With no client chosen and not creating one, every view except Questionnaire is
+				// redirected to ClientListView. The prompt is skipped when ClientListView
 				// itself was requested, and the switch is skipped when it is already active.
 				if (GlobalDataInstance.Instance.CurrentClientID == Guid.Empty && !GlobalDataInstance.Instance.IsNewClient
 					&& view != ViewNames.Questionnaire)
@@ -187,8 +187,8 @@ using VeldeDex.UI.Controls;
 
 		private void LastStepHandle(object sender, ExecutedRoutedEventArgs e)
 		{
-			// Wizard steps follow the numeric order of ViewNames, from ClientManagement up to
-			// OtherExpenses; a step back or forward is the neighbouring enum value. Both the
+			// Wizard steps follow the numeric order of ViewNames, from ClientListView up to
+			// IncomeInformation; a step back or forward is the neighbouring enum value. Both the
 			// Execute and CanExecute handlers check the same bounds.
 			if (GlobalDataInstance.Instance.ActiveView.ViewName > ViewNames.ClientListView)
 			{

@@ -31,8 +31,8 @@ namespace CFP.Modules
 
         protected void RegisterViewsAndServices()
         {
-            // Registers every view from StatusCenter up to EnumCount, which is excluded. Members
-            // ordered before StatusCenter are skipped.
+            // Registers every view from ClientListView up to EndViewFlag, which is excluded. Members
+            // ordered before ClientListView are skipped.
             for (ViewNames view = ViewNames.ClientListView; view < ViewNames.EndViewFlag; ++view)
             {
                 // The description must give the class name below CFP.Modules. An unqualified name

@@ -13,31 +13,8 @@ namespace CFP.Modules.PlanView
     using System.Windows.Markup;
     using System.Windows.Media.Media3D;
 
-    public class MainPage : CFP.Modules.ClientView, System.Windows.Markup.IComponentConnector, System.Windows.Markup.IStyleConnector
+    public partial class MainPage : CFP.Modules.ClientView, System.Windows.Markup.IComponentConnector, System.Windows.Markup.IStyleConnector
     {
-        #region
-
-        internal System.Windows.Controls.ListView PlanListView;
-
-        internal Visifire.Charts.Chart PlanPie;
-
-        internal Visifire.Charts.DataSeries PlanSeries;
-
-        internal Visifire.Charts.DataPoint EduPlanPoint;
-
-        internal Visifire.Charts.DataPoint RetPlanPoint;
-
-        internal Visifire.Charts.DataPoint InuPlanPoint;
-
-        internal Visifire.Charts.DataPoint TaxPlanPoint;
-
-        internal Visifire.Charts.DataPoint DbtPlanPoint;
-
-        internal Visifire.Charts.DataPoint InvPlanPoint;
-
-        private bool _contentLoaded;
-
-        #endregion
 
 
         #region 辅助对象字段
@@ -546,72 +523,6 @@ namespace CFP.Modules.PlanView
 
 
             _listViewSorter.SetCustomSorter(PlanListView, new CFP.Utils.PlanViewListViewComparer());
-        }
-        [System.Diagnostics.DebuggerNonUserCode()]
-        public void InitializeComponent()
-        {
-            if (_contentLoaded)
-            {
-                return;
-            }
-            _contentLoaded = true;
-            System.Uri resourceLocater = new System.Uri("/CFP;component/modules/planview/mainpage.xaml", System.UriKind.Relative);
-            System.Windows.Application.LoadComponent(this, resourceLocater);
-        }
-        [System.Diagnostics.DebuggerNonUserCode()]
-        internal System.Delegate _CreateDelegate(System.Type delegateType, string handler)
-        {
-            return System.Delegate.CreateDelegate(delegateType, this, handler);
-        }
-        [System.Diagnostics.DebuggerNonUserCode()]
-        [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Never)]
-        void System.Windows.Markup.IComponentConnector.Connect(int connectionId, object target)
-        {
-            switch (connectionId)
-            {
-                case 2:
-                    this.PlanListView = ((System.Windows.Controls.ListView)(target));
-                    return;
-                case 3:
-                    this.PlanPie = ((Visifire.Charts.Chart)(target));
-                    return;
-                case 4:
-                    this.PlanSeries = ((Visifire.Charts.DataSeries)(target));
-                    return;
-                case 5:
-                    this.EduPlanPoint = ((Visifire.Charts.DataPoint)(target));
-                    return;
-                case 6:
-                    this.RetPlanPoint = ((Visifire.Charts.DataPoint)(target));
-                    return;
-                case 7:
-                    this.InuPlanPoint = ((Visifire.Charts.DataPoint)(target));
-                    return;
-                case 8:
-                    this.TaxPlanPoint = ((Visifire.Charts.DataPoint)(target));
-                    return;
-                case 9:
-                    this.DbtPlanPoint = ((Visifire.Charts.DataPoint)(target));
-                    return;
-                case 10:
-                    this.InvPlanPoint = ((Visifire.Charts.DataPoint)(target));
-                    return;
-            }
-            this._contentLoaded = true;
-        }
-
-        [System.Diagnostics.DebuggerNonUserCode()]
-        [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Never)]
-        void System.Windows.Markup.IStyleConnector.Connect(int connectionId, object target)
-        {
-            if ((connectionId == 1))
-            {
-                System.Windows.EventSetter eventSetter;
-                eventSetter = new System.Windows.EventSetter();
-                eventSetter.Event = System.Windows.Controls.Control.MouseDoubleClickEvent;
-                eventSetter.Handler = new System.Windows.Input.MouseButtonEventHandler(this.HandleDoubleClick);
-                ((System.Windows.Style)(target)).Setters.Add(eventSetter);
-            }
         }
     }
 }
