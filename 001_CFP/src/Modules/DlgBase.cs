@@ -1,8 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Shapes;
 using System.Xml.Linq;
-using VeldeDex.UI.Controls;
 
 namespace CFP.Modules
 {
@@ -10,9 +8,8 @@ namespace CFP.Modules
     /// Base of the plan screens' edit dialogs: each edits one XML record, a copy of what Load is
     /// given, and hands it back as DataElement once SaveData has closed it with OK.
     /// </summary>
-    public class DlgBase : UserControl, IDialogCtrl
+    public class DlgBase : CFP.Dialog.DialogBase
     {
-        protected DialogFrame _parentDialogFrame;
         protected XElement _DataElement;
 
         public DlgBase()
@@ -55,26 +52,6 @@ namespace CFP.Modules
             var txt = sender as TextBox;
             if (txt != null && string.IsNullOrEmpty(txt.Text.Trim()))
                 txt.Text = "0";
-        }
-
-        public UserControl DialogCtrl
-        {
-            get { return this; }
-        }
-
-        public DialogFrame ParentDialogFrame
-        {
-            set { _parentDialogFrame = value; }
-        }
-
-        public Rectangle ResizeRectangle
-        {
-            get { return null; }
-        }
-
-        public virtual void ResetFocus()
-        {
-            Focus();
         }
     }
 }
