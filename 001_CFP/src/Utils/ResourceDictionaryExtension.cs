@@ -22,7 +22,15 @@ namespace CFP.Utils
         {
             string cultureInfoName = System.Globalization.CultureInfo.CurrentCulture.Name;
             // The file name comes from the current culture name, e.g. Languages\zh-CN.xaml.
-            ResourceDictionary rdLanguage = Application.LoadComponent(new Uri(string.Format("Languages\\{0}.xaml", cultureInfoName), UriKind.Relative)) as ResourceDictionary;
+            ResourceDictionary rdLanguage = null;
+            try
+            {
+                rdLanguage = Application.LoadComponent(new Uri(string.Format("Languages\\{0}.xaml", cultureInfoName), UriKind.Relative)) as ResourceDictionary;
+            }
+            catch (System.IO.IOException)
+            {
+                // a culture with no file of its own: LoadComponent throws rather than returning null
+            }
             //如果没有找到指定语言的资源文件则使用作为中文默认值（开发时应该尽量消除这种情况）
             if (rdLanguage == null)
             {
