@@ -1,12 +1,13 @@
 #!/usr/bin/env bash
 # Builds the whole solution and runs every test, on a clean machine too:
-# installs Mono, Xvfb and gcc from Debian's packages when they are missing.
+# installs Mono, Xvfb, xdotool and gcc from Debian's packages when they are missing.
 set -euo pipefail
 cd "$(dirname "$0")"
 
 need=()
 command -v mono >/dev/null 2>&1 || need+=(mono-complete)
 command -v xvfb-run >/dev/null 2>&1 || need+=(xvfb)
+command -v xdotool >/dev/null 2>&1 || need+=(xdotool)
 command -v gcc >/dev/null 2>&1 || need+=(gcc)
 if [ ${#need[@]} -gt 0 ]; then
   SUDO=""; [ "$(id -u)" -eq 0 ] || SUDO=sudo
