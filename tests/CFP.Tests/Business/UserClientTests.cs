@@ -1,5 +1,6 @@
 using System;
 using System.Configuration;
+using System.Linq;
 using CFP.Tests.Data;
 using Dratezo.Business;
 using Dratezo.Entity;
@@ -96,9 +97,13 @@ namespace CFP.Tests.Business
             Guid single = db.NewClient(userId, "单身模板");
             Guid family = db.NewClient(userId, "家庭模板");
             db.Execute("DbConn", "UPDATE [dbo].[UserClient] SET [TemplateClient] = 1 WHERE [UserID] = @p0", userId);
+            db.NewClient(userId, "普通客户");
 
-            Assert.Equal(2, UserManager.GetTemplateClientList(userId).Count);
+            // One default at a time; the templates are not in the client list.
+            UserManager.SetDefaultTemplateClient(userId, single);
             UserManager.SetDefaultTemplateClient(userId, family);
+            Assert.Equal(new[] { false, true }, UserManager.GetTemplateClientList(userId).Select(t => t.DefaultTemplate));
+            Assert.Equal("普通客户", Assert.Single(ClientManager.GetUserClient(userId)).ClientName);
             Assert.Equal(family, ClientManager.GetDefaultTemplateClient(userId).ClientId);
             Assert.Equal("家庭模板", ClientData.Get().ClientInfo.ClientName);
         }

@@ -27,11 +27,15 @@ namespace CFP.Tests.Tools
                 info.EnvironmentVariables[env[i]] = env[i + 1];
             using (Process p = Process.Start(info))
             {
-                string output = p.StandardOutput.ReadToEnd();
-                p.WaitForExit();
+                var output = p.StandardOutput.ReadToEndAsync();
+                if (!p.WaitForExit(120000))
+                {
+                    p.Kill();
+                    throw new TimeoutException(exe + " did not exit");
+                }
                 if (p.ExitCode != 0)
-                    throw new Exception(exe + " exited with " + p.ExitCode + ": " + output);
-                return output;
+                    throw new Exception(exe + " exited with " + p.ExitCode + ": " + output.Result);
+                return output.Result;
             }
         }
     }

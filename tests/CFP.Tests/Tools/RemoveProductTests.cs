@@ -8,8 +8,15 @@ namespace CFP.Tests.Tools
     /// ProductRemover through RemoveProductExample, with Mono's file-backed registry
     /// (MONO_REGISTRY_PATH) and stubs/msiexec on PATH.
     /// </summary>
-    public class RemoveProductTests
+    public class RemoveProductTests : IDisposable
     {
+        readonly string dir = ExampleProcess.TempDir();
+
+        public void Dispose()
+        {
+            Directory.Delete(dir, true);
+        }
+
         const string Uninstall = "LocalMachine/software/microsoft/windows/currentversion/uninstall/";
 
         static void AddProduct(string registry, string code, string installLocation)
@@ -20,7 +27,7 @@ namespace CFP.Tests.Tools
                 : "<values><value name=\"InstallLocation\" type=\"string\">" + installLocation + "</value></values>");
         }
 
-        static string Run(string dir)
+        string Run()
         {
             string stub = Path.Combine(ExampleProcess.BaseDir, "stubs", "msiexec");
             return ExampleProcess.Run("RemoveProductExample.exe", "", dir,
@@ -31,14 +38,13 @@ namespace CFP.Tests.Tools
         [Fact]
         public void RemovesOnlyTheFirstProductWithAnInstallLocation()
         {
-            string dir = ExampleProcess.TempDir();
             string registry = Path.Combine(dir, "registry");
             AddProduct(registry, "45F5304F-E47A-424A-8C3A-8EAEDF13F30F", null);
             AddProduct(registry, "7FDC762C-491B-44F9-9B3F-E304AC5C462B", "C:\\CFP 2\\");
             AddProduct(registry, "F0FCEBBA-2EB4-4464-85E0-2AE9A439AA2C", "C:\\CFP 6\\");
 
             // the example prints the log, c:\updatedata.log, as it reads it without MONO_IOMAP
-            Assert.Equal("updatedata.log:\nbegin\nend remove existing product\n", Run(dir));
+            Assert.Equal("updatedata.log:\nbegin\nend remove existing product\n", Run());
             Assert.Equal(new[] { "/x {7FDC762C-491B-44F9-9B3F-E304AC5C462B} /quiet" },
                 File.ReadAllLines(Path.Combine(dir, "msiexec.calls")));
         }
@@ -46,10 +52,9 @@ namespace CFP.Tests.Tools
         [Fact]
         public void DoesNothingWhenNoProductIsInstalled()
         {
-            string dir = ExampleProcess.TempDir();
             Directory.CreateDirectory(Path.Combine(dir, "registry"));
 
-            Assert.Equal("updatedata.log:\nbegin\n", Run(dir));
+            Assert.Equal("updatedata.log:\nbegin\n", Run());
             Assert.False(File.Exists(Path.Combine(dir, "msiexec.calls")));
         }
     }

@@ -13,8 +13,16 @@ namespace CFP.Tests.Tools
     /// UploadFile and CookieManager against a local server on 127.0.0.1, with WinINet played by
     /// stubs/wininet (libwininet.so beside the assemblies) over a cookie file.
     /// </summary>
-    public class UploadTests
+    public class UploadTests : IDisposable
     {
+        readonly string dir = ExampleProcess.TempDir();
+
+        public void Dispose()
+        {
+            Environment.SetEnvironmentVariable("WININET_COOKIES", null);
+            Directory.Delete(dir, true);
+        }
+
         static HttpListener Listen(out string url)
         {
             TcpListener free = new TcpListener(IPAddress.Loopback, 0);
@@ -29,9 +37,8 @@ namespace CFP.Tests.Tools
         }
 
         [Fact]
-        public async Task UploadSendsTheFileWithTheIECookies()
+        public void UploadSendsTheFileWithTheIECookies()
         {
-            string dir = ExampleProcess.TempDir();
             File.WriteAllText(Path.Combine(dir, "report.txt"), "net worth 42");
             string url;
             using (HttpListener listener = Listen(out url))
@@ -50,7 +57,8 @@ namespace CFP.Tests.Tools
                 string output = ExampleProcess.Run("VeldedexExample.exe", "report.txt " + url + "upload sid=abc", dir,
                     "WININET_COOKIES", Path.Combine(dir, "cookies.txt"));
 
-                string[] got = await received;
+                Assert.True(received.Wait(60000), "no request came");
+                string[] got = received.Result;
                 string boundary = got[0].Substring(got[0].IndexOf("boundary=") + 9);
                 Assert.Equal("sid=abc", got[1]);
                 Assert.Equal("--" + boundary + "\r\nContent-Disposition: form-data; name=\"file\"; filename=\"report.txt\"\r\n"
@@ -62,7 +70,7 @@ namespace CFP.Tests.Tools
         [Fact]
         public void ResponseCookiesAreEachStoredWithTheirOwnValue()
         {
-            string cookies = Path.Combine(ExampleProcess.TempDir(), "cookies.txt");
+            string cookies = Path.Combine(dir, "cookies.txt");
             Environment.SetEnvironmentVariable("WININET_COOKIES", cookies);
             string url;
             using (HttpListener listener = Listen(out url))

@@ -95,7 +95,9 @@ namespace CFP.Tests.Update
                     // the script prints the display, its authority file and the updater's process id, then waits for the updater
                     using (Process xvfb = Start("xvfb-run", "-a sh -c \"mono CFPUpdate.exe \\\"$0\\\" >&2 & echo $DISPLAY $XAUTHORITY $!; wait $!\" \"" + argument + "\"", dir, null))
                     {
-                        string[] started = xvfb.StandardOutput.ReadLine().Split(' ');
+                        Task<string> line = xvfb.StandardOutput.ReadLineAsync();
+                        Assert.True(line.Wait(60000), "xvfb-run did not start");
+                        string[] started = line.Result.Split(' ');
                         try
                         {
                             Run("xdotool", "search --sync --onlyvisible --name . mousemove --window %1 1 1", dir, started, 60000);
