@@ -1,5 +1,6 @@
 using System;
 using System.Xml.Linq;
+using CFP.Data;
 using CFP.Tests.Data;
 using Dratezo.Business;
 using Dratezo.Entity;
@@ -34,6 +35,10 @@ namespace CFP.Tests.Business
             rate.Element("CPI").Value = "0.025";
             ParamManager.Update(ParamType.Rate, rate);
             Assert.Equal(0.025, ParamManager.GetItem<double>(ParamType.Rate, "CPI"));
+            // A second save replaces the user's own copy.
+            rate.Element("CPI").Value = "0.02";
+            ParamManager.Update(ParamType.Rate, rate);
+            Assert.Equal(0.02, ParamManager.GetItem<double>(ParamType.Rate, "CPI"));
             Assert.Equal(0, ParamManager.GetItem<double>(ParamType.Rate, "NoSuchItem"));
 
             UserClientTests.LogIn("param-b@example.com");
@@ -50,7 +55,7 @@ namespace CFP.Tests.Business
                 ClientId = id, HouseLoan1 = 600000, HouseLoan1Years = 20, HouseLoan1Rate = 0.05m,
                 ConsumerLoan1 = 120000, ConsumerLoan1Years = 10, OtherDebt = 30000
             };
-            AssetLiability.NewAssetLiability(asset, liability);
+            AssetsOP.SaveAssetLiability(asset, liability);
 
             Assert.Equal(1160000, AssetLiability.GetTotalAsset());
             Assert.Equal(60000, AssetLiability.GetFinancialAsset());
@@ -59,11 +64,9 @@ namespace CFP.Tests.Business
             Assert.Equal(3959.73 + 1000, AssetLiability.GetMonthPay(), 2);
 
             asset.Cash = 20000;
-            ClientData.Get().ClientAsset = asset;
-            AssetLiability.UpdateAsset();
+            AssetsOP.UpdateAsset(asset);
             liability.HouseLoan1 = 500000;
-            ClientData.Get().ClientLiability = liability;
-            AssetLiability.UpdateLiabilitiy();
+            AssetsOP.UpdateLiability(liability);
             ClientManager.GetClientById(id);
             Assert.Equal(1170000, AssetLiability.GetTotalAsset());
             Assert.Equal(620000, AssetLiability.GetTotalLiability());
@@ -79,7 +82,7 @@ namespace CFP.Tests.Business
                 ClientId = id, HDiet = 1000, WDiet = 500, FamilyDiet = 18000, HCloth = 300, FamilyCloth = 6000,
                 WEducation = 1000, FamilyEducation = 12000, FamilyBank = 24000
             };
-            IncomeOutcome.NewIncomeOutcome(income, outcome);
+            AssetsOP.SaveIncomeOutcome(income, outcome);
 
             Assert.Equal(228000, IncomeOutcome.GetTotalIncome());
             Assert.Equal(60000, IncomeOutcome.GetTotalOutcome());
@@ -89,11 +92,9 @@ namespace CFP.Tests.Business
             Assert.Equal(new[] { 6000, 0, 12000 }, new[] { IncomeOutcome.GetSponseHomeTotal(), IncomeOutcome.GetSponseEntertainmentTotal(), IncomeOutcome.GetSponseBringupTotal() });
 
             income.FamilyInvest = 24000;
-            ClientData.Get().ClientIncome = income;
-            IncomeOutcome.UpdateIncome();
+            AssetsOP.UpdateIncome(income);
             outcome.FamilyBank = 36000;
-            ClientData.Get().ClientOutcome = outcome;
-            IncomeOutcome.UpdateOutcome();
+            AssetsOP.UpdateOutcome(outcome);
             ClientManager.GetClientById(id);
             Assert.Equal(240000, IncomeOutcome.GetTotalIncome());
             Assert.Equal(72000, IncomeOutcome.GetTotalOutcome());

@@ -136,7 +136,7 @@ namespace CFP.Tests.Business
             GroupSnapshot.SaveProject("规划概览2");
             Assert.Empty(GroupSnapshot.GetPlanList(PlanGroup.特殊资金类));
 
-            ProjectManager.LoadProject(projects[0].ProjectId);
+            ProjectManager.LoadProject(projects.Single(p => p.ProjectName == "规划概览").ProjectId);
             Assert.NotNull(ClientData.Get().DebtGroup.GetBuyHousePlan());
             ProjectManager.LoadNoProjectData();
             Assert.Null(ClientData.Get().DebtGroup.GetBuyHousePlan());

@@ -1,6 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.Configuration;
 using System.Linq;
+using CFP.Data;
 using CFP.Tests.Data;
 using Dratezo.Business;
 using Dratezo.Entity;
@@ -11,8 +13,8 @@ using Xunit;
 namespace CFP.Tests.Business
 {
     /// <summary>
-    /// Log-in, registration, the client list and the error log, through Dratezo.Business as the
-    /// program calls it, on the SQL Server stand-in.
+    /// Log-in, registration, the client list and the error log, through CFP.Data and
+    /// Dratezo.Business as the program calls them, on the SQL Server stand-in.
     /// </summary>
     [Collection(StandInDatabase.Collection)]
     public class UserClientTests : IClassFixture<StandInDatabase>
@@ -33,7 +35,8 @@ namespace CFP.Tests.Business
             db.Execute("DbConn", "INSERT INTO [dbo].[UpdatePackage] ([PackageAddress], [Description]) VALUES (@p0, @p1)",
                 "http://127.0.0.1/cfp-2.1.31.zip", "修复若干问题");
 
-            sp_UserLoginResult user = UserManager.Login("zhang@example.com", "pw-1", "2.1.30");
+            CurrentUserOP.Login("zhang@example.com", "pw-1", "2.1.30");
+            sp_UserLoginResult user = GlobalDataInstance.Instance.CurrentUser;
 
             Assert.Same(user, UserManager.CurrentUser);
             Assert.Equal("张三", user.UserName);
@@ -61,17 +64,19 @@ namespace CFP.Tests.Business
         [Fact]
         public void ListCreateOpenSaveAndDeleteAClient()
         {
-            Guid userId = LogIn("advisor@example.com");
+            UserManager.Register("advisor@example.com", "advisor@example.com", "pw");
+            CurrentUserOP.Login("advisor@example.com", "pw", "2.1.30");
+            Guid userId = GlobalDataInstance.Instance.CurrentUser.UserId;
             var client = new Client { ClientName = "李四", ClientBirth = new DateTime(1978, 3, 1), Gender = true, ClientRetireAge = 60 };
 
-            Guid id = ClientManager.NewClient(userId, client);
-            Assert.Contains(ClientManager.GetUserClient(userId), c => c.ClientId == id && c.ClientName == "李四");
+            Assert.True(ClientListOP.CreateClient(client));
+            Guid id = client.ClientId;
+            Assert.Contains(GlobalDataInstance.Instance.ClientList, c => c.ClientId == id && c.ClientName == "李四");
             Assert.Same(client, ClientData.Get().ClientInfo);
 
             ClientData.PrepareToNewClient();
             Assert.Null(ClientData.Get().ClientInfo);
-            ClientManager.GetClientById(id);
-            Client opened = ClientData.Get().ClientInfo;
+            Client opened = ClientListOP.GetClient(id);
             Assert.Equal("李四", opened.ClientName);
             Assert.False(ClientManager.HasSponse());
             db.Execute("DbConn", "UPDATE [dbo].[Users] SET [CityId] = 21 WHERE [UserId] = @p0", userId);
@@ -79,14 +84,12 @@ namespace CFP.Tests.Business
 
             opened.SponseName = "赵六";
             opened.SponseBirth = new DateTime(1980, 6, 1);
-            ClientData.Get().ClientInfo = opened;
-            ClientManager.UpdateClient();
-            ClientManager.GetClientById(id);
-            Assert.Equal("赵六", ClientData.Get().ClientInfo.SponseName);
+            Assert.True(ClientListOP.UpdateClient(opened));
+            Assert.Equal("赵六", ClientListOP.GetClient(id).SponseName);
             Assert.True(ClientManager.HasSponse());
 
-            ClientManager.DeleteClient(userId, id);
-            Assert.DoesNotContain(ClientManager.GetUserClient(userId), c => c.ClientId == id);
+            Assert.True(ClientListOP.DeleteClient(new List<Guid> { id }));
+            Assert.DoesNotContain(GlobalDataInstance.Instance.ClientList, c => c.ClientId == id);
             Assert.Null(ClientData.Get().ClientInfo);
         }
 

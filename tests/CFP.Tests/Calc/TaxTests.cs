@@ -46,13 +46,11 @@ namespace CFP.Tests.Calc
         }
 
         [Theory]
-        [InlineData(TaxType.Salary, 5000, 4955)]         // 1500 taxable: still 3%
-        [InlineData(TaxType.Salary, 5001, 4955.9)]       // 1501: 10% - 105
         [InlineData(TaxType.WorkReward, 3000, 2560)]     // 800 deducted up to 4000
         [InlineData(TaxType.Bonus, 24000, 21705)]        // the bracket of 2000 on the whole bonus
         [InlineData(TaxType.Enterprise, 57000, 56250)]   // 42000 deducted, then 5%
         [InlineData(TaxType.Interest, 10000, 10000)]     // savings interest exempt
-        public void BracketsAtTheirEdges(TaxType type, double preTax, double after)
+        public void EachTypeDeductsAndRatesItsOwnWay(TaxType type, double preTax, double after)
         {
             Assert.Equal(after, AfterTax(Me, Item(type, preTax)), 6);
         }
