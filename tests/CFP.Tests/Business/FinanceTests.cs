@@ -199,9 +199,11 @@ namespace CFP.Tests.Business
         public void RiskCapacityAndTheRecommendedMixFollowAgeAndAnswers()
         {
             MadeUpClient(200000);
-            int young = RiskEvaluation.GetRiskCapacity();
+            // 75 less the age, 6 for a house with a loan, 10 for saving 45 % of the income and
+            // 30 times the invested share (140000 of 200000) of the financial assets.
+            Assert.Equal(40 + 6 + 10 + 21, RiskEvaluation.GetRiskCapacity());
             ClientData.Get().ClientInfo.ClientBirth = new DateTime(DateTime.Today.Year - 70, 1, 1);
-            Assert.Equal(young - 35, RiskEvaluation.GetRiskCapacity());
+            Assert.Equal(5 + 6 + 10 + 21, RiskEvaluation.GetRiskCapacity());
 
             RiskResult careful = RiskEvaluation.CalcResult(0), bold = RiskEvaluation.CalcResult(100);
             Assert.True(bold.Stock_Default > careful.Stock_Default && bold.Cash_Default < careful.Cash_Default);

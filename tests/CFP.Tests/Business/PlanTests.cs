@@ -93,7 +93,7 @@ namespace CFP.Tests.Business
         public void SellingTheHousePaysOffTheChosenLoan()
         {
             var adjust = new PlanAdjust();
-            adjust.SellAsset(XElement.Parse("<SellAsset><SellYear>" + DateTime.Today.Year + "</SellYear><Sell><Car>0</Car><House>2000000</House>"
+            adjust.SellAsset(XElement.Parse("<SellAsset><SellYear>" + GroupsFamily.Year + "</SellYear><Sell><Car>0</Car><House>2000000</House>"
                 + "<Valuables>0</Valuables><Other>0</Other></Sell><SellAssetAmount>2000000</SellAssetAmount><DeleteLoan>HouseLoan1</DeleteLoan></SellAsset>"));
             Assert.NotNull(adjust.GetSellAssetPlan());
             Assert.Equal(adjust.GetIncomeList(true)[0] + 2000000, adjust.GetIncomeList(false)[0], 2);

@@ -124,7 +124,8 @@ namespace CFP.Tests.Business
 
             Assert.StartsWith("磁盘已满\n", LogMessage(userId, "磁盘已满%"));
             Assert.Equal("计算失败", LogMessage(userId, "计算失败"));
-            Assert.Null(LogMessage(userId, "不记录"));
+            // Below the Error threshold nothing is written.
+            Assert.Equal(2, Convert.ToInt32(db.Execute("DbConn", "SELECT COUNT(*) FROM [dbo].[LogMessage] WHERE [UserId] = @p0", userId)));
         }
 
         private static string LogMessage(Guid userId, string like)

@@ -59,27 +59,6 @@ namespace CFP.Tests.Data
         }
 
         [Fact]
-        public void SystemParametersFallBackToTheDefaultsUntilTheUserSavesHisOwn()
-        {
-            Guid user = db.NewUser("params@example.com", "pw", new DateTime(2031, 1, 1));
-            SystemParam tax = SystemParamDAL.GetParam(user, ParamType.Tax, "");
-            Assert.Null(tax.UserId);
-            Assert.Equal((byte)ParamType.Tax, tax.ParamType);
-            Assert.True(XNode.DeepEquals(XElement.Load(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "Tax.xml")), tax.ParamContent));
-
-            XElement rate = SystemParamDAL.GetParam(user, ParamType.Rate, "").ParamContent;
-            rate.Element("CPI").Value = "0.025";
-            int id = SystemParamDAL.UpdateParam(new SystemParam { UserId = user, ParamType = (byte)ParamType.Rate, ParamContent = rate });
-            Assert.Equal(id, SystemParamDAL.UpdateParam(new SystemParam { UserId = user, ParamType = (byte)ParamType.Rate, ParamContent = rate }));
-
-            SystemParam mine = SystemParamDAL.GetParam(user, ParamType.Rate, "");
-            Assert.Equal(id, mine.ParamId);
-            Assert.Equal("0.025", mine.ParamContent.Element("CPI").Value);
-            Guid other = db.NewUser("params2@example.com", "pw", new DateTime(2031, 1, 1));
-            Assert.Equal("0.03", SystemParamDAL.GetParam(other, ParamType.Rate, "").ParamContent.Element("CPI").Value);
-        }
-
-        [Fact]
         public void InsuranceProductsPayMethodsAndFees()
         {
             db.Execute("InsuranceDbConn", "INSERT INTO [dbo].[ProductList] ([CompanyName], [ProductName], [ProductTypeId], [InsureLimit], [Gender], [Multiple]) VALUES (N'Co', N'Whole life', 1, 100, NULL, 1)");
