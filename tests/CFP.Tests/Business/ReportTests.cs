@@ -65,11 +65,12 @@ namespace CFP.Tests.Business
         public void ADiagnosisReportShowsTheTotals()
         {
             string file = Path.Combine(folder, "diagnosis.docx");
+            ClientData.Get().ClientIncome.FamilySalary = 240000;
             PlanReport.DiagnosisReport(Template("reporttemplate/assetevaluation.docx"), Template("reporttemplate/assetevaluation.xsl"), file);
             string text = Text(file);
             Assert.Contains("家庭财富诊断报告|张 ", text);
             Assert.Contains("TotalAsset|" + AssetLiability.GetTotalAsset() + "|", text);
-            Assert.Contains("TotalIncome|" + IncomeOutcome.GetTotalIncome() + "|", text);
+            Assert.Contains("TotalIncome|240000|", text);
         }
 
         [Fact]

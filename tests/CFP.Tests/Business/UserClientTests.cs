@@ -67,6 +67,7 @@ namespace CFP.Tests.Business
             UserManager.Register("advisor@example.com", "advisor@example.com", "pw");
             CurrentUserOP.Login("advisor@example.com", "pw", "2.1.30");
             Guid userId = GlobalDataInstance.Instance.CurrentUser.UserId;
+            ClientListOP.LoadClientList();
             var client = new Client { ClientName = "李四", ClientBirth = new DateTime(1978, 3, 1), Gender = true, ClientRetireAge = 60 };
 
             Assert.True(ClientListOP.CreateClient(client));

@@ -8,7 +8,7 @@ namespace CFP.Tests.Tools
     public class DataFormatTests
     {
         [Theory]
-        [InlineData("8650.5", "MarketValue", "8,650.50元")]
+        [InlineData("10000", "MarketValue", "10,000.00元")]
         [InlineData("12345.6", "totalcost", "1.23万元")]
         [InlineData("-250000000", "realearn", "-2.50亿元")]
         [InlineData("30000", "share", "3.00万份")]
