@@ -111,17 +111,24 @@ namespace Dratezo.Business
         }
 
         /// <summary>
-        /// The child's education payments, one negative cash per remaining school year from this
-        /// year on, the fees growing yearly by the table's Growth.
+        /// The member's education payments: a child's, one negative cash per remaining school year
+        /// from this year on, the fees growing yearly by the table's Growth; an adult's further
+        /// studies, the yearly fee (AnnualPay) in each remaining one of its Years from BeginYear.
         /// </summary>
         public List<CommandResult> GetAnnualPay(FamilyMember member)
         {
             var result = new List<CommandResult>();
+            int now = DateTime.Now.Year;
+            foreach (XElement study in GetStudyPlan(member).Elements("FurtherStudy"))
+            {
+                int begin = (int)study.Element("BeginYear");
+                for (int year = Math.Max(begin, now); year < begin + (int)study.Element("Years"); year++)
+                    result.Add(new CommandResult { commandItem = CashItem.Outcome, Year = year, Cash = -(double)study.Element("AnnualPay") });
+            }
             XElement plan = GetChildEducation(member);
             if (plan == null || !plan.HasElements)
                 return result;
             XElement fee = EducationFee;
-            int now = DateTime.Now.Year;
             int age = (int)plan.Element("Age");
             int birthYear = age > 0 ? now - age : (int?)plan.Element("BirthYear") ?? now;
             double growth = (double?)fee.Element("Growth") ?? 0;
@@ -144,7 +151,8 @@ namespace Dratezo.Business
 
         internal override IEnumerable<CashFlowCommand> GetCommands(ClientData data)
         {
-            return GetFamilyMembers().Select(child => (CashFlowCommand)new ResultCommand(CashItem.Outcome, GetAnnualPay(child))).ToList();
+            return GetFamilyMembers().Concat(GetPlans(PlanType.FurtherStudy).Select(p => p.Key))
+                .Select(member => (CashFlowCommand)new ResultCommand(CashItem.Outcome, GetAnnualPay(member))).ToList();
         }
     }
 }

@@ -56,6 +56,13 @@ namespace CFP.Tests.Business
             Assert.Equal(-8000 * 1.05, pay[1].Cash, 6);
             Assert.Equal(-250000 * Math.Pow(1.05, 13), pay[10].Cash, 6);
             Assert.Equal(12000, Added(PlanGroup.教育金类)[0], 6);
+            // The client's further study (the Furtherstudy dialog's row): 30000 a year, next year and the one after.
+            group.SetStudy(FamilyMember.Client, new XElement("FurtherStudies", new XElement("FurtherStudy", new XElement("Name", "MBA"),
+                new XElement("BeginYear", Year + 1), new XElement("Years", 2), new XElement("AnnualPay", 30000))));
+            var added = Added(PlanGroup.教育金类);
+            Assert.Equal(8000 * 1.05 + 30000, added[1], 6);
+            Assert.Equal(8000 * 1.05 * 1.05 + 30000, added[2], 6);
+            Assert.Equal(8000 * Math.Pow(1.05, 3), added[3], 6);
 
             group.SaveProject("教育规划");
             var data = Reload();
