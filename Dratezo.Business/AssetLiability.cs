@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Reflection;
 using Dratezo.Entity;
+using Dratezo.Tools.DataDictionary;
 
 namespace Dratezo.Business
 {
@@ -11,7 +12,7 @@ namespace Dratezo.Business
     public class AssetLiability
     {
         /// <summary>
-        /// 贷款：余额字段名；各自有 名称+Years（剩余年数）和 名称+Rate（年利率，小数）。
+        /// 贷款：余额字段名；各自有 名称+Years（剩余年数）和 名称+Rate（年利率，百分数，资产页“利率(%)”）。
         /// OtherDebt is not a loan here: the callers add it to the total themselves.
         /// </summary>
         private static readonly List<string> Loans = new List<string> { "ProvidentFund", "CreditCardLoan", "OtherLoan" };
@@ -96,8 +97,7 @@ namespace Dratezo.Business
         }
 
         /// <summary>
-        /// 月还款额：每笔贷款（含其他债务）按等额本息在剩余年限内还清，
-        /// 月供 = P·i / (1 − (1 + i)^−n)，i = 年利率 / 12，n = 年数 × 12。
+        /// 月还款额：每笔贷款（含其他债务）按等额本息在剩余年限内还清（LoanCommand.GetMonthPay）。
         /// </summary>
         public static double GetMonthPay()
         {
@@ -109,10 +109,9 @@ namespace Dratezo.Business
             {
                 double amount = (double)Value(l, loan);
                 int months = (int)Value(l, loan + "Years") * 12;
-                double i = (double)Value(l, loan + "Rate") / 12;
                 if (amount == 0 || months == 0)
                     continue;
-                total += i == 0 ? amount / months : amount * i / (1 - Math.Pow(1 + i, -months));
+                total += LoanCommand.GetMonthPay(amount, (double)Value(l, loan + "Rate") / 100, months, 0, PayBackMethod.AverageCapitalPlusInterest);
             }
             return total;
         }

@@ -47,7 +47,7 @@ namespace CFP.Tests.Business
             var asset = new Asset { ClientId = id, Cash = 10000, Stock = 50000, House = 1000000, Car = 100000 };
             var liability = new Liability
             {
-                ClientId = id, HouseLoan1 = 600000, HouseLoan1Years = 20, HouseLoan1Rate = 0.05m,
+                ClientId = id, HouseLoan1 = 600000, HouseLoan1Years = 20, HouseLoan1Rate = 5m,
                 ConsumerLoan1 = 120000, ConsumerLoan1Years = 10, OtherDebt = 30000
             };
             AssetLiability.NewAssetLiability(asset, liability);
