@@ -8,12 +8,13 @@ using Dratezo.PlanAlgorithm;
 namespace Dratezo.Business
 {
   /// <summary>
-  /// 未来现金流: the yearly liquidity, net and total assets and debts of the final project and of
-  /// the projects compared with it. Index 0 of every list is the current year.
+  /// 未来现金流: the yearly liquidity, net and total assets and debts before planning (no plans,
+  /// the screen's 理财规划前 series) and of the projects compared with it. Index 0 of every list is
+  /// the current year.
   /// </summary>
   public class FutureCash
   {
-    private PlanCalc _final;
+    private PlanCalc _before, _final;
     private Dictionary<int, PlanCalc> _compare = new Dictionary<int, PlanCalc>();
 
     public static List<Project> GetProjectList(Guid clientId)
@@ -24,6 +25,11 @@ namespace Dratezo.Business
     public static void SetFinalProject(int projectId)
     {
       PlanDAL.SetFinalProject(projectId);
+    }
+
+    private PlanCalc Before
+    {
+      get { return _before ?? (_before = new PlanCalc(new List<Plan>())); }
     }
 
     /// <summary>
@@ -52,19 +58,19 @@ namespace Dratezo.Business
         id => _compare.ContainsKey(id) ? _compare[id] : new PlanCalc(PlanDAL.GetClientPlans(id)));
     }
 
-    public List<double> GetFinancialCashList() { return Final.GetCashList(); }
-    public List<double> GetNAVList() { return Final.GetNAVList(); }
-    public List<double> GetTNAList() { return Final.GetTNAList(); }
+    public List<double> GetFinancialCashList() { return Before.GetCashList(); }
+    public List<double> GetNAVList() { return Before.GetNAVList(); }
+    public List<double> GetTNAList() { return Before.GetTNAList(); }
     public List<double> GetFinancialCashList(int projectId) { return _compare[projectId].GetCashList(); }
     public List<double> GetNAVList(int projectId) { return _compare[projectId].GetNAVList(); }
     public List<double> GetTNAList(int projectId) { return _compare[projectId].GetTNAList(); }
 
     /// <summary>
-    /// The final project's debts in the year the client reaches age.
+    /// The debts before planning in the year the client reaches age.
     /// </summary>
     public List<DebtItem> GetDebts(int age)
     {
-      return Final.GetDebts(age);
+      return Before.GetDebts(age);
     }
 
     public List<DebtItem> GetDebts(int projectId, int age)
@@ -79,13 +85,13 @@ namespace Dratezo.Business
     internal XElement GetCashFlowTable()
     {
       Client client = ClientData.Get().ClientInfo;
-      List<double> cash = GetFinancialCashList(), tna = GetTNAList(), nav = GetNAVList();
+      List<double> cash = Final.GetCashList(), tna = Final.GetTNAList(), nav = Final.GetNAVList();
       XElement table = new XElement("CashFlow", new XAttribute("Client", client.ClientName ?? string.Empty));
       int age = DateTime.Today.Year - client.ClientBirth.Year;
       for (int i = 0; i < cash.Count; i++, age++)
         table.Add(new XElement("Row", new XElement("Age", age), new XElement("Year", client.ClientBirth.Year + age),
           new XElement("Cash", Math.Round(cash[i], 2)), new XElement("TNA", Math.Round(tna[i], 2)), new XElement("NAV", Math.Round(nav[i], 2)),
-          new XElement("Debt", Math.Round(GetDebts(age).Sum(d => d.Amount), 2))));
+          new XElement("Debt", Math.Round(Final.GetDebts(age).Sum(d => d.Amount), 2))));
       return table;
     }
   }

@@ -146,7 +146,7 @@ namespace CFP.Tests.Business
         }
 
         [Fact]
-        public void FutureCashOfTheFinalAndAComparedProject()
+        public void FutureCashBeforePlanningAndOfComparedProjects()
         {
             int first = FutureCash.GetProjectList(clientId).Single().ProjectId;
             var adjust = new PlanAdjust();
@@ -161,13 +161,15 @@ namespace CFP.Tests.Business
             Assert.Equal(41, tna.Count);
             Assert.Equal(tna.Count, cash.GetNAVList().Count);
             Assert.Equal(tna.Count, cash.GetFinancialCashList().Count);
-            Assert.Contains(cash.GetDebts(50), d => d.item == CashItem.Buy_HousePlan);
-            Assert.DoesNotContain(cash.GetDebts(age), d => d.item == CashItem.Debt_ConsumeLoan);
+            // Before planning (理财规划前) has no plans: no house at 49; the final project, compared as the screen selects it, has it.
+            Assert.DoesNotContain(cash.GetDebts(50), d => d.item == CashItem.Buy_HousePlan);
 
-            cash.SetCompareProject(new[] { second });
+            cash.SetCompareProject(new[] { first, second });
+            Assert.Contains(cash.GetDebts(first, 50), d => d.item == CashItem.Buy_HousePlan);
+            Assert.DoesNotContain(cash.GetDebts(first, age), d => d.item == CashItem.Debt_ConsumeLoan);
             Assert.Contains(cash.GetDebts(second, age), d => d.item == CashItem.Debt_ConsumeLoan);
-            Assert.InRange(cash.GetFinancialCashList(second)[0] - cash.GetFinancialCashList()[0], 70000, 100000);
-            Assert.NotEqual(cash.GetNAVList().Last(), cash.GetNAVList(second).Last());
+            Assert.InRange(cash.GetFinancialCashList(second)[0] - cash.GetFinancialCashList(first)[0], 70000, 100000);
+            Assert.NotEqual(cash.GetNAVList(first).Last(), cash.GetNAVList(second).Last());
         }
 
         [Fact]
