@@ -67,7 +67,11 @@ namespace Dratezo.Business
         /// </summary>
         public static double GetTotalAsset()
         {
-            Asset a = ClientData.Get().ClientAsset;
+            return GetTotalAsset(ClientData.Get().ClientAsset);
+        }
+
+        internal static double GetTotalAsset(Asset a)
+        {
             if (a == null)
                 return 0;
             return GetCashAsset(a) + GetInvestAsset(a) + (double)(a.House + a.Car + a.ValuableCollection + a.Other

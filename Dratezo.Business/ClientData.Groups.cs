@@ -190,7 +190,7 @@ namespace Dratezo.Business
             return new CashFlowParam
             {
                 StartYear = DateTime.Now.Year, LiveYear = GetEndYear(ClientInfo), ReturnRate = returnRate,
-                TNA = ClientAsset == null ? 0 : typeof(Asset).GetProperties().Where(p => p.PropertyType == typeof(decimal)).Sum(p => (double)(decimal)p.GetValue(ClientAsset, null)),
+                TNA = AssetLiability.GetTotalAsset(ClientAsset),
                 Liquidity = InvestGroup.GetFinancialAssets(ClientAsset)
             };
         }

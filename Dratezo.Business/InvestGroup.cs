@@ -35,38 +35,21 @@ namespace Dratezo.Business
         public void SetInvestPlan(XElement plan) { SetPlan(PlanType.InvestPlan, FamilyMember.Client, CashItem.比例投资, plan); }
 
         /// <summary>
-        /// Shares of the client's financial assets now held in stock, bond, cash and other.
+        /// Shares of the client's financial assets now held in stock, bond, cash and other
+        /// (RiskEvaluation.GetAssetAllocation).
         /// </summary>
         public static void GetAssetAllocation(ref double stock, ref double bond, ref double cash, ref double other)
         {
-            double[] mix = GetMix(ClientData.Get().ClientAsset);
-            stock = mix[0]; bond = mix[1]; cash = mix[2]; other = mix[3];
-        }
-
-        private static double[] GetMix(Asset asset)
-        {
-            var mix = new double[4];
-            if (asset == null)
-                return mix;
-            mix[0] = (double)(asset.Stock + asset.EquityFund);
-            mix[1] = (double)(asset.Bond + asset.BondFund);
-            mix[2] = (double)(asset.Cash + asset.Cash1Year + asset.MoneyFund + asset.Cash1YearForeign + asset.Deposit1Year
-                + asset.Deposit2Year + asset.Deposit3Year + asset.Deposit5Year + asset.DepositG1Year);
-            mix[3] = (double)(asset.BalanceFund + asset.Future + asset.Gold + asset.HouseInvest);
-            double total = mix.Sum();
-            return total > 0 ? mix.Select(m => m / total).ToArray() : mix;
+            RiskEvaluation.GetAssetAllocation(ref stock, ref bond, ref cash, ref other);
         }
 
         /// <summary>
-        /// The client's investable (financial) assets in yuan.
+        /// The client's investable (financial) assets in yuan: cash and equivalents plus financial
+        /// investments, as AssetLiability counts them.
         /// </summary>
         internal static double GetFinancialAssets(Asset asset)
         {
-            if (asset == null)
-                return 0;
-            return (double)(asset.Stock + asset.EquityFund + asset.Bond + asset.BondFund + asset.Cash + asset.Cash1Year + asset.MoneyFund
-                + asset.Cash1YearForeign + asset.Deposit1Year + asset.Deposit2Year + asset.Deposit3Year + asset.Deposit5Year
-                + asset.DepositG1Year + asset.BalanceFund + asset.Future + asset.Gold + asset.HouseInvest);
+            return asset == null ? 0 : AssetLiability.GetCashAsset(asset) + AssetLiability.GetInvestAsset(asset);
         }
 
         /// <summary>
@@ -130,7 +113,7 @@ namespace Dratezo.Business
             if (plan != null && plan.HasElements && (double)plan.Element("CurStd") != 0)
                 return (double)plan.Element("CurStd");
             group.LoadClasses();
-            return group.GetStd(GetMix(ClientData.Get().ClientAsset));
+            return group.GetStd(RiskEvaluation.GetAssetAllocation(ClientData.Get().ClientAsset));
         }
 
         private double GetReturn(double[] mix)
@@ -186,8 +169,8 @@ namespace Dratezo.Business
         public double GetFrontierBestX() { return GetBest()[0]; }
         public double GetFrontierBestY() { return GetBest()[1]; }
 
-        public double GetAssetInvestReturn() { return GetReturn(GetMix(ClientData.Get().ClientAsset)); }
-        public double GetAssetInvestStd() { return GetStd(GetMix(ClientData.Get().ClientAsset)); }
+        public double GetAssetInvestReturn() { return GetReturn(RiskEvaluation.GetAssetAllocation(ClientData.Get().ClientAsset)); }
+        public double GetAssetInvestStd() { return GetStd(RiskEvaluation.GetAssetAllocation(ClientData.Get().ClientAsset)); }
 
         /// <summary>
         /// The mix the client's risk test recommends (RiskResult *_Customer shares), or NaN
@@ -239,7 +222,7 @@ namespace Dratezo.Business
                 return (double)plan.Element("CurReturn");
             if (_returns == null)
                 LoadClasses();
-            return GetReturn(GetMix(data.ClientAsset));
+            return GetReturn(RiskEvaluation.GetAssetAllocation(data.ClientAsset));
         }
     }
 }

@@ -78,17 +78,17 @@ namespace Dratezo.Business
         /// </summary>
         public static void GetAssetAllocation(ref double stock, ref double bond, ref double cash, ref double other)
         {
-            Asset a = ClientData.Get().ClientAsset;
-            double total = a == null ? 0 : AssetLiability.GetFinancialAsset();
+            double[] mix = GetAssetAllocation(ClientData.Get().ClientAsset);
+            stock = mix[0]; bond = mix[1]; cash = mix[2]; other = mix[3];
+        }
+
+        internal static double[] GetAssetAllocation(Asset a)
+        {
+            double total = a == null ? 0 : AssetLiability.GetCashAsset(a) + AssetLiability.GetInvestAsset(a);
             if (total == 0)
-            {
-                stock = bond = cash = other = 0;
-                return;
-            }
-            stock = (double)(a.Stock + a.EquityFund + a.BalanceFund) / total;
-            bond = (double)(a.Bond + a.BondFund + a.DepositG1Year) / total;
-            cash = AssetLiability.GetCashAsset(a) / total;
-            other = (double)(a.Future + a.Gold) / total;
+                return new double[4];
+            return new[] { (double)(a.Stock + a.EquityFund + a.BalanceFund) / total, (double)(a.Bond + a.BondFund + a.DepositG1Year) / total,
+                AssetLiability.GetCashAsset(a) / total, (double)(a.Future + a.Gold) / total };
         }
     }
 }

@@ -37,7 +37,7 @@ namespace CFP.Tests.Business
                 client.SponseIncomeGrowth = 0.03m;
             }
             Guid id = ClientManager.NewClient(userId, client);
-            AssetLiability.NewAssetLiability(new Asset { ClientId = id, Stock = 200000, Deposit1Year = 300000, House = 2000000 },
+            AssetLiability.NewAssetLiability(new Asset { ClientId = id, Stock = 200000, DepositG1Year = 300000, Deposit1Year = 300000, House = 2000000 },
                 new Liability { ClientId = id, HouseLoan1 = 300000, HouseLoan1Years = 10, HouseLoan1Rate = 4.9m });
             IncomeOutcome.NewIncomeOutcome(new Income { ClientId = id, HSalary = 20000, WSalary = spouse ? 3000 : 0 },
                 new Outcome { ClientId = id, HEat = 5000, WEat = spouse ? 3000 : 0 });

@@ -193,7 +193,8 @@ namespace CFP.Tests.Business
             NewClient(db, false);
             double stock = 0, bond = 0, cash = 0, other = 0;
             InvestGroup.GetAssetAllocation(ref stock, ref bond, ref cash, ref other);
-            Assert.Equal(new[] { 0.4, 0, 0.6, 0 }, new[] { stock, bond, cash, other });
+            // The 300000 fixed deposit (its total and its one-year detail, as the asset screen keeps both) counts once, as bond.
+            Assert.Equal(new[] { 0.4, 0.6, 0, 0 }, new[] { stock, bond, cash, other });
 
             var group = ClientData.Get().InvestGroup;
             group.ReCalcFrontier();
@@ -207,7 +208,7 @@ namespace CFP.Tests.Business
             Assert.Equal(new[] { 1.0, 0, 0, 0 }, weights[last]);
             Assert.Equal(0.10, frontier[last, 1], 6);
             Assert.Contains(Enumerable.Range(0, last + 1), i => frontier[i, 0] == group.GetFrontierBestX() && frontier[i, 1] == group.GetFrontierBestY());
-            Assert.Equal(0.4 * 0.10 + 0.6 * 0.025, group.GetAssetInvestReturn(), 6);
+            Assert.Equal(0.4 * 0.10 + 0.6 * 0.045, group.GetAssetInvestReturn(), 6);
             Assert.True(double.IsNaN(group.GetRiskReturn()));
             double minStd = 0, maxStd = 0;
             group.GetLossRateRange(-0.2, ref minStd, ref maxStd);
