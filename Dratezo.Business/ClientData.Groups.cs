@@ -107,7 +107,8 @@ namespace Dratezo.Business
         public static List<double> GetIncomeList() { return new List<double>(_incomes); }
 
         /// <summary>
-        /// Yearly spending (positive) of the last DoCalc.
+        /// Yearly spending of the last DoCalc, as negative numbers (income plus outcome is the
+        /// year's cash flow, as PlanAdjust's lists and the charts take them).
         /// </summary>
         public static List<double> GetOutcomeList() { return new List<double>(_outcomes); }
 
@@ -139,7 +140,7 @@ namespace Dratezo.Business
             CashFlow flow = data.NewCashFlow(commands, data.GetReturnRate(excludedGroup));
             var years = Enumerable.Range(start, end - start + 1).ToList();
             _incomes = years.Select(y => commands.Select(c => c.GetCashFlow(y)).Where(c => c > 0).Sum()).ToList();
-            _outcomes = years.Select(y => -commands.Select(c => c.GetCashFlow(y)).Where(c => c < 0).Sum()).ToList();
+            _outcomes = years.Select(y => commands.Select(c => c.GetCashFlow(y)).Where(c => c < 0).Sum()).ToList();
             _cash = flow.GetInvestCash(start, end);
             _totalAssets = flow.GetTotalAsset(start, end, true);
             _netAssets = flow.GetNetAsset(start, end, true);

@@ -33,7 +33,7 @@ namespace CFP.Tests.Business
             ClientData.DoCalc(group);
             var before = ClientData.GetOutcomeList();
             ClientData.DoCalc();
-            return ClientData.GetOutcomeList().Select((o, i) => o - before[i]).ToArray();
+            return ClientData.GetOutcomeList().Select((o, i) => before[i] - o).ToArray();
         }
 
         [Fact]
@@ -155,8 +155,9 @@ namespace CFP.Tests.Business
             ClientData.DoCalc();
             Assert.Equal(240000 * Math.Pow(1.05, 21), ClientData.GetIncomeList()[21], 4);
             Assert.Equal(income, ClientData.GetIncomeList()[22], 4);
-            Assert.Equal(60000 * Math.Pow(1.03, 22) * 0.5, ClientData.GetOutcomeList()[22], 4);
-            Assert.Equal(60000 * Math.Pow(1.03, 25) * 0.5 + 10000, ClientData.GetOutcomeList()[25], 4);
+            // Spending comes as negative numbers, as PlanAdjust's and the overall plan's chart (income + outcome) take it.
+            Assert.Equal(-60000 * Math.Pow(1.03, 22) * 0.5, ClientData.GetOutcomeList()[22], 4);
+            Assert.Equal(-60000 * Math.Pow(1.03, 25) * 0.5 - 10000, ClientData.GetOutcomeList()[25], 4);
 
             group.SaveProject("退休规划");
             var data = Reload();
