@@ -12,17 +12,13 @@ namespace CFP.Modules
     {
         protected XElement _DataElement;
 
-        public DlgBase()
-        {
-        }
-
         public XElement DataElement
         {
             get { return _DataElement; }
         }
 
         /// <summary>
-        /// Edits a copy of the record (a new one when null), bound as the dialog's DataContext.
+        /// Edits a copy of the record (none when null), bound as the dialog's DataContext.
         /// </summary>
         internal virtual void Load(XElement data)
         {

@@ -93,7 +93,7 @@ namespace CFP.Modules.ParamSetting
                     GlobalDataInstance.Instance.CurrentClientID = clientid;
                     Dratezo.Entity.Client tempClient = ClientListOP.GetClient(clientid);
 
-                    // Switches to the Home view after the selected client becomes current.
+                    // Switches to the client information view after the selected client becomes current.
                     CFPCommands.OnViewChangedCommand.Execute(ViewNames.ClientInformation);
                 }
             }
