@@ -56,13 +56,11 @@ namespace VeldeDex.UI.Controls
 
         public WindowButtonState MaximizeButtonState
         {
-            get { return _maximizeButtonState; }
             set { _maximizeButtonState = value; UpdateResizeMode(); }
         }
 
         public WindowButtonState MinimizeButtonState
         {
-            get { return _minimizeButtonState; }
             set { _minimizeButtonState = value; UpdateResizeMode(); }
         }
 

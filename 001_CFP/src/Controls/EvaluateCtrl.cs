@@ -31,7 +31,6 @@ namespace CFP.Controls
 
         public double IndicatorValue
         {
-            get { return _value; }
             set { _value = value; Refresh(); }
         }
 

@@ -27,7 +27,6 @@ namespace FutureWealthCtl
 
         public string ChartTitle
         {
-            get { return _chart.Titles.Count == 0 ? null : _chart.Titles[0].Text; }
             set { _chart.Titles.Clear(); _chart.Titles.Add(value); }
         }
 
