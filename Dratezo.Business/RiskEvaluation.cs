@@ -1,4 +1,7 @@
 using System;
+using System.IO;
+using System.Linq;
+using System.Xml.Linq;
 using Dratezo.Entity;
 
 namespace Dratezo.Business
@@ -25,27 +28,27 @@ namespace Dratezo.Business
         }
 
         /// <summary>
-        /// 推荐配置：风险承受能力（GetRiskCapacity）和风险态度（问卷得分）各分五档（每 20 分一档），
-        /// 两档的平均 k（0–4）越高，股票越多、现金越少：股票 10% + 17.5%·k，现金 50% − 11.25%·k，
-        /// 其他 5%，债券为余下部分。
+        /// 推荐配置：程序目录下 config\assetallocation.xml 的风险矩阵中，风险承受能力（GetRiskCapacity）和
+        /// 风险态度（问卷得分）都落在其范围（含两端）内的那一格（风险矩阵标红的同一格）的配置。
         /// </summary>
         public static RiskResult CalcResult(int score)
         {
             int capacity = GetRiskCapacity();
-            decimal k = (Level(capacity) + Level(score)) / 2m;
+            XElement cell = XElement.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "config", "assetallocation.xml"))
+                .Descendants("AssetAllocation").First(c => Holds(c.Element("RiskCapacity"), capacity) && Holds(c.Element("RiskAttitude"), score));
             RiskResult result = new RiskResult();
             result.RiskCapacity = (short)capacity;
             result.RiskAttitude = (short)score;
-            result.Stock_Default = 0.10m + 0.175m * k;
-            result.Cash_Default = 0.50m - 0.1125m * k;
-            result.Other_Default = 0.05m;
-            result.Bond_Default = 1 - result.Stock_Default - result.Cash_Default - result.Other_Default;
+            result.Stock_Default = (decimal)cell.Element("Stock_Default");
+            result.Bond_Default = (decimal)cell.Element("Bond_Default");
+            result.Cash_Default = (decimal)cell.Element("Cash_Default");
+            result.Other_Default = (decimal)cell.Element("Other_Default");
             return result;
         }
 
-        private static int Level(int score)
+        private static bool Holds(XElement range, int score)
         {
-            return Math.Max(0, Math.Min(4, score / 20));
+            return score >= (int)range.Attribute("Min") && score <= (int)range.Attribute("Max");
         }
 
         /// <summary>
