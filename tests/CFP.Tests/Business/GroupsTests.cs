@@ -33,7 +33,7 @@ namespace CFP.Tests.Business
             ClientData.DoCalc(group);
             var before = ClientData.GetOutcomeList();
             ClientData.DoCalc();
-            return ClientData.GetOutcomeList().Select((o, i) => o - before[i]).ToArray();
+            return ClientData.GetOutcomeList().Select((o, i) => before[i] - o).ToArray();
         }
 
         [Fact]
@@ -56,6 +56,13 @@ namespace CFP.Tests.Business
             Assert.Equal(-8000 * 1.05, pay[1].Cash, 6);
             Assert.Equal(-250000 * Math.Pow(1.05, 13), pay[10].Cash, 6);
             Assert.Equal(12000, Added(PlanGroup.教育金类)[0], 6);
+            // The client's further study (the Furtherstudy dialog's row): 30000 a year, next year and the one after.
+            group.SetStudy(FamilyMember.Client, new XElement("FurtherStudies", new XElement("FurtherStudy", new XElement("Name", "MBA"),
+                new XElement("BeginYear", Year + 1), new XElement("Years", 2), new XElement("AnnualPay", 30000))));
+            var added = Added(PlanGroup.教育金类);
+            Assert.Equal(8000 * 1.05 + 30000, added[1], 6);
+            Assert.Equal(8000 * 1.05 * 1.05 + 30000, added[2], 6);
+            Assert.Equal(8000 * Math.Pow(1.05, 3), added[3], 6);
 
             group.SaveProject("教育规划");
             var data = Reload();
@@ -148,8 +155,9 @@ namespace CFP.Tests.Business
             ClientData.DoCalc();
             Assert.Equal(240000 * Math.Pow(1.05, 21), ClientData.GetIncomeList()[21], 4);
             Assert.Equal(income, ClientData.GetIncomeList()[22], 4);
-            Assert.Equal(60000 * Math.Pow(1.03, 22) * 0.5, ClientData.GetOutcomeList()[22], 4);
-            Assert.Equal(60000 * Math.Pow(1.03, 25) * 0.5 + 10000, ClientData.GetOutcomeList()[25], 4);
+            // Spending comes as negative numbers, as PlanAdjust's and the overall plan's chart (income + outcome) take it.
+            Assert.Equal(-60000 * Math.Pow(1.03, 22) * 0.5, ClientData.GetOutcomeList()[22], 4);
+            Assert.Equal(-60000 * Math.Pow(1.03, 25) * 0.5 - 10000, ClientData.GetOutcomeList()[25], 4);
 
             group.SaveProject("退休规划");
             var data = Reload();
@@ -186,7 +194,8 @@ namespace CFP.Tests.Business
             NewClient(db, false);
             double stock = 0, bond = 0, cash = 0, other = 0;
             InvestGroup.GetAssetAllocation(ref stock, ref bond, ref cash, ref other);
-            Assert.Equal(new[] { 0.4, 0, 0.6, 0 }, new[] { stock, bond, cash, other });
+            // The 300000 fixed deposit (its total and its one-year detail, as the asset screen keeps both) counts once, as bond.
+            Assert.Equal(new[] { 0.4, 0.6, 0, 0 }, new[] { stock, bond, cash, other });
 
             var group = ClientData.Get().InvestGroup;
             group.ReCalcFrontier();
@@ -200,7 +209,7 @@ namespace CFP.Tests.Business
             Assert.Equal(new[] { 1.0, 0, 0, 0 }, weights[last]);
             Assert.Equal(0.10, frontier[last, 1], 6);
             Assert.Contains(Enumerable.Range(0, last + 1), i => frontier[i, 0] == group.GetFrontierBestX() && frontier[i, 1] == group.GetFrontierBestY());
-            Assert.Equal(0.4 * 0.10 + 0.6 * 0.025, group.GetAssetInvestReturn(), 6);
+            Assert.Equal(0.4 * 0.10 + 0.6 * 0.045, group.GetAssetInvestReturn(), 6);
             Assert.True(double.IsNaN(group.GetRiskReturn()));
             double minStd = 0, maxStd = 0;
             group.GetLossRateRange(-0.2, ref minStd, ref maxStd);
