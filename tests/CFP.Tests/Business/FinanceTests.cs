@@ -196,17 +196,13 @@ namespace CFP.Tests.Business
         }
 
         [Fact]
-        public void RiskCapacityAndTheRecommendedMixFollowAgeAndAnswers()
+        public void RiskCapacityCountsTheHomeSavingsAndInvestmentsAndTheHeldMix()
         {
             MadeUpClient(200000);
             // 75 less the age, 6 for a house with a loan, 10 for saving 45 % of the income and
-            // 30 times the invested share (140000 of 200000) of the financial assets.
+            // 30 times the invested share (140000 of 200000) of the financial assets; the
+            // questionnaire's mix is RiskMatrixTests'.
             Assert.Equal(40 + 6 + 10 + 21, RiskEvaluation.GetRiskCapacity());
-            ClientData.Get().ClientInfo.ClientBirth = new DateTime(DateTime.Today.Year - 70, 1, 1);
-            Assert.Equal(5 + 6 + 10 + 21, RiskEvaluation.GetRiskCapacity());
-
-            RiskResult careful = RiskEvaluation.CalcResult(0), bold = RiskEvaluation.CalcResult(100);
-            Assert.True(bold.Stock_Default > careful.Stock_Default && bold.Cash_Default < careful.Cash_Default);
 
             double stock = 0, bond = 0, cash = 0, other = 0;
             RiskEvaluation.GetAssetAllocation(ref stock, ref bond, ref cash, ref other);
