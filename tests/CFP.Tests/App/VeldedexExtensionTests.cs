@@ -1,3 +1,4 @@
+using System;
 using System.Xml.Linq;
 using CFP.Infrastructure;
 using CFP.Utils;
@@ -42,6 +43,22 @@ namespace CFP.Tests.App
             Assert.Equal("Clients.ClientListView", ViewNames.ClientListView.GetDescription());
             Assert.Equal("SpecialPlan.MainPage", ViewNames.OthersPlan.GetDescription());
             Assert.Equal("1.23", 12345.6.To10KF2().ToString());
+        }
+
+        // The screens' and reports' figures (CFP.Utils.Common.FormatterNumber, which NumberConverter
+        // binds), shown by a format key and read back in the unit the key names.
+        [Fact]
+        public void FiguresShowAndReadBackByTheirFormat()
+        {
+            Type common = typeof(VeldedexExtension).Assembly.GetType("CFP.Utils.Common");
+            Func<object, string, object> format = (value, type) => common.GetMethod("FormatterNumber", new[] { value.GetType(), typeof(string) })
+                .Invoke(null, new[] { value, type });
+            Assert.Equal("1,234,568", format(1234567.8, null));
+            Assert.Equal("5.25", format(0.0525, " % "));
+            Assert.Equal("123.46", format(1234567.8, "10k"));
+            Assert.Equal("1,234.5", format(12345000.0, "money10k"));
+            Assert.Equal(0.0525, (double)format((object)"5.25", "%"), 10);
+            Assert.Equal(123460.0, (double)format((object)"12.346", "money10k"), 6);
         }
     }
 }

@@ -2,11 +2,14 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.IO.Compression;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
+using System.Windows.Forms;
+using AdvisorUpdate;
 using SqlServerOnSqlite;
 using Xunit;
 
@@ -46,6 +49,7 @@ namespace CFP.Tests.Update
         public void UpdateUnpacksThePackageAndReportsIt()
         {
             string dir = Path.Combine(Path.GetTempPath(), "cfp-update-" + Guid.NewGuid().ToString("N"));
+            string outside = dir + ".txt";
             try
             {
                 Directory.CreateDirectory(Path.Combine(dir, "Sql"));
@@ -59,7 +63,7 @@ namespace CFP.Tests.Update
                 using (MemoryStream zip = new MemoryStream())
                 {
                     using (ZipArchive archive = new ZipArchive(zip, ZipArchiveMode.Create))
-                        foreach (string name in new[] { "new.txt", "sub/inner.txt" })
+                        foreach (string name in new[] { "new.txt", "sub/inner.txt", "../" + Path.GetFileName(outside) })
                             using (StreamWriter writer = new StreamWriter(archive.CreateEntry(name).Open()))
                                 writer.Write("v2.1.31 " + name);
                     package = zip.ToArray();
@@ -120,6 +124,7 @@ namespace CFP.Tests.Update
                 Assert.Equal("v2.1.31 new.txt", File.ReadAllText(Path.Combine(dir, "new.txt")));
                 Assert.Equal("v2.1.31 sub/inner.txt", File.ReadAllText(Path.Combine(dir, "sub", "inner.txt")));
                 Assert.False(File.Exists(Path.Combine(dir, "cfp-2.1.31.zip")));
+                Assert.False(File.Exists(outside), "an entry outside the program's folder was unpacked");
                 string log = File.ReadAllText(Path.Combine(dir, "Update.log"));
                 Assert.Contains(Path.Combine(dir, "new.txt") + " 文件更新成功", log);
                 Assert.Contains(Path.Combine(dir, "sub", "inner.txt") + " 文件更新成功", log);
@@ -139,7 +144,45 @@ namespace CFP.Tests.Update
             finally
             {
                 Directory.Delete(dir, true);
+                File.Delete(outside);
             }
+        }
+
+        static Process display;
+
+        // Main as CFP starts it, in this process on a display of its own, with a package address where
+        // nothing listens: the dialog shows the notes, and once the update is pressed says that the
+        // server cannot be reached.
+        [Fact]
+        public void AnUnreachableServerShowsItsMessage()
+        {
+            ProcessStartInfo info = new ProcessStartInfo("xvfb-run", "-a sh -c \"echo $DISPLAY $XAUTHORITY; read line\"");
+            info.UseShellExecute = false;
+            info.RedirectStandardOutput = true;
+            info.RedirectStandardInput = true;  // the display lasts until this process ends and closes the pipe
+            display = Process.Start(info);
+            string[] x = display.StandardOutput.ReadLine().Split(' ');
+            Environment.SetEnvironmentVariable("DISPLAY", x[0]);
+            Environment.SetEnvironmentVariable("XAUTHORITY", x[1]);
+
+            TcpListener free = new TcpListener(IPAddress.Loopback, 0);
+            free.Start();
+            string argument = "2.1.30|http://127.0.0.1:" + ((IPEndPoint)free.LocalEndpoint).Port + "/cfp-2.1.31.zip|"
+                + Convert.ToBase64String(Encoding.UTF8.GetBytes("修复若干问题")) + "|" + Guid.NewGuid();
+            free.Stop();
+            Thread main = new Thread(() => typeof(AutoUpdateDlg).Assembly.EntryPoint.Invoke(null, new object[] { new[] { argument } }));
+            main.SetApartmentState(ApartmentState.STA);
+            main.Start();
+
+            Form form = null;
+            Func<string, Control> find = name => form.Controls.Find(name, true)[0];
+            Assert.True(SpinWait.SpinUntil(() => (form = Application.OpenForms.Cast<Form>().FirstOrDefault()) != null
+                && find("textBox1").Text != "", 30000), "the dialog did not open");
+            Assert.Equal("修复若干问题", find("textBox1").Text);
+            form.Invoke(new Action(() => ((Button)find("BTN_Update")).PerformClick()));
+            Assert.True(SpinWait.SpinUntil(() => find("label2").Text == "网络连接失败,建议检查网络后重试!", 30000), find("label2").Text);
+            form.Invoke(new Action(form.Close));
+            Assert.True(main.Join(10000), "the updater did not end");
         }
     }
 }
