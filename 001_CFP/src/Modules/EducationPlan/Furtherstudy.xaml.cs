@@ -31,7 +31,8 @@ namespace CFP.Modules.EducationPlan
 
         protected override bool CheckUserInput(bool showTip)
         {
-            if (txtBeginYear.Text.ToInt32() < DateTime.Now.Year)
+            // a study already under way stays; one already over is no plan
+            if (txtBeginYear.Text.ToInt32() + txtYears.Text.ToInt32() <= DateTime.Now.Year)
             {
                 if (showTip) txtBeginYear.ShowTips();
                 return false;
