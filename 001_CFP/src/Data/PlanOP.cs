@@ -23,8 +23,7 @@ namespace CFP.Data
             }
             else if (familyType == DataDictionary.FamilyMember.Sponse)
             {
-                // The spouse branch still takes the client's home total.
-                int home = IncomeOutcome.GetClientHomeTotal();
+                int home = IncomeOutcome.GetSponseHomeTotal();
                 int entertainment = IncomeOutcome.GetSponseEntertainmentTotal();
                 int bringup = IncomeOutcome.GetSponseBringupTotal();
 

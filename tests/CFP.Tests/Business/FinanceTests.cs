@@ -90,6 +90,9 @@ namespace CFP.Tests.Business
             // The client's (H) and the spouse's (W) columns are monthly; their totals are yearly.
             Assert.Equal(new[] { 12000, 3600, 0 }, new[] { IncomeOutcome.GetClientHomeTotal(), IncomeOutcome.GetClientEntertainmentTotal(), IncomeOutcome.GetClientBringupTotal() });
             Assert.Equal(new[] { 6000, 0, 12000 }, new[] { IncomeOutcome.GetSponseHomeTotal(), IncomeOutcome.GetSponseEntertainmentTotal(), IncomeOutcome.GetSponseBringupTotal() });
+            // The retirement plan weighs its three spending adjustments by each adult's own totals.
+            Assert.Equal(73.08, PlanOP.GetAdjust(FamilyMember.Client, 80, 50, 100));
+            Assert.Equal(93.33, PlanOP.GetAdjust(FamilyMember.Sponse, 80, 50, 100));
 
             income.FamilyInvest = 24000;
             AssetsOP.UpdateIncome(income);
