@@ -28,6 +28,7 @@ namespace CFP.Tests.Update
             ProcessStartInfo info = new ProcessStartInfo(file, arguments);
             info.UseShellExecute = false;
             info.RedirectStandardOutput = true;
+            info.RedirectStandardInput = true;
             info.WorkingDirectory = dir;
             info.EnvironmentVariables["MONO_IOMAP"] = "all";
             if (x != null)
@@ -36,6 +37,22 @@ namespace CFP.Tests.Update
                 info.EnvironmentVariables["XAUTHORITY"] = x[1];
             }
             return Process.Start(info);
+        }
+
+        // an address on this machine where nothing listens yet
+        static string FreeAddress()
+        {
+            TcpListener free = new TcpListener(IPAddress.Loopback, 0);
+            free.Start();
+            string url = "http://127.0.0.1:" + ((IPEndPoint)free.LocalEndpoint).Port + "/";
+            free.Stop();
+            return url;
+        }
+
+        // the argument CFP hands the updater: version|package address|Base64 of the notes|user id
+        static string Argument(string package, Guid userId)
+        {
+            return "2.1.30|" + package + "|" + Convert.ToBase64String(Encoding.UTF8.GetBytes("修复若干问题")) + "|" + userId;
         }
 
         static void Run(string file, string arguments, string dir, string[] x, int timeout)
@@ -69,12 +86,9 @@ namespace CFP.Tests.Update
                     package = zip.ToArray();
                 }
 
-                TcpListener free = new TcpListener(IPAddress.Loopback, 0);
-                free.Start();
-                string url = "http://127.0.0.1:" + ((IPEndPoint)free.LocalEndpoint).Port + "/";
-                free.Stop();
+                string url = FreeAddress();
                 Guid userId = Guid.NewGuid();
-                string argument = "2.1.30|" + url + "cfp-2.1.31.zip|" + Convert.ToBase64String(Encoding.UTF8.GetBytes("修复若干问题")) + "|" + userId;
+                string argument = Argument(url + "cfp-2.1.31.zip", userId);
                 ManualResetEventSlim requested = new ManualResetEventSlim();
                 using (HttpListener listener = new HttpListener())
                 {
@@ -156,20 +170,13 @@ namespace CFP.Tests.Update
         [Fact]
         public void AnUnreachableServerShowsItsMessage()
         {
-            ProcessStartInfo info = new ProcessStartInfo("xvfb-run", "-a sh -c \"echo $DISPLAY $XAUTHORITY; read line\"");
-            info.UseShellExecute = false;
-            info.RedirectStandardOutput = true;
-            info.RedirectStandardInput = true;  // the display lasts until this process ends and closes the pipe
-            display = Process.Start(info);
+            // the display lasts until this process ends and closes its input
+            display = Start("xvfb-run", "-a sh -c \"echo $DISPLAY $XAUTHORITY; read line\"", AppDomain.CurrentDomain.BaseDirectory, null);
             string[] x = display.StandardOutput.ReadLine().Split(' ');
             Environment.SetEnvironmentVariable("DISPLAY", x[0]);
             Environment.SetEnvironmentVariable("XAUTHORITY", x[1]);
 
-            TcpListener free = new TcpListener(IPAddress.Loopback, 0);
-            free.Start();
-            string argument = "2.1.30|http://127.0.0.1:" + ((IPEndPoint)free.LocalEndpoint).Port + "/cfp-2.1.31.zip|"
-                + Convert.ToBase64String(Encoding.UTF8.GetBytes("修复若干问题")) + "|" + Guid.NewGuid();
-            free.Stop();
+            string argument = Argument(FreeAddress() + "cfp-2.1.31.zip", Guid.NewGuid());
             Thread main = new Thread(() => typeof(AutoUpdateDlg).Assembly.EntryPoint.Invoke(null, new object[] { new[] { argument } }));
             main.SetApartmentState(ApartmentState.STA);
             main.Start();
