@@ -97,13 +97,11 @@ namespace VeldeDex.UI.Controls
     public static class ModelDialog
     {
         /// <summary>
-        /// Shows the frame modally over the owner (else over the program's main window) and tells
+        /// Shows the frame modally over the owner (with no owner window when it is null) and tells
         /// whether it was closed with DialogResult true.
         /// </summary>
         public static bool Show(DialogFrame frame, Window owner = null)
         {
-            if (owner == null && Application.Current != null)
-                owner = Application.Current.MainWindow;
             if (owner != null && owner != frame && owner.IsVisible)
             {
                 frame.Owner = owner;
