@@ -176,7 +176,7 @@ namespace Dratezo.Business
     /// (等额本金): the yearly payments, the borrowed amount when Received, an optional prepayment,
     /// and the principal still owed as the command's debt.
     /// </summary>
-    internal class LoanCommand : CashFlowCommand
+    public class LoanCommand : CashFlowCommand
     {
         public double Amount { get; set; }
         public double Rate { get; set; }
@@ -197,7 +197,7 @@ namespace Dratezo.Business
         /// <summary>
         /// The monthly payment of the given month (0-based) of a loan of the given principal.
         /// </summary>
-        internal static double GetMonthPay(double capital, double yearRate, int months, int month, PayBackMethod method)
+        public static double GetMonthPay(double capital, double yearRate, int months, int month, PayBackMethod method)
         {
             double r = yearRate / 12;
             if (method == PayBackMethod.AverageCapital)

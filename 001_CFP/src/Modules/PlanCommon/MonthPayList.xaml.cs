@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using CFP.Dialog;
-using Microsoft.VisualBasic;
+using Dratezo.Business;
+using Dratezo.Tools.DataDictionary;
 
 namespace CFP.Modules.PlanCommon
 {
@@ -29,17 +30,17 @@ namespace CFP.Modules.PlanCommon
         public void BindingData(double capital, int months, double yearRate)
         {
             var list = new List<MonthPay>();
-            double rate = yearRate / 12, balance = capital;
+            double payment = LoanCommand.GetMonthPay(capital, yearRate, months, 0, PayBackMethod.AverageCapitalPlusInterest), balance = capital;
             for (int month = 1; month <= months; month++)
             {
-                double principal = Financial.PPmt(rate, month, months, -capital);
-                balance -= principal;
+                double interest = balance * yearRate / 12;
+                balance -= payment - interest;
                 list.Add(new MonthPay
                 {
                     Month = month,
-                    Payment = Financial.Pmt(rate, months, -capital),
-                    Principal = principal,
-                    Interest = Financial.IPmt(rate, month, months, -capital),
+                    Payment = payment,
+                    Principal = payment - interest,
+                    Interest = interest,
                     Balance = balance
                 });
             }
