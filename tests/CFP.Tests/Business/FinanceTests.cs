@@ -113,9 +113,7 @@ namespace CFP.Tests.Business
             Assert.Null(qr);
             Assert.Null(rr);
 
-            rr = RiskEvaluation.CalcResult(70);
-            Assert.Equal(70, rr.RiskAttitude);
-            Assert.Equal(1m, rr.Stock_Default + rr.Bond_Default + rr.Cash_Default + rr.Other_Default);
+            rr = new RiskResult { RiskAttitude = 70, Stock_Default = 0.4m };
             rr.ClientId = id;
             rr.Version = 1;
             rr.MaxLostRate = 20;

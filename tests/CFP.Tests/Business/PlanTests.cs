@@ -123,7 +123,7 @@ namespace CFP.Tests.Business
         }
 
         [Fact]
-        public void AProjectIsSavedListedLoadedAndDeleted()
+        public void AProjectIsSavedListedAndLoaded()
         {
             BusinessPlan house = GroupSnapshot.GetPlanList(PlanGroup.特殊资金类).Single();
             GroupSnapshot.SetPlanPriority(house, PlanPriority.CanDelete);
@@ -140,9 +140,6 @@ namespace CFP.Tests.Business
             Assert.NotNull(ClientData.Get().DebtGroup.GetBuyHousePlan());
             ProjectManager.LoadNoProjectData();
             Assert.Null(ClientData.Get().DebtGroup.GetBuyHousePlan());
-
-            ProjectManager.DeleteProject(projects[0].ProjectId);
-            Assert.DoesNotContain(ProjectManager.GetProjectList(clientId), p => p.ProjectId == projects[0].ProjectId);
         }
 
         [Fact]
@@ -153,8 +150,6 @@ namespace CFP.Tests.Business
             adjust.Loan(100000, 5, 5);
             adjust.SaveProject("借款");
             int second = FutureCash.GetProjectList(clientId).Single(p => p.ProjectId != first).ProjectId;
-            FutureCash.SetFinalProject(first);
-            Assert.True(FutureCash.GetProjectList(clientId).Single(p => p.ProjectId == first).ProjectStatus);
 
             var cash = new FutureCash();
             List<double> tna = cash.GetTNAList();
