@@ -16,6 +16,8 @@ namespace SqlServerOnSqlite
         internal TSqlSchema Schema;
         internal SqliteTransaction CurrentTransaction;
 
+        static StandInConnection() { Dratezo.Entity.Sqlite.SqliteNative.Init(); }
+
         public StandInConnection() { }
 
         public StandInConnection(string connectionString) { ConnectionString = connectionString; }

@@ -11,6 +11,11 @@ namespace Dratezo.Entity.Sqlite
     /// </summary>
     internal static class LocalDb
     {
+        static LocalDb()
+        {
+            SqliteNative.Init();
+        }
+
         public static SqliteConnection Open()
         {
             string folder = AppDomain.CurrentDomain.GetData("DataDirectory") as string
