@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Reflection;
 using Dratezo.Entity;
+using Dratezo.PlanAlgorithm;
 using Dratezo.Tools.DataDictionary;
 
 namespace Dratezo.Business

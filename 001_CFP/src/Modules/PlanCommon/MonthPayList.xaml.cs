@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using CFP.Dialog;
-using Dratezo.Business;
+using Dratezo.PlanAlgorithm;
 using Dratezo.Tools.DataDictionary;
 
 namespace CFP.Modules.PlanCommon
