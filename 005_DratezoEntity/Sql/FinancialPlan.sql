@@ -397,6 +397,17 @@ INSERT INTO [dbo].[SystemParam] ([ParamType], [UserId], [ParamContent]) VALUES (
     <Month Age="70">56</Month>
   </Months>
   <SalaryStandard>
+    <!-- City 0, a new account''s Users.CityId: the national average wage and shares. -->
+    <City Id="0" Name="全国">
+      <Salary Year="2010">3045</Salary>
+      <Salary Year="2011">3483</Salary>
+      <Salary Year="2012">3897</Salary>
+      <Salary Year="2013">4290</Salary>
+      <Salary Year="2014">4697</Salary>
+      <Salary Year="2015">5169</Salary>
+      <Rate Year="2015"><MyLife>0.08</MyLife><CompanyLife>0.2</CompanyLife><MyMedical>0.02</MyMedical><CompanyMedical>0.06</CompanyMedical><MyJob>0.005</MyJob><CompanyJob>0.015</CompanyJob><MyHouseFund>0.12</MyHouseFund><CompanyHouseFund>0.12</CompanyHouseFund><CompanyWorkInjure>0.005</CompanyWorkInjure><CompanyFertility>0.008</CompanyFertility></Rate>
+      <Rate Year="2016"><MyLife>0.08</MyLife><CompanyLife>0.2</CompanyLife><MyMedical>0.02</MyMedical><CompanyMedical>0.06</CompanyMedical><MyJob>0.005</MyJob><CompanyJob>0.015</CompanyJob><MyHouseFund>0.12</MyHouseFund><CompanyHouseFund>0.12</CompanyHouseFund><CompanyWorkInjure>0.005</CompanyWorkInjure><CompanyFertility>0.008</CompanyFertility></Rate>
+    </City>
     <City Id="1" Name="北京">
       <Salary Year="2010">4201</Salary>
       <Salary Year="2011">4672</Salary>
@@ -530,6 +541,23 @@ INSERT INTO [dbo].[SystemParam] ([ParamType], [UserId], [ParamContent]) VALUES (
   <Master Age="22" Years="3"><China>25000</China><Abroad>300000</Abroad></Master>
   <Doctor Age="25" Years="3"><China>30000</China><Abroad>300000</Abroad></Doctor>
 </Education>');
+-- ParamType.Client (1): the values a new client starts with (ClientInformation.GetClientDefaultValue).
+INSERT INTO [dbo].[SystemParam] ([ParamType], [UserId], [ParamContent]) VALUES (1, NULL, N'<!-- Default new client (ParamType.Client): years lived past 80, yearly income growth
+     (fractions), the life cover already held in yuan, the years of cover needed, the retirement
+     ages (China''s statutory 60 for men, 55 for women), the spending after retirement as a
+     fraction of that before, and its yearly growth. -->
+<Client>
+  <AddLifeYears>5</AddLifeYears>
+  <ClientIncomeGrowth>0.05</ClientIncomeGrowth>
+  <SponseIncomeGrowth>0.05</SponseIncomeGrowth>
+  <ClientInsureAmount>0</ClientInsureAmount>
+  <SponseInsureAmount>0</SponseInsureAmount>
+  <GuaranteeYears>20</GuaranteeYears>
+  <ClientRetireAge>60</ClientRetireAge>
+  <SponseRetireAge>55</SponseRetireAge>
+  <ExpendAdjust>0.8</ExpendAdjust>
+  <ExpendGrowth>0.03</ExpendGrowth>
+</Client>');
 GO
 
 -- ---------- procedures ----------
@@ -564,11 +592,12 @@ CREATE PROCEDURE [dbo].[sp_GetUserClient]
 AS
     -- The user's own clients (templates are listed by sp_GetTemplateClient): net assets (TNA) are
     -- all assets less all debts, the financial assets are cash, deposits, bonds, funds, stock,
-    -- futures and gold, and LastPlanDate is the newest project's date.
+    -- futures and gold (the deposits are DepositG1Year, which the asset screen keeps as the sum of
+    -- Deposit1Year...Deposit5Year), and LastPlanDate is the newest project's date.
     SET NOCOUNT ON;
     SELECT c.[ClientId], c.[ClientName],
-        (a.[Cash] + a.[Cash1Year] + a.[MoneyFund] + a.[Cash1YearForeign] + a.[Deposit1Year] + a.[Deposit2Year] + a.[Deposit3Year] + a.[Deposit5Year] + a.[DepositG1Year] + a.[Bond] + a.[BondFund] + a.[BalanceFund] + a.[EquityFund] + a.[Stock] + a.[Future] + a.[Gold] + a.[InsuranceCash] + a.[SocialSecurity] + a.[HouseInvest] + a.[Company] + a.[House] + a.[Car] + a.[ValuableCollection] + a.[Other] + a.[OtherClaims]) - COALESCE(l.[ProvidentFund] + l.[HouseLoan1] + l.[HouseLoan2] + l.[HouseLoan3] + l.[HouseLoan4] + l.[HouseLoan5] + l.[HouseLoan6] + l.[HouseLoan7] + l.[HouseLoan8] + l.[HouseLoan9] + l.[HouseLoan10] + l.[ConsumerLoan1] + l.[ConsumerLoan2] + l.[ConsumerLoan3] + l.[ConsumerLoan4] + l.[ConsumerLoan5] + l.[ConsumerLoan6] + l.[ConsumerLoan7] + l.[ConsumerLoan8] + l.[ConsumerLoan9] + l.[ConsumerLoan10] + l.[CreditCardLoan] + l.[OtherLoan] + l.[OtherDebt], 0) AS [TNA],
-        (a.[Cash] + a.[Cash1Year] + a.[MoneyFund] + a.[Cash1YearForeign] + a.[Deposit1Year] + a.[Deposit2Year] + a.[Deposit3Year] + a.[Deposit5Year] + a.[DepositG1Year] + a.[Bond] + a.[BondFund] + a.[BalanceFund] + a.[EquityFund] + a.[Stock] + a.[Future] + a.[Gold]) AS [TotalFinancialAsset],
+        (a.[Cash] + a.[Cash1Year] + a.[MoneyFund] + a.[Cash1YearForeign] + a.[DepositG1Year] + a.[Bond] + a.[BondFund] + a.[BalanceFund] + a.[EquityFund] + a.[Stock] + a.[Future] + a.[Gold] + a.[InsuranceCash] + a.[SocialSecurity] + a.[HouseInvest] + a.[Company] + a.[House] + a.[Car] + a.[ValuableCollection] + a.[Other] + a.[OtherClaims]) - COALESCE(l.[ProvidentFund] + l.[HouseLoan1] + l.[HouseLoan2] + l.[HouseLoan3] + l.[HouseLoan4] + l.[HouseLoan5] + l.[HouseLoan6] + l.[HouseLoan7] + l.[HouseLoan8] + l.[HouseLoan9] + l.[HouseLoan10] + l.[ConsumerLoan1] + l.[ConsumerLoan2] + l.[ConsumerLoan3] + l.[ConsumerLoan4] + l.[ConsumerLoan5] + l.[ConsumerLoan6] + l.[ConsumerLoan7] + l.[ConsumerLoan8] + l.[ConsumerLoan9] + l.[ConsumerLoan10] + l.[CreditCardLoan] + l.[OtherLoan] + l.[OtherDebt], 0) AS [TNA],
+        (a.[Cash] + a.[Cash1Year] + a.[MoneyFund] + a.[Cash1YearForeign] + a.[DepositG1Year] + a.[Bond] + a.[BondFund] + a.[BalanceFund] + a.[EquityFund] + a.[Stock] + a.[Future] + a.[Gold]) AS [TotalFinancialAsset],
         c.[Tel], c.[Email],
         (SELECT MAX(p.[CreateDate]) FROM [dbo].[Projects] p WHERE p.[ClientId] = c.[ClientId]) AS [LastPlanDate],
         c.[CreateDate]

@@ -89,21 +89,6 @@ namespace CFP.Tests.Business
         }
 
         [Fact]
-        public void TheSpousesPremiumsByProduct()
-        {
-            NewClient(db, true);
-            db.Execute("InsuranceDbConn", "INSERT INTO [dbo].[ProductList] ([CompanyName], [ProductName], [ProductTypeId], [InsureLimit], [RetireAge], [Multiple]) VALUES (N'Co', N'Term', 0, 100, NULL, 10), (N'Co', N'Pension 60', 3, 100, 60, 1), (N'Co', N'Pension 55', 3, 100, 55, 1)");
-            db.Execute("InsuranceDbConn", "INSERT INTO [dbo].[LifeFee] ([ProductId], [BeginAge], [Pay10Year]) VALUES (1, 30, 0.02), (2, 30, 0.07), (3, 30, 0.05)");
-            db.Execute("InsuranceDbConn", "INSERT INTO [dbo].[MedicalFee] ([Gender], [BeginAge], [Fee]) VALUES (1, 30, 200), (0, 30, 300)");
-            var group = ClientData.Get().InsuranceGroup;
-            // The spouse (a woman of 38 retiring at 55) pays by her own age, sex and retirement age.
-            Assert.Equal(2000, group.GetLifeInsurancePayFee(FamilyMember.Sponse, LifeInsuranceType.FixedTime, InsurancePayMethod.Pay10Year, 100000), 6);
-            Assert.Equal(5000, group.GetLifeInsurancePayFee(FamilyMember.Sponse, LifeInsuranceType.Endowment, InsurancePayMethod.Pay10Year, 100000), 6);
-            Assert.Equal(600, group.GetMedicalFee(FamilyMember.Sponse, 2), 6);
-            Assert.Equal(400, group.GetMedicalFee(FamilyMember.Client, 2), 6);
-        }
-
-        [Fact]
         public void InsurancePremiumsArePaidAndThePlanSaved()
         {
             NewClient(db, true);

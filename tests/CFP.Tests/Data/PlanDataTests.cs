@@ -61,19 +61,16 @@ namespace CFP.Tests.Data
         [Fact]
         public void InsuranceProductsPayMethodsAndFees()
         {
-            db.Execute("InsuranceDbConn", "INSERT INTO [dbo].[ProductList] ([CompanyName], [ProductName], [ProductTypeId], [InsureLimit], [Gender], [Multiple]) VALUES (N'Co', N'Whole life', 1, 100, NULL, 1)");
-            db.Execute("InsuranceDbConn", "INSERT INTO [dbo].[LifeFee] ([ProductId], [BeginAge], [OneTime], [Pay10Year], [UntillRetire]) VALUES (1, 0, @p0, @p1, @p2)", 30m, 4.5m, 1.25m);
-            db.Execute("InsuranceDbConn", "INSERT INTO [dbo].[LifeFee] ([ProductId], [BeginAge], [OneTime], [Pay10Year], [UntillRetire]) VALUES (1, 40, @p0, @p1, @p2)", 45m, 6m, 2m);
-            db.Execute("InsuranceDbConn", "INSERT INTO [dbo].[MedicalFee] ([Gender], [BeginAge], [Fee]) VALUES (1, 30, @p0)", 210m);
-
-            Assert.Equal("Whole life", InsuranceDAL.GetProductList(LifeInsuranceType.LifeTime).Single().ProductName);
-            Assert.Empty(InsuranceDAL.GetProductList(LifeInsuranceType.FixedTime));
-            Assert.Equal(new List<InsurancePayMethod> { InsurancePayMethod.OneTime, InsurancePayMethod.Pay10Year, InsurancePayMethod.UntillRetire }, InsuranceDAL.GetPayMethod(LifeInsuranceType.LifeTime));
-            Assert.Equal(45.0, InsuranceDAL.GetLifeTimeFee(true, 10, 35, InsurancePayMethod.Pay10Year));
-            Assert.Equal(40.0, InsuranceDAL.GetLifeTimeFee(false, 20, 41, InsurancePayMethod.UntillRetire));
-            Assert.Equal(420.0, InsuranceDAL.GetMedicalFee(true, 33, 2));
+            // The shipped term products, one a sex; a type offers the pay methods of its first fee row.
+            Assert.Equal(new bool?[] { true, false }, InsuranceDAL.GetProductList(LifeInsuranceType.FixedTime).Select(p => p.Gender));
+            db.Execute("InsuranceDbConn", "UPDATE [dbo].[LifeFee] SET [Pay3Year] = NULL WHERE [ProductId] = 3");
+            Assert.Equal(new List<InsurancePayMethod> { InsurancePayMethod.OneTime, InsurancePayMethod.Pay5Year, InsurancePayMethod.Pay10Year, InsurancePayMethod.Pay15Year,
+                InsurancePayMethod.Pay20Year, InsurancePayMethod.UntillRetire }, InsuranceDAL.GetPayMethod(LifeInsuranceType.LifeTime));
+            // The rate per 1000 yuan of the band the age is in (a man's whole life, 10 years' pay).
+            Assert.Equal(41.25 * 100, InsuranceDAL.GetLifeTimeFee(true, 100000, 39, InsurancePayMethod.Pay10Year));
+            Assert.Equal(53.75 * 100, InsuranceDAL.GetLifeTimeFee(true, 100000, 40, InsurancePayMethod.Pay10Year));
             // No rate for this cover: the procedure leaves the fee NULL and the DAL throws.
-            Assert.Throws<InvalidOperationException>(() => InsuranceDAL.GetFixedTimeFee(true, 10, 35, InsurancePayMethod.OneTime));
+            Assert.Throws<InvalidOperationException>(() => InsuranceDAL.GetLifeTimeFee(true, 100000, 35, InsurancePayMethod.Pay3Year));
         }
     }
 }
