@@ -16,7 +16,13 @@ namespace Visifire.Charts
             Legends = new ObservableCollection<Legend>();
             AxesX = new ObservableCollection<Axis>();
             AxesY = new ObservableCollection<Axis>();
-            Series.CollectionChanged += (sender, e) => InvalidateVisual();
+            Series.CollectionChanged += (sender, e) =>
+            {
+                if (e.NewItems != null)
+                    foreach (DataSeries series in e.NewItems)
+                        series.Chart = this;
+                InvalidateVisual();
+            };
         }
 
         public ObservableCollection<DataSeries> Series { get; set; }
@@ -30,7 +36,7 @@ namespace Visifire.Charts
         public string Theme { get; set; }
 
         /// <summary>
-        /// Raised each time the chart has been rendered, after its series change.
+        /// Raised each time the chart has been rendered, after its series or a point's value change.
         /// </summary>
         public event EventHandler Rendered;
 

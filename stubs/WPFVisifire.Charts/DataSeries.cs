@@ -11,7 +11,15 @@ namespace Visifire.Charts
         public DataSeries()
         {
             DataPoints = new ObservableCollection<DataPoint>();
+            DataPoints.CollectionChanged += (sender, e) =>
+            {
+                if (e.NewItems != null)
+                    foreach (DataPoint point in e.NewItems)
+                        point.Series = this;
+            };
         }
+
+        internal Chart Chart { get; set; }
 
         public ObservableCollection<DataPoint> DataPoints { get; set; }
 
@@ -48,7 +56,21 @@ namespace Visifire.Charts
             YValue = double.NaN;
         }
 
-        public double YValue { get; set; }
+        internal DataSeries Series { get; set; }
+        private double _yValue;
+        /// <summary>
+        /// A new value renders the point's chart again, as the renderer redraws on a data change.
+        /// </summary>
+        public double YValue
+        {
+            get { return _yValue; }
+            set
+            {
+                _yValue = value;
+                if (Series != null && Series.Chart != null)
+                    Series.Chart.InvalidateVisual();
+            }
+        }
         public object XValue { get; set; }
         public string AxisXLabel { get; set; }
         public string LegendText { get; set; }
