@@ -64,6 +64,16 @@ namespace CFP.Controls
                     SliderChanged(this, EventArgs.Empty);
                 }
             };
+
+            // A focused slider's keys (arrows, Page Up/Down, Home/End) change it on key down; the
+            // change is raised when the key is released.
+            KeyUp += (object sender, System.Windows.Input.KeyEventArgs e) =>
+            {
+                if (SliderChanged != null)
+                {
+                    SliderChanged(this, EventArgs.Empty);
+                }
+            };
         }
 
         private void LowerSlider_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
