@@ -267,6 +267,10 @@ namespace CFP.Utils
                 case "CarInsuranceType":
                     ctype = typeof(CarInsuranceTypeList);
                     break;
+                case "PayBackMethod":
+                    ctype = typeof(PayBackMethod);
+                    enumStr = ((PayBackMethod)iValue).ToString();
+                    break;
             }
             // This value is a comma-separated list of indices, shown as their descriptions joined
             // by spaces.
