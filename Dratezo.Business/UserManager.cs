@@ -28,13 +28,14 @@ namespace Dratezo.Business
         /// <summary>
         /// 用户注册：0 注册成功，1 该用户（e-mail）已存在。A new account carries no term of use: its
         /// expiry date is the day of registration (midnight, already past), and the login dialog refuses it ("请与我们联系")
-        /// until the account's expiry date is extended.
+        /// until the account's expiry date is extended. The account gets its preset template clients
+        /// (预置模版), which ParamSetting's UserTemplate tab lists.
         /// </summary>
         public static int Register(string userName, string email, string password)
         {
             if (UserDAL.IsEmailExist(email))
                 return 1;
-            UserDAL.NewUser(new User { UserName = userName, Email = email, Password = password, ExpireDate = DateTime.Today });
+            UserDAL.NewTemplateClient(UserDAL.NewUser(new User { UserName = userName, Email = email, Password = password, ExpireDate = DateTime.Today }));
             return 0;
         }
 

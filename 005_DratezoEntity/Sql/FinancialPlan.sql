@@ -607,6 +607,23 @@ AS
     JOIN [dbo].[UserClient] uc ON uc.[ClientID] = c.[ClientId]
     WHERE uc.[UserID] = @p_UserId AND uc.[TemplateClient] = 1 AND uc.[DefaultTemplate] = 1;
 GO
+CREATE PROCEDURE [dbo].[sp_NewTemplateClient]
+    @p_UserId uniqueidentifier
+AS
+    -- 预置模版 of a new account: one template client per client type (Dratezo.Tools.ClientType),
+    -- 单身, 双份 (with a spouse) and 有子女 (with a spouse and a child), the last the default.
+    SET NOCOUNT ON;
+    DECLARE @single uniqueidentifier = NEWID(), @couple uniqueidentifier = NEWID(), @family uniqueidentifier = NEWID();
+    INSERT INTO [dbo].[Clients] ([ClientId], [Status], [ClientName], [Gender], [ClientBirth], [Country], [ClientAnnualIncome],
+        [ClientIncomeGrowth], [ClientCompanyType], [ClientWorkYears], [ClientHealth], [SponseBirth], [SponseWorkYears], [SavingRate],
+        [Child1Birth], [AddLifeYears], [ClientLifeInsureAmount], [GuaranteeYears], [ClientRetireAge], [SponseRetireAge],
+        [ClientPension], [ExpendAdjust], [ExpendGrowth], [SampleClient])
+    VALUES (@single, 0, N'单身', 1, '1980-12-01', 0, 0, 0, 0, 2002, 0, NULL, NULL, 0, NULL, 0, 0, 0, 60, NULL, 0, 0, 0, 0),
+        (@couple, 0, N'双份', 1, '1980-12-01', 0, 0, 0, 0, 2002, 0, '1980-12-01', 2002, 0, NULL, 0, 0, 0, 60, 55, 0, 0, 0, 0),
+        (@family, 0, N'有子女', 1, '1980-12-01', 0, 0, 0, 0, 2002, 0, '1980-12-01', 2002, 0, '2010-09-01', 0, 0, 0, 60, 55, 0, 0, 0, 0);
+    INSERT INTO [dbo].[UserClient] ([UserID], [ClientID], [TemplateClient], [DefaultTemplate])
+    VALUES (@p_UserId, @single, 1, 0), (@p_UserId, @couple, 1, 0), (@p_UserId, @family, 1, 1);
+GO
 CREATE PROCEDURE [dbo].[sp_DeleteClient]
     @p_UserId uniqueidentifier,
     @p_ClientId uniqueidentifier

@@ -361,6 +361,13 @@ namespace Dratezo.Entity
             return ((ISingleResult<Client>)(result.ReturnValue));
         }
         
+        [global::System.Data.Linq.Mapping.FunctionAttribute(Name="dbo.sp_NewTemplateClient")]
+        public int sp_NewTemplateClient([global::System.Data.Linq.Mapping.ParameterAttribute(DbType="UniqueIdentifier")] System.Nullable<System.Guid> p_UserId)
+        {
+            IExecuteResult result = this.ExecuteMethodCall(this, ((MethodInfo)(MethodInfo.GetCurrentMethod())), p_UserId);
+            return ((int)(result.ReturnValue));
+        }
+        
         [global::System.Data.Linq.Mapping.FunctionAttribute(Name="dbo.sp_UserLogin")]
         public ISingleResult<sp_UserLoginResult> sp_UserLogin([global::System.Data.Linq.Mapping.ParameterAttribute(DbType="VarChar(100)")] string p_Email, [global::System.Data.Linq.Mapping.ParameterAttribute(DbType="NVarChar(50)")] string p_Password)
         {

@@ -101,6 +101,17 @@ namespace Dratezo.Entity
         }
 
         /// <summary>
+        /// 新用户的预置模版（单身、双份、有子女，有子女为默认）
+        /// </summary>
+        public static void NewTemplateClient(Guid userId)
+        {
+            using (PlanDataContext db = DbFactory.GetDbContext())
+            {
+                db.sp_NewTemplateClient(userId);
+            }
+        }
+
+        /// <summary>
         /// 得到当前默认客户
         /// </summary>
         public static Client GetDefaultTemplateClient(Guid userId)

@@ -95,21 +95,27 @@ namespace CFP.Tests.Business
         }
 
         [Fact]
-        public void TheDefaultTemplateClientIsLoadedAsTheCurrentClient()
+        public void ARegisteredUserListsSetsAndEditsItsPresetTemplates()
         {
             Guid userId = LogIn("template@example.com");
-            Guid single = db.NewClient(userId, "单身模板");
-            Guid family = db.NewClient(userId, "家庭模板");
-            db.Execute("DbConn", "UPDATE [dbo].[UserClient] SET [TemplateClient] = 1 WHERE [UserID] = @p0", userId);
-            db.NewClient(userId, "普通客户");
+            List<sp_GetTemplateClientResult> templates = ClientListOP.GetTemplateClientList(userId);
 
-            // One default at a time; the templates are not in the client list.
-            UserManager.SetDefaultTemplateClient(userId, single);
-            UserManager.SetDefaultTemplateClient(userId, family);
-            Assert.Equal(new[] { false, true }, UserManager.GetTemplateClientList(userId).Select(t => t.DefaultTemplate));
-            Assert.Equal("普通客户", Assert.Single(ClientManager.GetUserClient(userId)).ClientName);
-            Assert.Equal(family, ClientManager.GetDefaultTemplateClient(userId).ClientId);
-            Assert.Equal("家庭模板", ClientData.Get().ClientInfo.ClientName);
+            // 预置模版 as registered, 有子女 the default that the start opens; none is in the client list.
+            Assert.Equal(new[] { "单身", "双份", "有子女" }, templates.Select(t => t.ClientName));
+            Assert.Equal(new[] { false, false, true }, templates.Select(t => t.DefaultTemplate));
+            Assert.Empty(ClientManager.GetUserClient(userId));
+            Assert.Equal("有子女", ClientListOP.GetDefaultTemplateClient(userId).ClientName);
+            Assert.True(ClientManager.HasSponse());
+
+            // The UserTemplate tab's default and 编辑: the single one has no spouse.
+            ClientListOP.SetDefaultTemplateClient(userId, templates[0].ClientID);
+            Client single = ClientListOP.GetDefaultTemplateClient(userId);
+            Assert.Equal("单身", single.ClientName);
+            Assert.False(ClientManager.HasSponse());
+            single.ClientRetireAge = 55;
+            Assert.True(ClientListOP.UpdateClient(single));
+            Assert.Equal(55, ClientListOP.GetClient(single.ClientId).ClientRetireAge);
+            Assert.Equal(new[] { true, false, false }, ClientListOP.GetTemplateClientList(userId).Select(t => t.DefaultTemplate));
         }
 
         [Fact]
