@@ -190,10 +190,10 @@ namespace CFP.Modules.Clients
 
                     CurrentClientID = GlobalDataInstance.Instance.CurrentClientID;
                     _client = new Client();
-                    // A new client gets a fixed placeholder birth date for both partners, so the
-                    // birth-year check in Save passes until the user changes it.
+                    // A new client gets a fixed placeholder birth date, so the birth-year check in
+                    // Save passes until the user changes it. The spouse's stays empty until a spouse
+                    // is entered: a spouse birth date is what makes a client married (HasSponse).
                     _client.ClientBirth = new DateTime(1980, 12, 1);
-                    _client.SponseBirth = new DateTime(1980, 12, 1);
                     GetClientDefaultValue();
                 }
                 else
