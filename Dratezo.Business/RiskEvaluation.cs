@@ -20,10 +20,17 @@ namespace Dratezo.Business
         }
 
         /// <summary>
-        /// 保存问卷和测评结果；a result already stored (ResultId above 0) is updated.
+        /// 保存问卷和测评结果；a result already stored (ResultId above 0) is updated. The stored
+        /// capacity and recommended mix (*_Default) are those for the stored attitude (CalcResult).
         /// </summary>
         public static void SaveResult(ref QuestionResult questionResult, ref RiskResult riskResult)
         {
+            RiskResult recommended = CalcResult(riskResult.RiskAttitude);
+            riskResult.RiskCapacity = recommended.RiskCapacity;
+            riskResult.Stock_Default = recommended.Stock_Default;
+            riskResult.Bond_Default = recommended.Bond_Default;
+            riskResult.Cash_Default = recommended.Cash_Default;
+            riskResult.Other_Default = recommended.Other_Default;
             RiskDAL.SaveResult(questionResult, riskResult);
         }
 

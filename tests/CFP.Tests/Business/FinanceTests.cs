@@ -137,6 +137,23 @@ namespace CFP.Tests.Business
         }
 
         [Fact]
+        public void AFirstRiskTestIsStoredWithTheRecommendationForItsAnswers()
+        {
+            Guid id = NewCurrentClient("risk-first@example.com");
+            // As 查看结果 saves a first test: the recommendation's boxes are still empty.
+            var rr = new RiskResult { ClientId = id, Version = 1, RiskAttitude = 85 };
+            var qr = new QuestionResult { ClientId = id, Version = 1, Result = XElement.Parse("<Answers><Answer id=\"R11\">5</Answer></Answers>") };
+            RiskEvaluation.SaveResult(ref qr, ref rr);
+
+            RiskResult expected = RiskEvaluation.CalcResult(85), saved = null;
+            QuestionResult savedQ = null;
+            RiskEvaluation.GetResult(1, ref savedQ, ref saved);
+            Assert.Equal(new[] { expected.Stock_Default, expected.Bond_Default, expected.Cash_Default, expected.Other_Default, 1m },
+                new[] { saved.Stock_Default, saved.Bond_Default, saved.Cash_Default, saved.Other_Default,
+                    saved.Stock_Default + saved.Bond_Default + saved.Cash_Default + saved.Other_Default });
+        }
+
+        [Fact]
         public void TheAdvisorsDiagnosisCommentIsKeptUntilRegenerated()
         {
             NewCurrentClient("comment@example.com");
