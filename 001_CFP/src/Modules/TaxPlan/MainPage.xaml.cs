@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
@@ -226,7 +227,7 @@ namespace CFP.Modules.TaxPlan
             this.FamilyIncomeAverage.IsChecked = false;
             this.FamilyDonationSourceAllocate.IsChecked = false;
             this.FamilyWorkRewardSplit.IsChecked = false;
-            this.FamilyIncomeAverage.IsChecked = false;
+            this.FamilyWorkSalaryOptimize.IsChecked = false;
         }
 
         /// <summary>
@@ -366,14 +367,34 @@ namespace CFP.Modules.TaxPlan
         private void SaveEarnTax()
         {
             FamilyIncomeTax ft = new FamilyIncomeTax(ClientInfo, SponseInfo) { MyTax = this.ClientItems, SponseTax = this.SponseItems };
+            // The after-tax income without a strategy (the 税后收入 boxes and the totals), taken
+            // before the strategy changes the items.
+            var clientAfter = types.Select(t => ft.GetUserAfterTax(t, false)).ToArray();
+            var sponseAfter = types.Select(t => SponseInfo == null ? 0 : ft.GetSponseAfterTax(t, false)).ToArray();
+            var clientIncome = this.ClientItems.Sum(i => i.PreTax);
+            var sponseIncome = SponseInfo == null ? 0 : this.SponseItems.Sum(i => i.PreTax);
+            this.SalaryClientAfter.Text = clientAfter[0].ToString("###,##0");
+            this.RentalClientAfter.Text = clientAfter[1].ToString("###,##0");
+            this.WorkClientAfter.Text = clientAfter[2].ToString("###,##0");
+            this.InvestClientAfter.Text = clientAfter[3].ToString("###,##0");
+            this.SalarySponseAfter.Text = sponseAfter[0].ToString("###,##0");
+            this.RentalSponseAfter.Text = sponseAfter[1].ToString("###,##0");
+            this.WorkSponseAfter.Text = sponseAfter[2].ToString("###,##0");
+            this.InvestSponseAfter.Text = sponseAfter[3].ToString("###,##0");
+            this.ClinetIncome.Text = clientIncome.ToString("###,##0");
+            this.SponseIncome.Text = sponseIncome.ToString("###,##0");
+            this.TaxSum.Text = (clientIncome + sponseIncome - clientAfter.Sum() - sponseAfter.Sum()).ToString("###,##0");
+            // The totals last: their TextChanged redraws the pie from the boxes above.
+            this.ClientAfter.Text = clientAfter.Sum().ToString("###,##0");
+            this.SponseAfter.Text = sponseAfter.Sum().ToString("###,##0");
             ft.SetTaxStrategy(StrategyType);
-            // Saving per type = strategy after-tax for both spouses minus the plain after-tax
-            // shown for both. For example, strategy 100,000 + 50,000 against shown 95,000 + 50,000
+            // Saving per type = strategy after-tax for both spouses minus the after-tax without a
+            // strategy for both. For example, strategy 100,000 + 50,000 against 95,000 + 50,000
             // gives a saving of 5,000.
-            var salaryEarn = this.ClientItems[0].AfterTax + this.SponseItems[0].AfterTax - (this.SalaryClientAfter.Text.ToDouble() + this.SalarySponseAfter.Text.ToDouble());
-            var rentalEarn = this.ClientItems[1].AfterTax + this.SponseItems[1].AfterTax - (this.RentalClientAfter.Text.ToDouble() + this.RentalSponseAfter.Text.ToDouble());
-            var workEarn = this.ClientItems[2].AfterTax + this.SponseItems[2].AfterTax - (this.WorkClientAfter.Text.ToDouble() + this.WorkSponseAfter.Text.ToDouble());
-            var investEarn = this.ClientItems[3].AfterTax + this.SponseItems[3].AfterTax - (this.InvestClientAfter.Text.ToDouble() + this.InvestSponseAfter.Text.ToDouble());
+            var salaryEarn = this.ClientItems[0].AfterTax + this.SponseItems[0].AfterTax - (clientAfter[0] + sponseAfter[0]);
+            var rentalEarn = this.ClientItems[1].AfterTax + this.SponseItems[1].AfterTax - (clientAfter[1] + sponseAfter[1]);
+            var workEarn = this.ClientItems[2].AfterTax + this.SponseItems[2].AfterTax - (clientAfter[2] + sponseAfter[2]);
+            var investEarn = this.ClientItems[3].AfterTax + this.SponseItems[3].AfterTax - (clientAfter[3] + sponseAfter[3]);
             this.ClinetStrategySalary.Text = this.ClientItems[0].AfterTax.ToString("###,##0");
             this.ClinetStrategyRental.Text = this.ClientItems[1].AfterTax.ToString("###,##0");
             this.ClientStrategyWork.Text = this.ClientItems[2].AfterTax.ToString("###,##0");
