@@ -29,7 +29,6 @@ namespace Dratezo.Business
         private List<Plan> _adjusted;
         private Dictionary<FamilyMember, int> _retireAges;
         private XElement _sellPlan;
-        private double? _savingRate;
         private PlanCalc _before, _after;
 
         public PlanAdjust()
@@ -48,7 +47,6 @@ namespace Dratezo.Business
             _adjusted = _plans.Select(p => new BusinessPlan(p).ToPlan()).ToList();
             _retireAges = new Dictionary<FamilyMember, int>();
             _sellPlan = null;
-            _savingRate = null;
             _after = null;
         }
 
@@ -66,8 +64,6 @@ namespace Dratezo.Business
                     commands.Add(GetSellCommand(_sellPlan));
                     plans = GetRepayments(_sellPlan);
                 }
-                if (_savingRate.HasValue)
-                    commands.Add(GetSavingCommand(_savingRate.Value));
                 _after = new PlanCalc(plans, commands, _retireAges);
             }
             return _after;
@@ -250,32 +246,22 @@ namespace Dratezo.Business
         }
 
         /// <summary>
-        /// The saving rate in percent: the one set here, else the client's.
+        /// The saving rate in percent: the one set here or saved with the plans, else the client's.
         /// </summary>
         public double GetCurrentSavingRate()
         {
-            return _savingRate ?? Client.SavingRate;
-        }
-
-        public void SetSavingRate(double savingRate)
-        {
-            _savingRate = savingRate;
-            _after = null;
+            return GetRetireGroup().GetSavingRate() ?? Client.SavingRate;
         }
 
         /// <summary>
-        /// Saving savingRate percent of the income changes the yearly outcome until the client retires
-        /// by the difference to the outcome now.
+        /// The rate becomes the retirement group's budget plan, so the saved project keeps it.
         /// </summary>
-        private CashFlowCommand GetSavingCommand(double savingRate)
+        public void SetSavingRate(double savingRate)
         {
-            double income = IncomeOutcome.GetTotalIncome();
-            return new RegularIncomeCommand(CashItem.Fixed_Balance)
-            {
-                Income = IncomeOutcome.GetTotalOutcome() - income * (1 - savingRate / 100),
-                BeginYear = DateTime.Today.Year,
-                IncomeStopYear = Math.Max(DateTime.Today.Year, Client.ClientBirth.Year + GetRetireAge(FamilyMember.Client))
-            };
+            RetireGroup retire = GetRetireGroup();
+            retire.SetSavingRate(savingRate);
+            _adjusted = Replace(_adjusted, retire, PlanType.Budget);
+            _after = null;
         }
         #endregion
 

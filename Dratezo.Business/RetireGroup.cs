@@ -35,6 +35,18 @@ namespace Dratezo.Business
         public void SetAuxiliaryPlan(XElement plan) { SetPlan(PlanType.Retire, FamilyMember.None, CashItem.Outcome, plan); }
 
         /// <summary>
+        /// 预算管理 (the overall plan's 量入为出 and 预算管理): the share of the income in percent that the
+        /// household saves until the client retires; null when none is set.
+        /// </summary>
+        public double? GetSavingRate()
+        {
+            XElement plan = GetPlan(PlanType.Budget, FamilyMember.None);
+            return plan == null ? null : (double?)plan.Element("SavingRate");
+        }
+
+        public void SetSavingRate(double savingRate) { SetPlan(PlanType.Budget, FamilyMember.None, CashItem.Fixed_Balance, new XElement("Budget", new XElement("SavingRate", savingRate))); }
+
+        /// <summary>
         /// The member's retirement year: the plan's RetireYear, else birth year plus the retirement
         /// age of the client's data.
         /// </summary>
@@ -105,8 +117,9 @@ namespace Dratezo.Business
         }
 
         /// <summary>
-        /// Pensions and annuities from retirement, DC contributions before it, and the other
-        /// retirement goals' spending.
+        /// Pensions and annuities from retirement, DC contributions before it, the other
+        /// retirement goals' spending, and the saving rate, which changes the yearly outcome until
+        /// the client retires by the difference to the outcome now.
         /// </summary>
         internal override IEnumerable<CashFlowCommand> GetCommands(ClientData data)
         {
@@ -137,6 +150,13 @@ namespace Dratezo.Business
                     Outcome = (double)goal.Element("AnnualMoney"), BeginYear = (int)goal.Element("BeginYear"),
                     OutcomeGrowth = (double)goal.Element("AnnualGrowth"), OutcomeStopYear = (int)goal.Element("BeginYear") + (int)goal.Element("NeedYears")
                 }));
+            double? saving = GetSavingRate();
+            if (saving.HasValue)
+                commands.Add(new RegularIncomeCommand(CashItem.Fixed_Balance)
+                {
+                    Income = IncomeOutcome.GetTotalOutcome() - IncomeOutcome.GetTotalIncome() * (1 - saving.Value / 100),
+                    BeginYear = DateTime.Now.Year, IncomeStopYear = Math.Max(DateTime.Now.Year, GetRetireYear(FamilyMember.Client))
+                });
             return commands;
         }
     }

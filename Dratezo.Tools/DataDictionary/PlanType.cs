@@ -61,6 +61,9 @@ namespace Dratezo.Tools.DataDictionary
         Mortgage = 18,
 
         [Description("提前还款")]
-        Prepay = 19
+        Prepay = 19,
+
+        [Description("预算管理")]
+        Budget = 20
     }
 }
