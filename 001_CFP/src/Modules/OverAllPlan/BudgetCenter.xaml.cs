@@ -91,12 +91,28 @@ namespace CFP.Modules.OverAllPlan
             HomeVal = IncomeOutcome.GetHomeTotal()/12;
             Entertainment = IncomeOutcome.GetEntertainmentTotal()/12;
             BringupVal = IncomeOutcome.GetBringupTotal()/12;
+            SavingRateChanged(null, null);
+        }
+
+        /// <summary>
+        /// The monthly spending that the saving rate on the slider leaves of the income, split as
+        /// the spending is now (the outcome PlanAdjust plans until retirement).
+        /// </summary>
+        private void SavingRateChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
+        {
+            if (!IsInitialized)
+                return;
+            double outcome = IncomeOutcome.GetTotalOutcome();
+            double share = outcome == 0 ? 0 : IncomeOutcome.GetTotalIncome() * (1 - Main_Slider.Value / 100) / outcome;
+            txtHome_After.Text = string.Format("规划后: {0:N0}", HomeVal * share);
+            txtBringup_After.Text = string.Format("规划后: {0:N0}", BringupVal * share);
+            txtEntertainment_After.Text = string.Format("规划后: {0:N0}", Entertainment * share);
         }
 
         protected override void SaveData(object sender, RoutedEventArgs e)
         {
-            // The slider value is passed in the slider's own units. The result is set true only
-            // after the rate is stored.
+            // The slider's value is the saving rate in percent. The result is set true only after
+            // the rate is stored.
             _adjust.SetSavingRate(Main_Slider.Value);
 
             _parentDialogFrame.DialogResult = true;
