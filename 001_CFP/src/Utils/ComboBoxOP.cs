@@ -71,6 +71,8 @@ namespace CFP.Utils
                 return;
 
             cbo.Items.Clear();
+            cbo.DisplayMemberPath = "ItemName";
+            cbo.SelectedValuePath = "ItemValue";
             // GetFields also returns the enum's value__ instance field. It has no Description, so
             // it is skipped like any member without one.
             FieldInfo[] fieldInfos = enumType.GetFields();
@@ -99,6 +101,8 @@ namespace CFP.Utils
 
             // The box is cleared before the range check, so an out-of-range call leaves it empty.
             cbo.Items.Clear();
+            cbo.DisplayMemberPath = "ItemName";
+            cbo.SelectedValuePath = "ItemValue";
 
             FieldInfo[] fieldInfos = enumType.GetFields();
             if (fieldInfos == null)

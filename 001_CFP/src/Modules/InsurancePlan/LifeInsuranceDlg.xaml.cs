@@ -61,7 +61,7 @@ namespace CFP.Modules.InsurancePlan
                 int ageclient = now.Year - ClientData.Get().ClientInfo.ClientBirth.Year;
 
                 // Every field the XAML binds to is created up front, so no binding meets a missing
-                // element; PayEndAge starts as the client's age even though Insured starts at 1.
+                // element; PayEndAge starts as the age of the client, who is Insured 1.
                 _DataElement = new XElement("LifeInsurancePlan", new XElement("AnnualPay"), 
                    new XElement("NeedYears"),
                    new XElement("CashValue"),
