@@ -130,7 +130,8 @@ namespace Dratezo.Business
                 return result;
             XElement fee = EducationFee;
             int age = (int)plan.Element("Age");
-            int birthYear = age > 0 ? now - age : (int?)plan.Element("BirthYear") ?? now;
+            // a planned child's Age is 0 or less: the screen keeps its birth year as this year - Age
+            int birthYear = now - age;
             double growth = (double?)fee.Element("Growth") ?? 0;
             foreach (string phase in Phases)
             {
