@@ -33,24 +33,25 @@ namespace Dratezo.Business
         /// </summary>
         public static double GetHouseRate(int loanYears)
         {
-            return GetRate("HouseFundRate", loanYears);
+            return GetRate(ParamType.Normal, "HouseFundRate", loanYears);
         }
 
         /// <summary>
-        /// The consumer-loan rate (percent) of the term's band in the Normal parameters.
+        /// The consumer-loan rate (percent) of the term's band in the Financial parameters, which
+        /// the parameter screen edits.
         /// </summary>
         public static double GetConsumerRate(int loanYears)
         {
-            return GetRate("ConsumerRate", loanYears);
+            return GetRate(ParamType.Financial, "ConsumerRate", loanYears);
         }
 
         /// <summary>
         /// Bands start at MinYears 1, 4 and 6: the band with the largest MinYears not above the
         /// term, the first in document order when several match.
         /// </summary>
-        private static double GetRate(string name, int loanYears)
+        private static double GetRate(ParamType type, string name, int loanYears)
         {
-            var rates = ParamManager.Get(ParamType.Normal).Descendants(name)
+            var rates = ParamManager.Get(type).Descendants(name)
                 .Select(r => new { Min = (int)r.Element("MinYears"), Rate = (double)r.Element("Rate") }).ToList();
             var band = rates.Where(r => r.Min <= Math.Max(loanYears, 1)).OrderByDescending(r => r.Min).FirstOrDefault();
             return band == null ? 0 : band.Rate;

@@ -15,6 +15,12 @@ namespace Dratezo.Business
     public class InvestGroup : BusinessPlanGroup
     {
         private static readonly string[] Classes = { "Stock", "Bond", "Cash", "Other" };
+        /// <summary>
+        /// The financial assets held, each at its expected return in the Financial parameters: the
+        /// element of its name (the class's Return for Stock, Bond and Cash), Future at Other's.
+        /// </summary>
+        private static readonly string[] Items = { "Cash", "Cash1Year", "MoneyFund", "Cash1YearForeign", "Deposit1Year", "Deposit2Year",
+            "Deposit3Year", "Deposit5Year", "Bond", "BondFund", "BalanceFund", "EquityFund", "Stock", "Gold", "Future" };
         private const double Step = 0.02;
         /// <summary>
         /// A frontier point is within the client's loss limit when its return less 1.645 standard
@@ -169,7 +175,7 @@ namespace Dratezo.Business
         public double GetFrontierBestX() { return GetBest()[0]; }
         public double GetFrontierBestY() { return GetBest()[1]; }
 
-        public double GetAssetInvestReturn() { return GetReturn(RiskEvaluation.GetAssetAllocation(ClientData.Get().ClientAsset)); }
+        public double GetAssetInvestReturn() { return GetHeldReturn(ClientData.Get().ClientAsset); }
         public double GetAssetInvestStd() { return GetStd(RiskEvaluation.GetAssetAllocation(ClientData.Get().ClientAsset)); }
 
         /// <summary>
@@ -220,9 +226,24 @@ namespace Dratezo.Business
             XElement plan = GetInvestPlan();
             if (usePlan && plan != null && plan.HasElements && (double)plan.Element("CurReturn") != 0)
                 return (double)plan.Element("CurReturn");
-            if (_returns == null)
-                LoadClasses();
-            return GetReturn(RiskEvaluation.GetAssetAllocation(data.ClientAsset));
+            return GetHeldReturn(data.ClientAsset);
+        }
+
+        /// <summary>
+        /// The yearly return of the financial assets held, the fixed deposits (DepositG1Year) by
+        /// their terms.
+        /// </summary>
+        private static double GetHeldReturn(Asset a)
+        {
+            double total = GetFinancialAssets(a);
+            if (total == 0)
+                return 0;
+            XElement financial = ParamManager.Get(ParamType.Financial);
+            return Items.Sum(n =>
+            {
+                XElement item = financial.Element(n == "Future" ? "Other" : n);
+                return Convert.ToDouble(typeof(Asset).GetProperty(n).GetValue(a, null)) * (double)(item.Element("Return") ?? item);
+            }) / total;
         }
     }
 }

@@ -502,10 +502,28 @@ INSERT INTO [dbo].[SystemParam] ([ParamType], [UserId], [ParamContent]) VALUES (
 INSERT INTO [dbo].[SystemParam] ([ParamType], [UserId], [ParamContent]) VALUES (2, NULL, N'<!-- Default financial parameters (ParamType.Financial): the return above which the required
      return shows red, the income multiple of the simple life cover, and the expected yearly
      return, standard deviation and correlations (rows in the order Stock, Bond, Cash, Other) of
-     the four asset classes the investment plan mixes; Cash''s return is the risk-free rate. -->
+     the four asset classes the investment plan mixes; Cash''s return is the risk-free rate.
+     The financial assets held earn those returns (Stock, Bond, Cash and Future at their class''s)
+     or their own below; ConsumerRates are the consumer-loan rates in percent by term band. -->
 <Financial>
   <InvestReturnAlert>0.08</InvestReturnAlert>
   <InsuranceMultiple>10</InsuranceMultiple>
+  <ConsumerRates>
+    <ConsumerRate><MinYears>1</MinYears><Rate>4.35</Rate></ConsumerRate>
+    <ConsumerRate><MinYears>4</MinYears><Rate>4.75</Rate></ConsumerRate>
+    <ConsumerRate><MinYears>6</MinYears><Rate>4.9</Rate></ConsumerRate>
+  </ConsumerRates>
+  <Cash1Year>0.0035</Cash1Year>
+  <MoneyFund>0.025</MoneyFund>
+  <Cash1YearForeign>0.005</Cash1YearForeign>
+  <Deposit1Year>0.015</Deposit1Year>
+  <Deposit2Year>0.021</Deposit2Year>
+  <Deposit3Year>0.0275</Deposit3Year>
+  <Deposit5Year>0.0275</Deposit5Year>
+  <BondFund>0.05</BondFund>
+  <BalanceFund>0.07</BalanceFund>
+  <EquityFund>0.09</EquityFund>
+  <Gold>0.05</Gold>
   <Stock><Return>0.10</Return><Std>0.25</Std></Stock>
   <Bond><Return>0.045</Return><Std>0.06</Std></Bond>
   <Cash><Return>0.025</Return><Std>0.005</Std></Cash>

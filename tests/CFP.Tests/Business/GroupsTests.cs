@@ -209,7 +209,7 @@ namespace CFP.Tests.Business
             Assert.Equal(new[] { 1.0, 0, 0, 0 }, weights[last]);
             Assert.Equal(0.10, frontier[last, 1], 6);
             Assert.Contains(Enumerable.Range(0, last + 1), i => frontier[i, 0] == group.GetFrontierBestX() && frontier[i, 1] == group.GetFrontierBestY());
-            Assert.Equal(0.4 * 0.10 + 0.6 * 0.045, group.GetAssetInvestReturn(), 6);
+            Assert.Equal(0.4 * 0.10 + 0.6 * 0.015, group.GetAssetInvestReturn(), 6);
             Assert.True(double.IsNaN(group.GetRiskReturn()));
             double minStd = 0, maxStd = 0;
             group.GetLossRateRange(-0.2, ref minStd, ref maxStd);

@@ -134,9 +134,11 @@ namespace CFP.Modules.Clients
                 {
                 }
 
-                // Default loan rates come from this parameter XML. TextBox_YearsChanged reads it,
-                // so the rate lookups only work once Load has finished.
-                DefaultParam = Dratezo.Business.ParamManager.Get(DataDictionary.ParamType.Normal);
+                // Default loan rates come from this parameter XML, the consumer-loan rates (edited
+                // on the parameter screen) from the Financial one, found first. TextBox_YearsChanged
+                // reads it, so the rate lookups only work once Load has finished.
+                DefaultParam = new XElement("Param", Dratezo.Business.ParamManager.Get(DataDictionary.ParamType.Financial).Element("ConsumerRates"),
+                    Dratezo.Business.ParamManager.Get(DataDictionary.ParamType.Normal));
             }, () =>
             {
                 // While _firstLoad is false, the TextChanged handlers do nothing. Setting the
