@@ -19,6 +19,8 @@ namespace CFP.Dialog
         public AdvancedSearchDlgCtrl()
         {
             InitializeComponent();
+            // Loaded here when the client list view never was (as on the default template client).
+            ClientListOP.LoadClientList();
             ClientResultsListBox.DataContext = GlobalDataInstance.Instance.ClientList;
         }
         #endregion

@@ -6,6 +6,7 @@ using System.Windows.Input;
 
 using Dratezo.Entity;
 
+using CFP.Data;
 using CFP.Utils;
 
 namespace CFP.Dialog
@@ -28,6 +29,8 @@ namespace CFP.Dialog
 
         public void Refresh(string name)
         {
+            // Loaded here when the client list view never was (as on the default template client).
+            ClientListOP.LoadClientList();
             // The query is lazy: it is re-evaluated against the current client list whenever the
             // list box enumerates it, so clients added later can appear without another Refresh.
             var res = GlobalDataInstance.Instance.ClientList.Where(p => p.ClientName.ToLower().Contains(name.TryTrim().ToLower()));
