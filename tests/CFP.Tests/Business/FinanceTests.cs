@@ -19,16 +19,16 @@ namespace CFP.Tests.Business
         private readonly StandInDatabase db;
         public FinanceTests(StandInDatabase db) { this.db = db; }
 
-        private static Guid NewCurrentClient(string email)
+        private Guid NewCurrentClient(string email)
         {
-            Guid userId = UserClientTests.LogIn(email);
+            Guid userId = db.LogIn(email);
             return ClientManager.NewClient(userId, new Client { ClientName = "客户", ClientBirth = new DateTime(1978, 3, 1), Gender = true, ClientRetireAge = 60 });
         }
 
         [Fact]
         public void ReadAndUpdateAParameter()
         {
-            UserClientTests.LogIn("param-a@example.com");
+            db.LogIn("param-a@example.com");
             XElement rate = ParamManager.Get(ParamType.Rate);
             Assert.Equal(0.03, ParamManager.GetItem<double>(ParamType.Rate, "CPI"));
 
@@ -41,7 +41,7 @@ namespace CFP.Tests.Business
             Assert.Equal(0.02, ParamManager.GetItem<double>(ParamType.Rate, "CPI"));
             Assert.Equal(0, ParamManager.GetItem<double>(ParamType.Rate, "NoSuchItem"));
 
-            UserClientTests.LogIn("param-b@example.com");
+            db.LogIn("param-b@example.com");
             Assert.Equal(0.03, ParamManager.GetItem<double>(ParamType.Rate, "CPI"));
         }
 

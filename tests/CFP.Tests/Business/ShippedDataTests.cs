@@ -21,19 +21,10 @@ namespace CFP.Tests.Business
         private readonly StandInDatabase db;
         public ShippedDataTests(StandInDatabase db) { this.db = db; }
 
-        /// <summary>Registers an account, gives it a term (the log-in dialog refuses it before) and logs in.</summary>
-        private Guid Registered(string email)
-        {
-            UserManager.Register(email, email, "pw");
-            db.Execute("DbConn", "UPDATE [dbo].[Users] SET [ExpireDate] = @p0 WHERE [Email] = @p1", new DateTime(2031, 1, 1), email);
-            CurrentUserOP.Login(email, "pw", "2.1.30");
-            return GlobalDataInstance.Instance.CurrentUser.UserId;
-        }
-
         [Fact]
         public void ANewClientGetsTheDefaultValues()
         {
-            Registered("defaults@example.com");
+            db.LogIn("defaults@example.com");
             // The elements ClientInformation.GetClientDefaultValue reads.
             XElement ele = ClientListOP.GetClientDefaultValue();
             foreach (string name in new[] { "AddLifeYears", "ClientIncomeGrowth", "SponseIncomeGrowth", "ClientInsureAmount", "SponseInsureAmount",
@@ -49,7 +40,7 @@ namespace CFP.Tests.Business
         [Fact]
         public void TheClientListTotalsAreTheAssetScreens()
         {
-            Registered("totals@example.com");
+            db.LogIn("totals@example.com");
             Assert.True(ClientListOP.CreateClient(new Client { ClientName = "王", ClientBirth = new DateTime(1980, 1, 1), Gender = true, ClientRetireAge = 60 }));
             // The asset screen keeps DepositG1Year as the sum of the deposits by term.
             Guid id = ClientData.Get().ClientInfo.ClientId;
@@ -90,7 +81,7 @@ namespace CFP.Tests.Business
         [Fact]
         public void ARegisteredAccountGetsAPension()
         {
-            Guid userId = Registered("pension@example.com");
+            Guid userId = db.LogIn("pension@example.com");
             ClientManager.NewClient(userId, new Client { ClientName = "赵", ClientBirth = new DateTime(Year - 40, 3, 1), Gender = true, ClientRetireAge = 60, ClientIncomeGrowth = 0.05m });
             var group = ClientData.Get().RetireGroup;
             // City 0, as registered: the national average wage before this year.

@@ -22,9 +22,8 @@ namespace CFP.Tests.Business
         [Fact]
         public void LogInLoadsTheTaxTables()
         {
-            UserManager.Register("tax@example.com", "tax@example.com", "pw");
             TaxRateParam.TaxRate = null;
-            CurrentUserOP.Login("tax@example.com", "pw", "2.1.30");
+            db.LogIn("tax@example.com");
             // The shipped Tax parameter: wages deduct 3500 a month.
             Assert.Equal(3500, (int)TaxRateParam.TaxRate.Element("Private").Element("Rate").Element("Base"));
         }

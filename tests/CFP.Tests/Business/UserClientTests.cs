@@ -22,12 +22,6 @@ namespace CFP.Tests.Business
         private readonly StandInDatabase db;
         public UserClientTests(StandInDatabase db) { this.db = db; }
 
-        internal static Guid LogIn(string email)
-        {
-            UserManager.Register(email, email, "pw");
-            return UserManager.Login(email, "pw", "2.1.30").UserId;
-        }
-
         [Fact]
         public void LogInARegisteredUserAndReadThePackageAddress()
         {
@@ -64,9 +58,7 @@ namespace CFP.Tests.Business
         [Fact]
         public void ListCreateOpenSaveAndDeleteAClient()
         {
-            UserManager.Register("advisor@example.com", "advisor@example.com", "pw");
-            CurrentUserOP.Login("advisor@example.com", "pw", "2.1.30");
-            Guid userId = GlobalDataInstance.Instance.CurrentUser.UserId;
+            Guid userId = db.LogIn("advisor@example.com");
             ClientListOP.LoadClientList();
             var client = new Client { ClientName = "李四", ClientBirth = new DateTime(1978, 3, 1), Gender = true, ClientRetireAge = 60 };
 
@@ -97,7 +89,7 @@ namespace CFP.Tests.Business
         [Fact]
         public void ARegisteredUserListsSetsAndEditsItsPresetTemplates()
         {
-            Guid userId = LogIn("template@example.com");
+            Guid userId = db.LogIn("template@example.com");
             List<sp_GetTemplateClientResult> templates = ClientListOP.GetTemplateClientList(userId);
 
             // 预置模版 as registered, 有子女 the default that the start opens; none is in the client list.
@@ -121,7 +113,7 @@ namespace CFP.Tests.Business
         [Fact]
         public void AnErrorLoggedThroughLoggerReachesTheLogTable()
         {
-            Guid userId = LogIn("logger@example.com");
+            Guid userId = db.LogIn("logger@example.com");
             Logger.InitialLog();
 
             try { throw new Exception("磁盘已满"); }

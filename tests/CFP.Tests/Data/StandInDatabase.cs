@@ -1,6 +1,9 @@
 using System;
 using System.Configuration;
 using System.IO;
+using CFP;
+using CFP.Data;
+using Dratezo.Business;
 using Dratezo.Entity;
 using SqlServerOnSqlite;
 using Xunit;
@@ -30,6 +33,16 @@ namespace CFP.Tests.Data
         public Guid NewUser(string email, string password, DateTime expireDate)
         {
             return UserDAL.NewUser(new User { Email = email, Password = password, UserName = email, ExpireDate = expireDate });
+        }
+
+        /// <summary>Registers an account as the program does, gives it a term (the log-in dialog refuses it
+        /// until then) and logs in through CFP.Data; returns the user's id.</summary>
+        public Guid LogIn(string email)
+        {
+            UserManager.Register(email, email, "pw");
+            Execute("DbConn", "UPDATE [dbo].[Users] SET [ExpireDate] = @p0 WHERE [Email] = @p1", new DateTime(2031, 1, 1), email);
+            CurrentUserOP.Login(email, "pw", "2.1.30");
+            return GlobalDataInstance.Instance.CurrentUser.UserId;
         }
 
         /// <summary>Registers a user and a client of that user.</summary>
