@@ -81,6 +81,8 @@ namespace CFP.Modules.InsurancePlan
 
         protected override bool CheckUserInput(bool showTip)
         {
+            // The sum is written back here as well as on leaving the box, so OK by Enter saves what was typed.
+            this.txt_Total.GetBindingExpression(TextBox.TextProperty).UpdateSource();
             bool bResult = this.txt_Total.Text.ToDouble(-1) > 0;
             if (!bResult)
             {

@@ -227,16 +227,10 @@ namespace CFP.Modules.SpecialPlan
 
         private void SetDebtData()
         {
-            // Each loan list is set only when it has content; an empty list leaves the DebtGroup
-            // value unchanged.
-            if (_HousePlan.NotNullOrEmpty())
-                ClientData.Get().DebtGroup.SetHouseLoan(_HousePlan);
-
-            if (_CarPlan.NotNullOrEmpty())
-                ClientData.Get().DebtGroup.SetCarLoan(_CarPlan);
-
-            if (_ConsumerPlan.NotNullOrEmpty())
-                ClientData.Get().DebtGroup.SetConsumerLoan(_ConsumerPlan);
+            // Each loan list is set even when empty, so deleting the last loan of a list clears the plan.
+            ClientData.Get().DebtGroup.SetHouseLoan(_HousePlan);
+            ClientData.Get().DebtGroup.SetCarLoan(_CarPlan);
+            ClientData.Get().DebtGroup.SetConsumerLoan(_ConsumerPlan);
 
             SaveMortgages();
             SavePrepay();
@@ -809,7 +803,9 @@ namespace CFP.Modules.SpecialPlan
         /// <param name="e"></param>
         private void HouseFeeYearChanged(object sender, TextChangedEventArgs e)
         {
-            FeeYearChanged(txtHouseYear.Text, MortgageType.Real);
+            // Only a typed term sets the table's rate; the binding's filling of the box keeps the saved one.
+            if (txtHouseYear.IsKeyboardFocusWithin)
+                FeeYearChanged(txtHouseYear.Text, MortgageType.Real);
         }
 
         /// <summary>
@@ -819,7 +815,8 @@ namespace CFP.Modules.SpecialPlan
         /// <param name="e"></param>
         private void CarFeeYearChanged(object sender, TextChangedEventArgs e)
         {
-            FeeYearChanged(txtCarYear.Text, MortgageType.Car);
+            if (txtCarYear.IsKeyboardFocusWithin)
+                FeeYearChanged(txtCarYear.Text, MortgageType.Car);
         }
 
         private void FeeYearChanged(string text, MortgageType type)
@@ -841,7 +838,8 @@ namespace CFP.Modules.SpecialPlan
         private void PrepayAgeChanged(object sender, TextChangedEventArgs e)
         {
             var txt = sender as TextBox;
-            if (txt == null || txt.Tag == null)
+            // Only a typed age changes the balance shown; the binding's filling of the box does not.
+            if (txt == null || txt.Tag == null || !txt.IsKeyboardFocusWithin)
                 return;
 
             string prtname = txt.Tag.ToString();
