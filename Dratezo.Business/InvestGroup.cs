@@ -179,7 +179,7 @@ namespace Dratezo.Business
         public double GetAssetInvestStd() { return GetStd(RiskEvaluation.GetAssetAllocation(ClientData.Get().ClientAsset)); }
 
         /// <summary>
-        /// The mix the client's risk test recommends (RiskResult *_Customer shares), or NaN
+        /// The mix the client's risk test recommends (RiskResult *_Default shares), or NaN
         /// without a test.
         /// </summary>
         private double[] GetRiskMix()
@@ -189,7 +189,7 @@ namespace Dratezo.Business
             RiskDAL.GetResult(ClientData.Get().ClientInfo.ClientId, 1, ref qr, ref rr);
             if (rr == null)
                 return null;
-            double[] mix = { (double)rr.Stock_Customer, (double)rr.Bond_Customer, (double)rr.Cash_Customer, (double)rr.Other_Customer };
+            double[] mix = { (double)rr.Stock_Default, (double)rr.Bond_Default, (double)rr.Cash_Default, (double)rr.Other_Default };
             double total = mix.Sum();
             return total > 0 ? mix.Select(m => m / total).ToArray() : null;
         }

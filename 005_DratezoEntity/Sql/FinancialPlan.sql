@@ -659,10 +659,10 @@ AS
     INSERT INTO [dbo].[Clients] ([ClientId], [Status], [ClientName], [Gender], [ClientBirth], [Country], [ClientAnnualIncome],
         [ClientIncomeGrowth], [ClientCompanyType], [ClientWorkYears], [ClientHealth], [SponseBirth], [SponseWorkYears], [SavingRate],
         [Child1Birth], [AddLifeYears], [ClientLifeInsureAmount], [GuaranteeYears], [ClientRetireAge], [SponseRetireAge],
-        [ClientPension], [ExpendAdjust], [ExpendGrowth], [SampleClient])
-    VALUES (@single, 0, N'单身', 1, '1980-12-01', 0, 0, 0, 0, 2002, 0, NULL, NULL, 0, NULL, 0, 0, 0, 60, NULL, 0, 0, 0, 0),
-        (@couple, 0, N'双份', 1, '1980-12-01', 0, 0, 0, 0, 2002, 0, '1980-12-01', 2002, 0, NULL, 0, 0, 0, 60, 55, 0, 0, 0, 0),
-        (@family, 0, N'有子女', 1, '1980-12-01', 0, 0, 0, 0, 2002, 0, '1980-12-01', 2002, 0, '2010-09-01', 0, 0, 0, 60, 55, 0, 0, 0, 0);
+        [ClientPension], [ExpendAdjust], [ExpendGrowth], [SampleClient], [SponseCompanyType], [SponseInsureAmount])
+    VALUES (@single, 0, N'单身', 1, '1980-12-01', 0, 0, 0, 0, 2002, 0, NULL, NULL, 0, NULL, 0, 0, 0, 60, NULL, 0, 0, 0, 0, NULL, 0),
+        (@couple, 0, N'双份', 1, '1980-12-01', 0, 0, 0, 0, 2002, 0, '1980-12-01', 2002, 0, NULL, 0, 0, 0, 60, 55, 0, 0, 0, 0, 0, 0),
+        (@family, 0, N'有子女', 1, '1980-12-01', 0, 0, 0, 0, 2002, 0, '1980-12-01', 2002, 0, '2010-09-01', 0, 0, 0, 60, 55, 0, 0, 0, 0, 0, 0);
     INSERT INTO [dbo].[UserClient] ([UserID], [ClientID], [TemplateClient], [DefaultTemplate])
     VALUES (@p_UserId, @single, 1, 0), (@p_UserId, @couple, 1, 0), (@p_UserId, @family, 1, 1);
 GO

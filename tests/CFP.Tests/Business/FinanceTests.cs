@@ -149,6 +149,9 @@ namespace CFP.Tests.Business
             Assert.Equal(new[] { expected.Stock_Default, expected.Bond_Default, expected.Cash_Default, expected.Other_Default, 1m },
                 new[] { saved.Stock_Default, saved.Bond_Default, saved.Cash_Default, saved.Other_Default,
                     saved.Stock_Default + saved.Bond_Default + saved.Cash_Default + saved.Other_Default });
+            // The investment plan's 测评结果 is that mix.
+            ClientData.Get().InvestGroup.ReCalcFrontier();
+            Assert.False(double.IsNaN(ClientData.Get().InvestGroup.GetRiskReturn()));
         }
 
         [Fact]

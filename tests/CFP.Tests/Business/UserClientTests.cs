@@ -98,6 +98,8 @@ namespace CFP.Tests.Business
             Assert.Empty(ClientManager.GetUserClient(userId));
             Assert.Equal("有子女", ClientListOP.GetDefaultTemplateClient(userId).ClientName);
             Assert.True(ClientManager.HasSponse());
+            // the insurance screen reads the spouse's cover held as a number
+            Assert.Equal(0m, ClientData.Get().ClientInfo.SponseInsureAmount);
 
             // The UserTemplate tab's default and 编辑: the single one has no spouse.
             ClientListOP.SetDefaultTemplateClient(userId, templates[0].ClientID);

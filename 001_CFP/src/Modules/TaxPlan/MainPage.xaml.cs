@@ -145,9 +145,9 @@ namespace CFP.Modules.TaxPlan
             // ClientInfo.Chinese is false only when the company type is 1.
             ClientInfo = new PersonInfo { CityId = ClientData.Get().CityId, Chinese = temp != 1 };
             SponseInfo = null;
-            // With no spouse company type, SponseInfo stays null and SetSponseStatus disables the
-            // spouse inputs.
-            if (temp1 != null)
+            // Without a spouse (or the spouse's company type), SponseInfo stays null and
+            // SetSponseStatus disables the spouse inputs.
+            if (temp1 != null && ClientManager.HasSponse())
             {
                 SponseInfo = new PersonInfo { CityId = ClientData.Get().CityId, Chinese = temp1 != 1 };
             }
