@@ -388,13 +388,13 @@ namespace CFP.Modules.TaxPlan
             this.ClientAfter.Text = clientAfter.Sum().ToString("###,##0");
             this.SponseAfter.Text = sponseAfter.Sum().ToString("###,##0");
             ft.SetTaxStrategy(StrategyType);
-            // Saving per type = strategy after-tax for both spouses minus the after-tax without a
-            // strategy for both. For example, strategy 100,000 + 50,000 against 95,000 + 50,000
+            // Saving per type = strategy after-tax for both spouses minus the plain after-tax
+            // shown for both. For example, strategy 100,000 + 50,000 against shown 95,000 + 50,000
             // gives a saving of 5,000.
-            var salaryEarn = this.ClientItems[0].AfterTax + this.SponseItems[0].AfterTax - (clientAfter[0] + sponseAfter[0]);
-            var rentalEarn = this.ClientItems[1].AfterTax + this.SponseItems[1].AfterTax - (clientAfter[1] + sponseAfter[1]);
-            var workEarn = this.ClientItems[2].AfterTax + this.SponseItems[2].AfterTax - (clientAfter[2] + sponseAfter[2]);
-            var investEarn = this.ClientItems[3].AfterTax + this.SponseItems[3].AfterTax - (clientAfter[3] + sponseAfter[3]);
+            var salaryEarn = this.ClientItems[0].AfterTax + this.SponseItems[0].AfterTax - (this.SalaryClientAfter.Text.ToDouble() + this.SalarySponseAfter.Text.ToDouble());
+            var rentalEarn = this.ClientItems[1].AfterTax + this.SponseItems[1].AfterTax - (this.RentalClientAfter.Text.ToDouble() + this.RentalSponseAfter.Text.ToDouble());
+            var workEarn = this.ClientItems[2].AfterTax + this.SponseItems[2].AfterTax - (this.WorkClientAfter.Text.ToDouble() + this.WorkSponseAfter.Text.ToDouble());
+            var investEarn = this.ClientItems[3].AfterTax + this.SponseItems[3].AfterTax - (this.InvestClientAfter.Text.ToDouble() + this.InvestSponseAfter.Text.ToDouble());
             this.ClinetStrategySalary.Text = this.ClientItems[0].AfterTax.ToString("###,##0");
             this.ClinetStrategyRental.Text = this.ClientItems[1].AfterTax.ToString("###,##0");
             this.ClientStrategyWork.Text = this.ClientItems[2].AfterTax.ToString("###,##0");
