@@ -170,8 +170,9 @@ namespace Dratezo.Business
         }
 
         /// <summary>
-        /// Premiums: life, medical and accident while NeedYears lasts, property and car every year;
-        /// life pensions from PensionBeginYear for PensionYears.
+        /// Premiums: life, medical and accident while NeedYears lasts, a single life premium
+        /// (PaymentType 0, 趸缴) once in the first year, property and car every year; life pensions
+        /// from PensionBeginYear for PensionYears.
         /// </summary>
         internal override IEnumerable<CashFlowCommand> GetCommands(ClientData data)
         {
@@ -182,7 +183,7 @@ namespace Dratezo.Business
             {
                 yield return new RegularOutcomeCommand(CashItem.Outcome)
                 {
-                    Outcome = Number(plan, "AnnualPay"), BeginYear = year, OutcomeStopYear = year + Math.Max((int)Number(plan, "NeedYears"), 0)
+                    Outcome = Number(plan, "AnnualPay"), BeginYear = year, OutcomeStopYear = year + ((string)plan.Element("PaymentType") == "0" ? 1 : Math.Max((int)Number(plan, "NeedYears"), 0))
                 };
                 int pensionYear = (int)Number(plan, "PensionBeginYear");
                 if (Number(plan, "Pension") > 0 && pensionYear > 0)

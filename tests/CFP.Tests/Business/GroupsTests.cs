@@ -97,12 +97,17 @@ namespace CFP.Tests.Business
             Assert.Equal(1500 * 1.3 * 0.9, group.GetCarInsuranceFee(CarInsuranceTypeList.VehicleDamage, CarClass.PrivateCars, CarProducingPlace.Import, CarAgeType.TwoToSix, InsuranceLimit.Five), 6);
             Assert.Equal(1300 * 0.3, group.GetCarInsuranceFee(CarInsuranceTypeList.ThirdPartyLiability, CarClass.MotorCycle, CarProducingPlace.Local, CarAgeType.LessThanOne, InsuranceLimit.Fifty), 6);
 
+            // As the life dialog saves them: 10 years left of a 10-year plan, a single premium (pay type 0, no years left)
+            // paid once, and a 10-year plan all paid, which adds nothing.
             group.SetLifeInsurcePlan(FamilyMember.Client, new XElement("LifeInsurancePlans", new XElement("LifeInsurancePlan",
-                new XElement("AnnualPay", 6000), new XElement("NeedYears", 10), new XElement("Amount", 50), new XElement("Insured", 1))));
+                new XElement("AnnualPay", 6000), new XElement("NeedYears", 10), new XElement("PaymentType", 3), new XElement("Amount", 50), new XElement("Insured", 1)),
+                new XElement("LifeInsurancePlan", new XElement("AnnualPay", 50000), new XElement("NeedYears", 0), new XElement("PaymentType", 0), new XElement("Insured", 1)),
+                new XElement("LifeInsurancePlan", new XElement("AnnualPay", 7000), new XElement("NeedYears", 0), new XElement("PaymentType", 3), new XElement("Insured", 1))));
             group.SetLifeInsurcePlan(FamilyMember.Sponse, new XElement("LifeInsurancePlans"));
             group.SetPropertyPlan(new XElement("PropertyPlans", new XElement("PropertyPlan", new XElement("AnnualPay", 4000), new XElement("Total", 200))));
             var added = Added(PlanGroup.保险类);
-            Assert.Equal(10000, added[0], 6);
+            Assert.Equal(60000, added[0], 6);
+            Assert.Equal(10000, added[1], 6);
             Assert.Equal(4000, added[10], 6);
 
             group.SaveProject("保险规划");

@@ -80,11 +80,15 @@ namespace CFP.Modules.InsurancePlan
             
             }
 
-            // Setting DataContext raises the combo boxes' SelectionChanged handlers; the flag
-            // keeps GetPayEndAge quiet until binding is done, then one explicit call recomputes
-            // it.
+            // Setting DataContext raises the combo boxes' SelectionChanged handlers, which wait
+            // for the dialog to load; the record's pay types and pension fields are shown here,
+            // with its saved pay type. The flag keeps GetPayEndAge quiet until binding is done,
+            // then one explicit call recomputes it.
+            int paymenttype = _DataElement.Element("PaymentType").ToInt32();
             isInitializecomboBox = true;
             LifeInsuranceGrid.DataContext = _DataElement;
+            InsuranceTypeChanged(null, null);
+            cboPayType.SelectedIndex = paymenttype;
             isInitializecomboBox = false;
 
             GetPayEndAge();
@@ -108,7 +112,7 @@ namespace CFP.Modules.InsurancePlan
 
         void InsuranceTypeChanged(object sender, SelectionChangedEventArgs e)
         {
-            if (this.IsLoaded == false)
+            if (this.IsLoaded == false && sender != null)
                 return;
 
            // The index is cast straight to LifeInsuranceType, so the item order bound in
