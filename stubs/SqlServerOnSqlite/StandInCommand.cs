@@ -26,19 +26,25 @@ namespace SqlServerOnSqlite
         public override void Prepare() { }
         protected override DbParameter CreateDbParameter() { return new StandInParameter(); }
 
+        /// <summary>The batch's variable for a parameter: its name with the leading @.</summary>
+        private static string VariableName(StandInParameter p)
+        {
+            return p.ParameterName.StartsWith("@") ? p.ParameterName : "@" + p.ParameterName;
+        }
+
         private TSqlRunner Run()
         {
             var connection = (StandInConnection)DbConnection;
             var variables = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
             foreach (StandInParameter p in parameters)
-                variables[p.ParameterName.StartsWith("@") ? p.ParameterName : "@" + p.ParameterName] = p.Value;
+                variables[VariableName(p)] = p.Value;
             var runner = new TSqlRunner(connection);
             runner.ExecuteBatch(CommandText, variables);
             foreach (StandInParameter p in parameters)
             {
                 if (p.Direction == ParameterDirection.Input) continue;
                 object value;
-                variables.TryGetValue(p.ParameterName.StartsWith("@") ? p.ParameterName : "@" + p.ParameterName, out value);
+                variables.TryGetValue(VariableName(p), out value);
                 p.Value = TSqlTypes.ToClr(value, p.TypeName);
             }
             return runner;
