@@ -183,11 +183,13 @@ namespace CFP.Tests.Update
 
             Form form = null;
             Func<string, Control> find = name => form.Controls.Find(name, true)[0];
+            // a control's text is read on the dialog's thread, which may be setting it
+            Func<string, string> text = name => (string)form.Invoke(new Func<string>(() => find(name).Text));
             Assert.True(SpinWait.SpinUntil(() => (form = Application.OpenForms.Cast<Form>().FirstOrDefault()) != null
-                && find("textBox1").Text != "", 30000), "the dialog did not open");
-            Assert.Equal("修复若干问题", find("textBox1").Text);
+                && form.IsHandleCreated && text("textBox1") != "", 30000), "the dialog did not open");
+            Assert.Equal("修复若干问题", text("textBox1"));
             form.Invoke(new Action(() => ((Button)find("BTN_Update")).PerformClick()));
-            Assert.True(SpinWait.SpinUntil(() => find("label2").Text == "网络连接失败,建议检查网络后重试!", 30000), find("label2").Text);
+            Assert.True(SpinWait.SpinUntil(() => text("label2") == "网络连接失败,建议检查网络后重试!", 30000), text("label2"));
             form.Invoke(new Action(form.Close));
             Assert.True(main.Join(10000), "the updater did not end");
         }
