@@ -77,10 +77,11 @@ namespace CFP.Dialog
             }
             catch
             {
+                Common.MessageBoxShow(_parentDialogFrame, "注册失败!");
+                return;
             }
-            // Runs on every path, including early returns from validation? No: returns skip this,
-            // but any exception in the try block is swallowed and still closes the dialog with a
-            // true result.
+            // Runs only when the try block completes; early returns from validation and any
+            // exception in the try block skip this.
             _parentDialogFrame.DialogResult = true;
         }
 
