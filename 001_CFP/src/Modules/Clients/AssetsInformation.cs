@@ -329,7 +329,7 @@ namespace CFP.Modules.Clients
         /// <summary>
         /// Saving is only reached when the serialized asset and liability differ from the snapshot
         /// taken at load or at the last save. It returns false when no client is selected or a loan
-        /// check fails. Otherwise it returns true, including when nothing changed, and the write
+        /// check fails or throws. Otherwise it returns true, including when nothing changed, and the write
         /// itself runs through ThreadOP.
         /// </summary>
         public override bool Save(Action threadCompletedHandle)
@@ -390,7 +390,7 @@ namespace CFP.Modules.Clients
                 }
             }
             catch
-            { }
+            { return false; }
             return true;
         }
 
@@ -534,11 +534,14 @@ namespace CFP.Modules.Clients
                 {
                     // isUpdate keeps each of the four writes from running TextBox_TextChanged,
                     // which would sum the detail boxes while they are only part-filled.
-                    isUpdate = true;
-                    // double.Parse here is not inside a try block, so text that does not parse
-                    // makes the exception escape from this handler.
-                    t1.Text = t2.Text = t3.Text = t4.Text = (double.Parse(t.Text) / 4).ToString();
-                    isUpdate = false;
+                    // Text that does not parse leaves the detail boxes as they are.
+                    double depositTotal;
+                    if (double.TryParse(t.Text, out depositTotal))
+                    {
+                        isUpdate = true;
+                        t1.Text = t2.Text = t3.Text = t4.Text = (depositTotal / 4).ToString();
+                        isUpdate = false;
+                    }
                 }
             }
         }
@@ -863,7 +866,7 @@ namespace CFP.Modules.Clients
 
         /// <summary>
         /// Replaces the working objects with fresh clones of the reset copies, so the copies stay
-        /// untouched for another cancel. The grids' DataContext is not set here.
+        /// untouched for another cancel. The grids are bound to the new objects and totals recomputed.
         /// </summary>
         public override void Cancel()
         {
@@ -871,6 +874,13 @@ namespace CFP.Modules.Clients
             {
                 _asset = GlobalDataInstance.Clone<Asset>(this._OriginalAsset);
                 _liability = GlobalDataInstance.Clone<Liability>(this._OriginalLiability);
+
+                this._firstLoad = false;
+                this.AssetsGrid.DataContext = _asset;
+                this.LiabilityGrid.DataContext = _liability;
+                GetTotalAssets();
+                GetTotalLiability();
+                this._firstLoad = true;
             }
             catch
             {
