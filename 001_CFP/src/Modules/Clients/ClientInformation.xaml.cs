@@ -382,7 +382,11 @@ namespace CFP.Modules.Clients
                         }
                         SaveSucceed = true;
                     }
-                    catch { SaveSucceed = false; }
+                    catch (Exception exp)
+                    {
+                        SaveSucceed = false;
+                        Logger.GetLogger().Error(exp);
+                    }
                 };
 
                 Action completionHandle = () =>
@@ -400,6 +404,10 @@ namespace CFP.Modules.Clients
                             }
 
                             _OriginalClient = GlobalDataInstance.Clone(_client);
+                        }
+                        else
+                        {
+                            Common.MessageBoxShow((Window)null, "客户资料保存失败！");
                         }
                     };
 
@@ -860,7 +868,7 @@ namespace CFP.Modules.Clients
             var month = birthday ? picker.DisplayDate.Month : 1;
             var day = birthday ? picker.DisplayDate.Day : 1;
             var year = DateTime.Now.Year - age;
-            var birth = new DateTime(year, month, day);
+            var birth = new DateTime(year, month, Math.Min(day, DateTime.DaysInMonth(year, month)));
             if (picker != null)
             {
                 picker.SelectedDate = birth;
