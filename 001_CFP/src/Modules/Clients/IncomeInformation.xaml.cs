@@ -741,6 +741,10 @@ namespace CFP.Modules.Clients
         {
             this._income = GlobalDataInstance.Clone(this._Originalincome);
             this._outcome = GlobalDataInstance.Clone(this._Originaloutcome);
+            this._firstLoad = false;
+            RefreshData();
+            GetTotalIncomeAndOutcome();
+            this._firstLoad = true;
         }
     }
 }
