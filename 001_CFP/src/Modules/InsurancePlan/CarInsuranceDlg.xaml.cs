@@ -139,11 +139,14 @@ namespace CFP.Modules.InsurancePlan
                 }
             }
 
-            // With CB_5 on, the limit combo is set to its first entry, which replaces any stored
-            // index.
+            // With CB_5 on, the limit combo keeps the stored index, or is set to its first entry
+            // when none is stored.
             if (CB_5.IsChecked.Value)
             {
-                cboCompensationAmount.SelectedIndex = 0;
+                if (cboCompensationAmount.SelectedIndex == -1)
+                {
+                    cboCompensationAmount.SelectedIndex = 0;
+                }
                 cboCompensationAmount.IsEnabled = true;
             }
             else
