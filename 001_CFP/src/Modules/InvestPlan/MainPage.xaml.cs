@@ -93,7 +93,7 @@ namespace CFP.Modules.InvestPlan
 
 
         /// <summary>
-        /// Resets every value to null or NaN so that a failed fetch leaves nothing from the
+        /// Resets every value to null, NaN or zero so that a failed fetch leaves nothing from the
         /// previous client on screen.
         /// </summary>
         private void ClearData()
@@ -119,6 +119,8 @@ namespace CFP.Modules.InvestPlan
             weight = null;
 
             PlanData = null;
+            minStd = 0;
+            maxStd = 0;
         }
 
         //规划数据
