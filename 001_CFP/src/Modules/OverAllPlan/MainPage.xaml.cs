@@ -78,8 +78,8 @@ namespace CFP.Modules.OverAllPlan
         }
         public bool IsModified
         {
-            // The risk-invest flag is part of this check, but ResetFlag never clears it, so after
-            // a risk-invest edit the page keeps reporting changes even after saving.
+            // The risk-invest flag is part of this check, and ResetFlag clears it with the others
+            // after a save or load.
             get { return (_isModifiedDelayConsumer || _isModifiedRiskInvest || _isModified); }
         }
         public Guid CurrentClientID
@@ -168,6 +168,7 @@ namespace CFP.Modules.OverAllPlan
         private void ResetFlag()
         {
             _isModifiedDelayConsumer = false;
+            _isModifiedRiskInvest = false;
             _isModified = false;
         }
 
