@@ -116,11 +116,11 @@ namespace CFP.Modules.ParamSetting
         {
             try
             {
-                // The result is true whether or not Update succeeds.
+                // The result is true only when Update succeeds.
                 XElement current = XElement.Load(new XmlNodeReader(provider.Document));
                 Dratezo.Business.ParamManager.Update(Dratezo.Tools.DataDictionary.ParamType.Education, current);
             }
-            catch { }
+            catch { return false; }
             return true;
         }
 
