@@ -50,8 +50,9 @@ namespace CFP.Modules.ParamSetting
             }
             catch (Exception ex)
             {
+                return false;
             }
-            // Returns true even when the update throws.
+            // Returns true only when the update succeeds.
             return true;
         }
 
