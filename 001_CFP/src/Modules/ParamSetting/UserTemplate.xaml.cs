@@ -49,8 +49,8 @@ namespace CFP.Modules.ParamSetting
         }
 
         /// <summary>
-        /// Only the first row flagged as default is sent; returns true even when TempClientList is
-        /// still null and the loop throws.
+        /// Only the first row flagged as default is sent; returns false when TempClientList is
+        /// still null or the loop throws.
         /// </summary>
         public bool Save(Action threadCompletedHandle)
         {
@@ -66,7 +66,9 @@ namespace CFP.Modules.ParamSetting
                 }
             }
             catch
-            { }
+            {
+                return false;
+            }
             return true;
         }
         public void ResetFocus()
