@@ -174,11 +174,11 @@ namespace CFP.Modules.PlanCommon
 				{
 					System.Collections.Generic.List<double> list = this._AssetsData[i];
 					int num3 = 0;
-					// This returns from the whole method rather than skipping the entry, so series
-					// with higher indexes are not drawn at all, while those already added stay.
+					// A null or empty list skips only this entry; series with higher indexes are
+					// still drawn.
 					if (list == null || (num3 = list.Count) < 1)
 					{
-						return;
+						continue;
 					}
 					DataSeries dataSeries = new DataSeries();
 					dataSeries.RenderAs = RenderAs.Line;
