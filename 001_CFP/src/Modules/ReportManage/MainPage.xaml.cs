@@ -147,7 +147,15 @@ namespace CFP.Modules.ReportManage
 
                     // The file is deleted before the report record, so a failure here leaves the
                     // record in place.
-                    File.Delete(row[11].ToString());
+                    try
+                    {
+                        File.Delete(row[11].ToString());
+                    }
+                    catch (IOException)
+                    {
+                        CFP.Utils.Common.MessageBoxShow(null, "该文件正在被使用，无法删除！");
+                        continue;
+                    }
 
                     PlanReportDAL.DeleteReport(clientId, createT);
                 }
