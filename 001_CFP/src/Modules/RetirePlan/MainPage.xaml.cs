@@ -357,8 +357,6 @@ namespace CFP.Modules.RetirePlan
                 CFPCommands.OnSelectedClientChangedCommand.Execute(0);
             };
             ThreadOP.Run(action, action2);
-            if (threadCompletedHandle != null)
-                threadCompletedHandle();
             return true;
         }
 
