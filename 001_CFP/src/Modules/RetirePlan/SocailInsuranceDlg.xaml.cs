@@ -205,9 +205,9 @@ namespace CFP.Modules.RetirePlan
             double ng = el.Element("NGFee").ToDouble();
             double sta = el.Element("SalaryStandard").ToDouble();
             double dbl = 0;
-            // The calculation always uses the client's member type, even while spouse data is
-            // bound.
-            Dratezo.Business.ClientData.Get().RetireGroup.GetSocailInsurancePensionAll(FamilyMember.Client, banlance, year, ng, sta, ref dbl, ref endY);
+            // The calculation uses the member type of the data currently bound.
+            FamilyMember member = (el == DlgResultSponse) ? FamilyMember.Sponse : FamilyMember.Client;
+            Dratezo.Business.ClientData.Get().RetireGroup.GetSocailInsurancePensionAll(member, banlance, year, ng, sta, ref dbl, ref endY);
             el.SetElementValue("RetireYearIncome", dbl.ToFN(0));
             el.SetElementValue("EndYear", endY);
         }
