@@ -436,8 +436,6 @@ using VeldeDex.UI.Controls;
             Process p = new Process();
             p.StartInfo.FileName = Setting.Instance.HelpFile;
             p.Start();
-            // Blocks the UI thread until the help viewer process exits.
-            p.WaitForExit();
         }
 
         private void NavigateButton(ViewNames view)
