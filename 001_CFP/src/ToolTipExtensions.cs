@@ -16,6 +16,11 @@ namespace CFP
         static DispatcherTimer dt = new DispatcherTimer();
 
         /// <summary>
+        /// Tick handler of the tooltip that is currently counting down.
+        /// </summary>
+        static EventHandler tickHandler;
+
+        /// <summary>
         /// Displays the the tool tip.
         /// </summary>
         public static void ShowTips(this FrameworkElement sender,string tip)
@@ -50,6 +55,10 @@ namespace CFP
         internal static void ShowToolTip(FrameworkElement sender,string tips)
         {
             dt.Stop();
+            if (tickHandler != null)
+            {
+                tickHandler(dt, EventArgs.Empty);
+            }
             ToolTip ttp = sender.ToolTip as ToolTip;
             // Given text replaces the content. Null or empty text keeps the existing tip, falling
             // back to the Tag and then a default message.
@@ -81,13 +90,16 @@ namespace CFP
             ToolTipService.SetIsEnabled(sender, true);
             ttp.IsOpen = true;
             dt.Interval = TimeSpan.FromSeconds(3);
-            // A new Tick handler is added on every call and never removed. When the timer fires,
-            // earlier tooltips are closed as well.
-            dt.Tick += new EventHandler((o, e) => {
+            // Only one Tick handler is attached at a time; it removes itself when it runs, and a
+            // pending one is run early when the next tip is shown.
+            tickHandler = new EventHandler((o, e) => {
                 ttp.IsOpen = false;
                 ToolTipService.SetIsEnabled(sender, false);
                 dt.Stop();
+                dt.Tick -= tickHandler;
+                tickHandler = null;
             });
+            dt.Tick += tickHandler;
             dt.Start();
         }
     }
