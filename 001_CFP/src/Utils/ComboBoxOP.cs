@@ -161,6 +161,8 @@ namespace CFP.Utils
             for (int i = 0; i < count; i++)
             {
                 FieldInfo info = fields[i];
+                if (!info.IsStatic)
+                    continue;
                 // The bounds go through Convert.ToInt16, so member values outside the short range
                 // overflow.
                 if ((int)Enum.Parse(enumType, info.Name) >= Convert.ToInt16(startIndex) && (int)Enum.Parse(enumType, info.Name) <= Convert.ToInt16(endIndex))
