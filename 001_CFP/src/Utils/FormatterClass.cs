@@ -48,7 +48,7 @@ namespace CFP.Utils
             for (int i = 0; i < values.Length; i++)
             {
                 // Unset or empty bindings are skipped; text that fails to parse adds 0.
-                if (values[i] != DependencyProperty.UnsetValue && !string.IsNullOrEmpty(values[i].ToString()))
+                if (values[i] != null && values[i] != DependencyProperty.UnsetValue && !string.IsNullOrEmpty(values[i].ToString()))
                 {
                     double.TryParse(values[i].ToString(), out item);
                     if (tick == -1 && i == values.Length - 1)
@@ -166,11 +166,11 @@ namespace CFP.Utils
             birYear = ClientData.Get().ClientInfo.ClientBirth.Year;
             if (values != null&&values.Length>=2)
             {
-                if (values[0] != DependencyProperty.UnsetValue && !string.IsNullOrEmpty(values[0].ToString()))
+                if (values[0] != null && values[0] != DependencyProperty.UnsetValue && !string.IsNullOrEmpty(values[0].ToString()))
                 {
                     int.TryParse(values[0].ToString(), out year);
                 }
-                if (values[1] != DependencyProperty.UnsetValue && !string.IsNullOrEmpty(values[1].ToString()))
+                if (values[1] != null && values[1] != DependencyProperty.UnsetValue && !string.IsNullOrEmpty(values[1].ToString()))
                 {
                     int.TryParse(values[1].ToString(), out step);
                 }
