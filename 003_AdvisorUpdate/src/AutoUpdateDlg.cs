@@ -94,7 +94,7 @@ namespace AdvisorUpdate
                 return;
             }
 
-            progressBar.Maximum = (int)total;
+            if (total >= 0) progressBar.Maximum = (int)total;
             progressBar.Value += (int)current;
 
             if (0 == completed)
@@ -168,6 +168,7 @@ namespace AdvisorUpdate
                 long totalLength = ws.ContentLength;
                 //tell the caller
                 UpdateProgress(totalLength, 0, 0);
+                if (totalLength < 0) return;
 
                 WebClient wc = new WebClient();
                 if (acceptFile != "")
@@ -281,7 +282,7 @@ namespace AdvisorUpdate
                 s.Close();
                 File.Delete(finfo.FullName);
             }
-            catch { }
+            catch { throw; }
             return filesList;
         }
         #endregion

@@ -164,9 +164,9 @@ namespace CFP.Tests.Update
 
         static Process display;
 
-        // Main as CFP starts it, in this process on a display of its own, with a package address where
-        // nothing listens: the dialog shows the notes, and once the update is pressed says that the
-        // server cannot be reached.
+        // Main as CFP starts it, in this process on a display of its own: the dialog shows the notes;
+        // a package that is no zip is not reported as an update and may be fetched again, and once
+        // nothing listens at its address the dialog says that the server cannot be reached.
         [Fact]
         public void AnUnreachableServerShowsItsMessage()
         {
@@ -176,7 +176,26 @@ namespace CFP.Tests.Update
             Environment.SetEnvironmentVariable("DISPLAY", x[0]);
             Environment.SetEnvironmentVariable("XAUTHORITY", x[1]);
 
-            string argument = Argument(FreeAddress() + "cfp-2.1.31.zip", Guid.NewGuid());
+            string url = FreeAddress();
+            string argument = Argument(url + "cfp-2.1.31.zip", Guid.NewGuid());
+            HttpListener listener = new HttpListener();
+            listener.Prefixes.Add(url);
+            listener.Start();
+            byte[] broken = Encoding.ASCII.GetBytes("not a zip");
+            Task.Run(() =>
+            {
+                try
+                {
+                    while (true)
+                    {
+                        HttpListenerContext context = listener.GetContext();
+                        context.Response.ContentLength64 = broken.Length;
+                        context.Response.OutputStream.Write(broken, 0, broken.Length);
+                        context.Response.Close();
+                    }
+                }
+                catch (Exception) { }  // the listener is closed
+            });
             Thread main = new Thread(() => typeof(AutoUpdateDlg).Assembly.EntryPoint.Invoke(null, new object[] { new[] { argument } }));
             main.SetApartmentState(ApartmentState.STA);
             main.Start();
@@ -185,9 +204,14 @@ namespace CFP.Tests.Update
             Func<string, Control> find = name => form.Controls.Find(name, true)[0];
             // a control's text is read on the dialog's thread, which may be setting it
             Func<string, string> text = name => (string)form.Invoke(new Func<string>(() => find(name).Text));
+            // pressed once the dialog shows with its button focused, as a user presses it (under
+            // Mono a press while it still loads left the download's first progress report unanswered)
             Assert.True(SpinWait.SpinUntil(() => (form = Application.OpenForms.Cast<Form>().FirstOrDefault()) != null
-                && form.IsHandleCreated && text("textBox1") != "", 30000), "the dialog did not open");
+                && form.IsHandleCreated && text("textBox1") != "" && (bool)form.Invoke(new Func<bool>(() => find("BTN_Update").Focused)), 30000), "the dialog did not open");
             Assert.Equal("修复若干问题", text("textBox1"));
+            form.Invoke(new Action(() => ((Button)find("BTN_Update")).PerformClick()));
+            Assert.True(SpinWait.SpinUntil(() => text("label2") == "更新包解压失败,请稍候重试！", 30000), text("label2"));
+            listener.Close();
             form.Invoke(new Action(() => ((Button)find("BTN_Update")).PerformClick()));
             Assert.True(SpinWait.SpinUntil(() => text("label2") == "网络连接失败,建议检查网络后重试!", 30000), text("label2"));
             form.Invoke(new Action(form.Close));
