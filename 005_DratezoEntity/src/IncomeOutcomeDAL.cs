@@ -75,6 +75,7 @@ namespace Dratezo.Entity {
                     if (db.Transaction != null) {
                         db.Transaction.Rollback();
                     }
+                    throw;
                 }
                 finally {
                     db.Connection.Close();
