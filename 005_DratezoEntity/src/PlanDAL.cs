@@ -168,6 +168,7 @@ namespace Dratezo.Entity
 		{
 			if (tran != null)
 				tran.Rollback();
+			throw;
 		}
 
       }
