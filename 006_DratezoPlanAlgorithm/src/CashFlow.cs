@@ -15,7 +15,7 @@ namespace Dratezo.PlanAlgorithm
 
         public List<CashFlowCommand> Commands
         {
-            set { _commands = value; }
+            set { _commands = value; _investCommand = null; }
         }
 
         public CashFlowParam param { get; set; }
