@@ -84,7 +84,7 @@ namespace Dratezo.PlanAlgorithm
             // creates it when SponseInfo is set.
             TaxItem item1 = MyTax.Find((TaxItem item) => { return item.Type == type; });
 
-            TaxItem item2 = SponseTax.Find((TaxItem item) => { return item.Type == type; });
+            TaxItem item2 = SponseTax == null ? null : SponseTax.Find((TaxItem item) => { return item.Type == type; });
 
             if (item1 != null)
             {
