@@ -20,9 +20,9 @@ namespace Dratezo.PlanAlgorithm
             double monthRate = 0;
 
             // Payments fall at the start of each month. The reserve goes in as a negative PV
-            // against a positive target, and Abs returns only the size.
+            // against a positive target; a surplus (positive Pmt) means no payment is needed.
             monthRate = Financial.Pmt(Rate: rate, NPer: months, PV: -currentmoney, FV: futuremoney, Due: DueDate.BegOfPeriod);
-            monthRate = Math.Abs(monthRate);
+            monthRate = monthRate > 0 ? 0 : Math.Abs(monthRate);
             return monthRate;
         }
         public static double GetFurtureMoney(double currentmoney,double dMonthPay,double months,double rate)
