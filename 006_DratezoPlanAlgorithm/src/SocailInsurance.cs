@@ -9,10 +9,10 @@ namespace Dratezo.PlanAlgorithm
     public class SocailInsurance
     {
         /// <summary>
-        /// The parameter object is static, so every instance shares it; constructing a new
-        /// SocailInsurance replaces the rates used by all existing instances.
+        /// The parameter object belongs to this instance; constructing a new SocailInsurance
+        /// does not change the rates used by other instances.
         /// </summary>
-        private static SocialInsuranceParam _InsuranceParam = new SocialInsuranceParam();
+        private SocialInsuranceParam _InsuranceParam = new SocialInsuranceParam();
 
         /// <summary>
         /// 保险计算类构造函数
@@ -20,7 +20,7 @@ namespace Dratezo.PlanAlgorithm
         /// <param name="param">五险一金参数类</param>
         public SocailInsurance(SocialInsuranceParam param)
         {
-            // LoadContent runs on every construction, after the shared field is swapped, so the
+            // LoadContent runs on every construction, after the field is set, so the
             // new parameters are loaded before any calculation uses them.
             _InsuranceParam = param;
             _InsuranceParam.LoadContent();
@@ -44,12 +44,8 @@ namespace Dratezo.PlanAlgorithm
             double ocialSalary = 0.0;
             double social4Salary = 0.0;
 
-            // Rates are initialised only once, for the first CityId and Year seen; later calls
-            // with a different city or year reuse those rates until a new instance is built.
-            if (_InsuranceParam._citypParm == null)
-            {
-                _InsuranceParam.InitRate(CityId, Year);
-            }
+            // Rates are initialised on every call for the given CityId and Year.
+            _InsuranceParam.InitRate(CityId, Year);
             CityInsuranceParm param = _InsuranceParam._citypParm;
 
             // 社保计算基数:社平工资
@@ -86,10 +82,7 @@ namespace Dratezo.PlanAlgorithm
             double SocialSalary = 0.0;
 
             // 计算基数
-            if (_InsuranceParam._citypParm == null)
-            {
-                _InsuranceParam.InitRate(CityId, Year);
-            }
+            _InsuranceParam.InitRate(CityId, Year);
             CityInsuranceParm param = _InsuranceParam._citypParm;
 
             // 社保计算基数:社平工资
@@ -390,12 +383,9 @@ namespace Dratezo.PlanAlgorithm
         private List<double> GetInsuranceList(int CityId, int Year, double Banlance, double Salary, double SalaryGrowth, int WorkYears, int RetireYears, SocailInsuranceType type)
         {
             // 计算基数
-            if (_InsuranceParam._citypParm == null)
-            {
-                // The rate is read via reflection by the field named after the enum value, so
-                // CityInsuranceParm must keep a field for each SocailInsuranceType name.
-                _InsuranceParam.InitRate(CityId, Year);
-            }
+            // The rate is read via reflection by the field named after the enum value, so
+            // CityInsuranceParm must keep a field for each SocailInsuranceType name.
+            _InsuranceParam.InitRate(CityId, Year);
 
             List<double> InsuranceList = new List<double>();
             double ActSal = 0.0;
