@@ -54,7 +54,7 @@ namespace Dratezo.PlanAlgorithm
             // First throws InvalidOperationException when no earlier entry exists, unlike
             // GetAverageSalary, which returns 0. The matching element is overwritten in place.
             XElement item_salary = dd.First();
-            item_salary.Value = value.ToString();
+            item_salary.SetValue(value);
 
         }
         public int GetPensionMonths(int RetireYear)
@@ -86,7 +86,7 @@ namespace Dratezo.PlanAlgorithm
                 {
                     // Every public field of CityInsuranceParm needs a child element of the same
                     // name, otherwise Element returns null and reading Value throws.
-                    item.SetValue(this._citypParm,Convert.ChangeType( tmp.Element(item.Name).Value,item.FieldType));
+                    item.SetValue(this._citypParm,Convert.ChangeType( tmp.Element(item.Name).Value,item.FieldType, System.Globalization.CultureInfo.InvariantCulture));
                 }
             }
         }
