@@ -15,10 +15,10 @@ namespace Dratezo.PlanAlgorithm.Tax
     abstract class IncomeTax
     {
         /// <summary>
-        /// Shared by every subclass: each constructor overwrites RType, so the last instance built
-        /// decides the rate table for all.
+        /// Held per instance: each constructor sets RType, so every instance keeps its own rate
+        /// table.
         /// </summary>
-        protected static TaxRateParam _Param = new TaxRateParam(RateType.Normal);
+        protected TaxRateParam _Param = new TaxRateParam(RateType.Normal);
         protected double Total { get;private set; }
         protected TaxType _tType;
 
@@ -35,7 +35,7 @@ namespace Dratezo.PlanAlgorithm.Tax
                 throw new ArgumentOutOfRangeException("Argument can't less than zero!");
             }
             this.Total = Income;
-            // Changes the static parameter that every other instance reads as well.
+            // Sets the rate type for this instance's parameter only.
             _Param.RType = rType;
         }
 
