@@ -355,7 +355,7 @@ CREATE TABLE [dbo].[UpdatePackage] (
 );
 GO
 -- Default parameters (UserId NULL): ParamType Rate (3) and Tax (5), the same documents as
--- 006_DratezoPlanAlgorithm/Data/Rate.xml and Tax.xml; then the plan groups' Normal (0) loan rates,
+-- Dratezo.PlanAlgorithm/Data/Rate.xml and Tax.xml; then the plan groups' Normal (0) loan rates,
 -- Financial (2) parameters and Education (4) fees.
 INSERT INTO [dbo].[SystemParam] ([ParamType], [UserId], [ParamContent]) VALUES (3, NULL, N'<!-- Default rates (ParamType.Rate): the CPI (LifeInsuranceParam.FinancialParam and the retirement
      plan read it), the months a personal pension account is paid over by age at retirement
