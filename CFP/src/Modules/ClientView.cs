@@ -140,8 +140,8 @@ namespace CFP.Modules
 					if (p != null)
 					{
 						AllowArrowNavigationDirection direction = (AllowArrowNavigationDirection)p;
-						// A flag value of 0 allows both Up and Down movement.
-						if (direction == AllowArrowNavigationDirection.Up || (int)direction == 0)
+						// Both allows Up and Down movement.
+						if (direction == AllowArrowNavigationDirection.Up || direction == AllowArrowNavigationDirection.Both)
 						{
 							e.Handled = true;
 							el.MoveFocus(new TraversalRequest(FocusNavigationDirection.Up));
@@ -155,7 +155,7 @@ namespace CFP.Modules
 					if (p != null)
 					{
 						AllowArrowNavigationDirection direction = (AllowArrowNavigationDirection)p;
-						if (direction == AllowArrowNavigationDirection.Down || (int)direction == 0)
+						if (direction == AllowArrowNavigationDirection.Down || direction == AllowArrowNavigationDirection.Both)
 						{
 							e.Handled = true;
 							el.MoveFocus(new TraversalRequest(FocusNavigationDirection.Down));
