@@ -494,11 +494,11 @@ namespace CFP.Modules.Clients
 
                 XmlDocument outDoc = new XmlDocument();
                 outDoc.LoadXml(anwsers);
-                XmlNode aaa = outDoc.SelectSingleNode("//Answers");
+                XmlNode answersNode = outDoc.SelectSingleNode("//Answers");
                 // A missing flag or flag "0" selects the simple questionnaire. This has to be
                 // settled before the loop below, because the control lookups go into the selected
                 // document.
-                if (aaa.Attributes["flag"] == null || aaa.Attributes["flag"].InnerText == "0")
+                if (answersNode.Attributes["flag"] == null || answersNode.Attributes["flag"].InnerText == "0")
                 {
                     _currentFlowDocument = FlowDocRdr;
                 }
@@ -917,10 +917,10 @@ namespace CFP.Modules.Clients
                     {
                         // The loss rate is the T1 value when the form has one. Otherwise it comes
                         // from which of the R91 to R94 options is saved.
-                        XmlNode aaa = result.SelectSingleNode("//Answer[@id='T1']");
-                        if (aaa != null)
+                        XmlNode answer = result.SelectSingleNode("//Answer[@id='T1']");
+                        if (answer != null)
                         {
-                            string t = aaa.InnerText;
+                            string t = answer.InnerText;
                             if (!string.IsNullOrEmpty(t))
                             {
                                 _riskResult.MaxLostRate = decimal.Parse(t);
@@ -931,21 +931,21 @@ namespace CFP.Modules.Clients
                             // The checks run in order, so if several of these options are present
                             // the last match wins. If none is present, the previous MaxLostRate
                             // stays.
-                            aaa = result.SelectSingleNode("//Answer[@id='R91']");//10%
-                            if (aaa != null)
-                                _riskResult.MaxLostRate = (decimal)10;
+                            answer = result.SelectSingleNode("//Answer[@id='R91']");//10%
+                            if (answer != null)
+                                _riskResult.MaxLostRate = 10;
 
-                            aaa = result.SelectSingleNode("//Answer[@id='R92']");//20%
-                            if (aaa != null)
-                                _riskResult.MaxLostRate = (decimal)20;
+                            answer = result.SelectSingleNode("//Answer[@id='R92']");//20%
+                            if (answer != null)
+                                _riskResult.MaxLostRate = 20;
 
-                            aaa = result.SelectSingleNode("//Answer[@id='R93']");//30%
-                            if (aaa != null)
-                                _riskResult.MaxLostRate = (decimal)30;
+                            answer = result.SelectSingleNode("//Answer[@id='R93']");//30%
+                            if (answer != null)
+                                _riskResult.MaxLostRate = 30;
 
-                            aaa = result.SelectSingleNode("//Answer[@id='R94']");//40%
-                            if (aaa != null)
-                                _riskResult.MaxLostRate = (decimal)40;
+                            answer = result.SelectSingleNode("//Answer[@id='R94']");//40%
+                            if (answer != null)
+                                _riskResult.MaxLostRate = 40;
                         }
                     }
                 }
