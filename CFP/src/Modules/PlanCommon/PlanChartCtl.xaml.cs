@@ -158,8 +158,8 @@ namespace CFP.Modules.PlanCommon
 			this.thisChart.Legends.Add(legend);
 			this.thisChart.Legends.Add(legend2);
 			this.thisChart.Series.Clear();
-			int num = 0;
-			if (this._AssetsData == null || (num = this._AssetsData.Count) < 1)
+			int seriesCount = 0;
+			if (this._AssetsData == null || (seriesCount = this._AssetsData.Count) < 1)
 			{
 				return;
 			}
@@ -167,16 +167,16 @@ namespace CFP.Modules.PlanCommon
 			int year = today.Year;
 			// Element j of each list is taken as the client's age this year plus j; for example,
 			// born 1980 and the year is 2024 gives 44, 45, 46 and so on.
-			int num2 = year - Dratezo.Business.ClientData.Get().ClientInfo.ClientBirth.Year;
-			for (int i = 0; i < num; i++)
+			int currentAge = year - Dratezo.Business.ClientData.Get().ClientInfo.ClientBirth.Year;
+			for (int i = 0; i < seriesCount; i++)
 			{
 				if (this._AssetsData.ContainsKey(i))
 				{
 					System.Collections.Generic.List<double> list = this._AssetsData[i];
-					int num3 = 0;
+					int pointCount = 0;
 					// A null or empty list skips only this entry; series with higher indexes are
 					// still drawn.
-					if (list == null || (num3 = list.Count) < 1)
+					if (list == null || (pointCount = list.Count) < 1)
 					{
 						continue;
 					}
@@ -240,16 +240,16 @@ namespace CFP.Modules.PlanCommon
 					// so the tooltip reads as the age followed by the value in units of ten
 					// thousand yuan.
 					dataSeries.ToolTipText = dataSeries.LegendText.Trim() + ",#AxisXLabel岁：#YValue万元";
-					for (int j = 0; j < num3; j++)
+					for (int j = 0; j < pointCount; j++)
 					{
-						int num4 = num2 + j;
-						if (num4 >= startAge && num4 <= endAge)
+						int age = currentAge + j;
+						if (age >= startAge && age <= endAge)
 						{
 							DataPoint dataPoint = new DataPoint();
 							// Values are scaled by To10KF2 before plotting, so the axis and
 							// tooltip are in the unit the tooltip names, not the raw amount.
 							dataPoint.YValue = VeldedexExtension.To10KF2(list[j]);
-							dataPoint.AxisXLabel = num4.ToString();
+							dataPoint.AxisXLabel = age.ToString();
 							dataSeries.DataPoints.Add(dataPoint);
 						}
 					}
@@ -289,7 +289,7 @@ namespace CFP.Modules.PlanCommon
 			}
 			System.DateTime today = System.DateTime.Today;
 			int year = today.Year;
-			int year2 = year - Dratezo.Business.ClientData.Get().ClientInfo.ClientBirth.Year;
+			int currentAge = year - Dratezo.Business.ClientData.Get().ClientInfo.ClientBirth.Year;
 			// An exception part-way through, such as a null list, leaves the series added so far
 			// on the chart and is only logged.
 			try
@@ -316,7 +316,7 @@ namespace CFP.Modules.PlanCommon
 						{
 							DataPoint dataPoint = new DataPoint();
 							dataPoint.YValue = VeldedexExtension.To10KF2(list[j]);
-							dataPoint.AxisXLabel = (year2 + j).ToString();
+							dataPoint.AxisXLabel = (currentAge + j).ToString();
 							dataSeries.DataPoints.Add(dataPoint);
 						}
 						if (this.SeriesName.ContainsKey(i))
@@ -324,8 +324,7 @@ namespace CFP.Modules.PlanCommon
 							dataSeries.LegendText = this.SeriesName[i];
 						}
 						dataSeries.LineThickness = 1.5;
-						int num = i;
-						switch (num)
+						switch (i)
 						{
 						case 0:
 							dataSeries.Legend = legend.Name;
@@ -396,14 +395,14 @@ namespace CFP.Modules.PlanCommon
 				dataSeries.DataPoints.Clear();
 				System.DateTime today = System.DateTime.Today;
 				int year = today.Year;
-				int year2 = year - Dratezo.Business.ClientData.Get().ClientInfo.ClientBirth.Year;
+				int currentAge = year - Dratezo.Business.ClientData.Get().ClientInfo.ClientBirth.Year;
 				if (lineData != null && lineData.Count > 0)
 				{
 					for (int i = 0; i < lineData.Count; i++)
 					{
 						DataPoint dataPoint = new DataPoint();
 						dataPoint.YValue = VeldedexExtension.To10KF2(lineData[i]);
-						dataPoint.AxisXLabel = (year2 + i).ToString();
+						dataPoint.AxisXLabel = (currentAge + i).ToString();
 						dataSeries.DataPoints.Add(dataPoint);
 					}
 				}
@@ -411,10 +410,10 @@ namespace CFP.Modules.PlanCommon
 				{
 					// Null or empty data still adds a single zero point labelled "0", so the
 					// legend entry for this series still shows.
-					DataPoint dataPoint2 = new DataPoint();
-					dataPoint2.YValue = 0.0;
-					dataPoint2.AxisXLabel = "0";
-					dataSeries.DataPoints.Add(dataPoint2);
+					DataPoint dataPoint = new DataPoint();
+					dataPoint.YValue = 0.0;
+					dataPoint.AxisXLabel = "0";
+					dataSeries.DataPoints.Add(dataPoint);
 				}
 				try
 				{
