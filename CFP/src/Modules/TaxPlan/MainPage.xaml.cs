@@ -140,16 +140,16 @@ namespace CFP.Modules.TaxPlan
         private void InitData()
         {
             _isComplete = false;
-            var temp = ClientData.Get().ClientInfo.ClientCompanyType;
-            var temp1 = ClientData.Get().ClientInfo.SponseCompanyType;
-            // ClientInfo.Chinese is false only when the company type is 1.
-            ClientInfo = new PersonInfo { CityId = ClientData.Get().CityId, Chinese = temp != 1 };
+            var clientCompanyType = ClientData.Get().ClientInfo.ClientCompanyType;
+            var sponseCompanyType = ClientData.Get().ClientInfo.SponseCompanyType;
+            // ClientInfo.Chinese is false only when the company type is 外企.
+            ClientInfo = new PersonInfo { CityId = ClientData.Get().CityId, Chinese = clientCompanyType != (int)CompanyType.外企 };
             SponseInfo = null;
             // Without a spouse (or the spouse's company type), SponseInfo stays null and
             // SetSponseStatus disables the spouse inputs.
-            if (temp1 != null && ClientManager.HasSponse())
+            if (sponseCompanyType != null && ClientManager.HasSponse())
             {
-                SponseInfo = new PersonInfo { CityId = ClientData.Get().CityId, Chinese = temp1 != 1 };
+                SponseInfo = new PersonInfo { CityId = ClientData.Get().CityId, Chinese = sponseCompanyType != (int)CompanyType.外企 };
             }
 
             if (ClientData.Get().TaxGroup == null)
