@@ -34,8 +34,8 @@ namespace Dratezo.PlanAlgorithm
             
             // Sums every year up to and including Year. Outflows are negative, so this is a net
             // total.
-            var dd= (from c in _commandResults where c.Year <= Year select c.Cash).Sum();
-            return dd;
+            var accumulated = (from c in _commandResults where c.Year <= Year select c.Cash).Sum();
+            return accumulated;
         }
 
         public virtual double GetCashFlow(int Year)
@@ -44,13 +44,13 @@ namespace Dratezo.PlanAlgorithm
             {
                 GetResult();
             }
-            var dd = from c in _commandResults where c.Year == Year select c.Cash;
+            var cash = from c in _commandResults where c.Year == Year select c.Cash;
             // A year with no result gives 0. With duplicates only the first counts.
-            if (dd.Count() == 0)
+            if (cash.Count() == 0)
             {
                 return 0;
             }
-            return dd.First();
+            return cash.First();
         }
 
         public virtual double GetAccFixedAssetChange(int Year)
@@ -59,8 +59,8 @@ namespace Dratezo.PlanAlgorithm
             {
                 GetResult();
             }
-            var dd = (from c in _commandResults where c.Year <= Year select c.FixedAsset).Sum();
-            return dd;
+            var accumulated = (from c in _commandResults where c.Year <= Year select c.FixedAsset).Sum();
+            return accumulated;
         }
 
         /// <summary>

@@ -32,19 +32,19 @@ namespace Dratezo.PlanAlgorithm
             var salary = GetValue<XElement>("SalaryStandard");
             // Takes the most recent Salary entry strictly before Year, so asking for 2015 reads
             // 2014 or earlier. Returns 0 when the city or an earlier year is missing.
-            var dd = from tmp in salary.Elements("City").Where((city) => (int)city.Attribute("Id") == CityId)
+            var salaries = from tmp in salary.Elements("City").Where((city) => (int)city.Attribute("Id") == CityId)
                      from item in tmp.Elements("Salary")
                      select new { tmp = tmp, salary = item } into a
                          where (int)a.salary.Attribute("Year") < Year
                          orderby (int)a.salary.Attribute("Year") descending
                          select (double)a.salary;
-            return dd.FirstOrDefault();
+            return salaries.FirstOrDefault();
         }
 
         public void SetAverageSalary(int CityId, int Year,double value)
         {
             var salary = GetValue<XElement>("SalaryStandard");
-            var dd = from tmp in salary.Elements("City").Where((city) => (int)city.Attribute("Id") == CityId)
+            var salaries = from tmp in salary.Elements("City").Where((city) => (int)city.Attribute("Id") == CityId)
                      from item in tmp.Elements("Salary")
                      select new { tmp = tmp, salary = item } into a
                          where (int)a.salary.Attribute("Year") < Year
@@ -53,7 +53,7 @@ namespace Dratezo.PlanAlgorithm
             
             // First throws InvalidOperationException when no earlier entry exists, unlike
             // GetAverageSalary, which returns 0. The matching element is overwritten in place.
-            XElement item_salary = dd.First();
+            XElement item_salary = salaries.First();
             item_salary.SetValue(value);
 
         }
@@ -70,23 +70,23 @@ namespace Dratezo.PlanAlgorithm
         {
             _citypParm = new CityInsuranceParm();
             var salary = GetValue<XElement>("SalaryStandard");
-            var dd = from city in salary.Elements("City").Where((city) => (int)city.Attribute("Id") == CityId)
+            var rates = from city in salary.Elements("City").Where((city) => (int)city.Attribute("Id") == CityId)
                      from item in city.Elements("Rate")
                      select new { tmp = city, rates = item } into a
                          where (int)a.rates.Attribute("Year") == Year
                          select a.rates;
             // With no Rate for exactly this Year, _citypParm stays a fresh instance with default
             // field values.
-            if (dd.Count() > 0)
+            if (rates.Count() > 0)
             {
-                XElement tmp = dd.First();
+                XElement rate = rates.First();
                 Type t = _citypParm.GetType();
                 var fieldinfos = t.GetFields();
                 foreach (var item in fieldinfos)
                 {
                     // Every public field of CityInsuranceParm needs a child element of the same
                     // name, otherwise Element returns null and reading Value throws.
-                    item.SetValue(this._citypParm,Convert.ChangeType( tmp.Element(item.Name).Value,item.FieldType, System.Globalization.CultureInfo.InvariantCulture));
+                    item.SetValue(this._citypParm,Convert.ChangeType( rate.Element(item.Name).Value,item.FieldType, System.Globalization.CultureInfo.InvariantCulture));
                 }
             }
         }
