@@ -216,7 +216,7 @@ namespace CFP.Modules.EducationPlan
                     EduFee.Backup();
                     RefreshChartData();
                     Common.MessageBoxShow("教育规划保存成功!", MessageBoxImage.Information);
-                    CFPCommands.OnSelectedClientChangedCommand.Execute((int)0);
+                    CFPCommands.OnSelectedClientChangedCommand.Execute(0);
                 }
                 else
                 {

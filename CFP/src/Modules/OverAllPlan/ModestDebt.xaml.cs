@@ -27,19 +27,19 @@ namespace CFP.Modules.OverAllPlan
         }
 
         internal static readonly DependencyProperty MinLoansProperty =
-            DependencyProperty.Register("MinLoans", typeof(double), typeof(ModestDebt), new PropertyMetadata((double)0.0));
+            DependencyProperty.Register("MinLoans", typeof(double), typeof(ModestDebt), new PropertyMetadata(0.0));
 
         internal static readonly DependencyProperty MaxLoansProperty =
-            DependencyProperty.Register("MaxLoans", typeof(double), typeof(ModestDebt), new PropertyMetadata((double)0.0));
+            DependencyProperty.Register("MaxLoans", typeof(double), typeof(ModestDebt), new PropertyMetadata(0.0));
 
         internal static readonly DependencyProperty LoansYearProperty =
-            DependencyProperty.Register("LoansYear", typeof(int), typeof(ModestDebt), new PropertyMetadata((int)5));
+            DependencyProperty.Register("LoansYear", typeof(int), typeof(ModestDebt), new PropertyMetadata(5));
 
         internal static readonly DependencyProperty LoansFeeProperty =
-            DependencyProperty.Register("LoansFee", typeof(double), typeof(ModestDebt), new PropertyMetadata((double)0.0));
+            DependencyProperty.Register("LoansFee", typeof(double), typeof(ModestDebt), new PropertyMetadata(0.0));
 
         internal static readonly DependencyProperty TNAProperty =
-            DependencyProperty.Register("TNA", typeof(double), typeof(ModestDebt), new PropertyMetadata((double)0.0));
+            DependencyProperty.Register("TNA", typeof(double), typeof(ModestDebt), new PropertyMetadata(0.0));
 
         /// <summary>
         /// 总资产
@@ -69,7 +69,7 @@ namespace CFP.Modules.OverAllPlan
         }
 
         internal static readonly DependencyProperty CanLoansProperty =
-            DependencyProperty.Register("CanLoans", typeof(double), typeof(ModestDebt), new PropertyMetadata((double)0.0));
+            DependencyProperty.Register("CanLoans", typeof(double), typeof(ModestDebt), new PropertyMetadata(0.0));
 
         /// <summary>
         /// 可负债额度
