@@ -34,8 +34,7 @@ namespace Dratezo.PlanAlgorithm
             
             // Sums every year up to and including Year. Outflows are negative, so this is a net
             // total.
-            var accumulated = (from c in _commandResults where c.Year <= Year select c.Cash).Sum();
-            return accumulated;
+            return (from c in _commandResults where c.Year <= Year select c.Cash).Sum();
         }
 
         public virtual double GetCashFlow(int Year)
@@ -59,8 +58,7 @@ namespace Dratezo.PlanAlgorithm
             {
                 GetResult();
             }
-            var accumulated = (from c in _commandResults where c.Year <= Year select c.FixedAsset).Sum();
-            return accumulated;
+            return (from c in _commandResults where c.Year <= Year select c.FixedAsset).Sum();
         }
 
         /// <summary>
