@@ -84,8 +84,7 @@ namespace CFP.Data
             // zero.
             try
             {
-                var c = AssetLiability.GetFinancialAsset();
-                return c;
+                return AssetLiability.GetFinancialAsset();
             }
             catch
             {

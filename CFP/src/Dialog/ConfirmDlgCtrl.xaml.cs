@@ -111,7 +111,7 @@ namespace CFP.Dialog
         /// </summary>
         private void OKButton_Click(object sender, RoutedEventArgs e)
         {
-            ((Window)this._parentDialogFrame).DialogResult = true;
+            this._parentDialogFrame.DialogResult = true;
         }
     }
 

@@ -196,7 +196,6 @@ namespace CFP.Utils
         {
             if (string.IsNullOrEmpty(type))
                 type = string.Empty;
-            string returnValue;
             type = type.Trim().ToLower();
 
             switch (type)
@@ -225,10 +224,8 @@ namespace CFP.Utils
                     return (data).ToString("##0");
                 case "money":
                 default:
-                    returnValue = (data).ToString("###,##0");
-                    break;
+                    return (data).ToString("###,##0");
             }
-            return returnValue;
         }
 
         /// <summary>
@@ -320,13 +317,11 @@ namespace CFP.Utils
                 ClientListOP.GetClient(client.ClientId);
             }
 
-            var viewName =  view;
-
             // ViewNames.StartViewFlag means "switch client only" and fires no view change.
-            if (viewName != ViewNames.StartViewFlag)
+            if (view != ViewNames.StartViewFlag)
             {
                 //触发更新
-                CFPCommands.OnViewChangedCommand.Execute(viewName);
+                CFPCommands.OnViewChangedCommand.Execute(view);
             } 
         }
 
