@@ -260,11 +260,11 @@ namespace AdvisorUpdate
                     string fileName = Path.GetFileName(theEntry.Name);
                     if (fileName != String.Empty)
                     {
-                        string dirName = Path.GetFullPath(exedir + "\\" + theEntry.Name.Trim());
-                        if (!dirName.StartsWith(baseDir, StringComparison.OrdinalIgnoreCase)) continue;
-                        string dir = Path.GetDirectoryName(dirName);
+                        string filePath = Path.GetFullPath(exedir + "\\" + theEntry.Name.Trim());
+                        if (!filePath.StartsWith(baseDir, StringComparison.OrdinalIgnoreCase)) continue;
+                        string dir = Path.GetDirectoryName(filePath);
                         if (!Directory.Exists(dir)) Directory.CreateDirectory(dir);
-                        FileStream streamWriter = File.Create(dirName);
+                        FileStream streamWriter = File.Create(filePath);
                         int size = 2048;
                         byte[] data = new byte[2048];
                         while (true)
@@ -274,9 +274,9 @@ namespace AdvisorUpdate
                             else break;
                         }
                         streamWriter.Close();
-                        filesList.Add(dirName);
+                        filesList.Add(filePath);
                         if (sw != null)
-                            sw.WriteLine("======" + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss  ") + dirName + " 文件更新成功======");
+                            sw.WriteLine("======" + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss  ") + filePath + " 文件更新成功======");
                     }
                 }
                 s.Close();

@@ -449,8 +449,8 @@ using VeldeDex.UI.Controls;
                 // Buttons whose CommandParameter is not a ViewNames get null here, never equal a
                 // view, and always keep the plain toolbar style.
                 ViewNames? btnView = btn.CommandParameter as ViewNames?;
-                string tag = (view == btnView) ? "NavigationButtonStyle" : "MainToolBarButton";
-                btn.Style = this.TryFindResource(tag) as Style;
+                string styleKey = (view == btnView) ? "NavigationButtonStyle" : "MainToolBarButton";
+                btn.Style = this.TryFindResource(styleKey) as Style;
             }
 
         }

@@ -76,12 +76,12 @@ namespace RemoveProduct
                 return "";
             }
 
-            object obj = rk.GetValue("InstallLocation");
+            object installLocation = rk.GetValue("InstallLocation");
             rk.Close();
 
-            if (obj != null)
+            if (installLocation != null)
             {
-                return obj.ToString();
+                return installLocation.ToString();
             }
             else
             {

@@ -49,8 +49,8 @@ namespace CFP.Controls
             if (webBrowser.Source != null)
             {
                 // Compared by type name string rather than a type check.
-                string assembly = webBrowser.Document.GetType().ToString();
-                if(assembly == "Microsoft.Office.Interop.Word.DocumentClass")
+                string documentTypeName = webBrowser.Document.GetType().ToString();
+                if(documentTypeName == "Microsoft.Office.Interop.Word.DocumentClass")
                 {
                     Microsoft.Office.Interop.Word.Document document
                             = webBrowser.Document as Microsoft.Office.Interop.Word.Document;

@@ -83,15 +83,15 @@ namespace CFP.Utils
             // Unknown names fall back to 小学 or 高等教育.
             if (parameter == null)
             {
-                EducationPhase eduPlase = EducationPhase.小学;
+                EducationPhase eduPhase = EducationPhase.小学;
                 if (value != null)
                 {
                     if (Enum.IsDefined(typeof(EducationPhase), value.ToString()))
                     {
-                        eduPlase = (EducationPhase)Enum.Parse(typeof(EducationPhase), value.ToString());
+                        eduPhase = (EducationPhase)Enum.Parse(typeof(EducationPhase), value.ToString());
                     }
                 }
-                return (int)eduPlase;
+                return (int)eduPhase;
             }
             EducationType eduType = EducationType.高等教育;
             if (value != null)
@@ -315,8 +315,7 @@ namespace CFP.Utils
           System.Globalization.CultureInfo culture)
         {
             // ConvertBack always returns -1.
-            int iValue = -1;
-            return iValue;
+            return -1;
         }
     }
     /// <summary>
