@@ -268,10 +268,10 @@ namespace Dratezo.Business
             }
             if (ClientIncome != null)
                 commands.Add(new RegularIncomeCommand(CashItem.Income) { Income = ClientIncome.FamilyRental, BeginYear = start, IncomeStopYear = end + 1 });
-            bool debts = excludedGroup != PlanGroup.债务类 && excludedGroup != PlanGroup.特殊资金类;
-            commands.AddRange(DebtGroup.GetExistingLoans(ClientLiability, debts ? DebtGroup.GetPrepayPlan() : null));
+            bool includeDebts = excludedGroup != PlanGroup.债务类 && excludedGroup != PlanGroup.特殊资金类;
+            commands.AddRange(DebtGroup.GetExistingLoans(ClientLiability, includeDebts ? DebtGroup.GetPrepayPlan() : null));
             foreach (BusinessPlanGroup group in GetGroups())
-                if (group.Group != excludedGroup && (debts || !(group is DebtGroup)))
+                if (group.Group != excludedGroup && (includeDebts || !(group is DebtGroup)))
                     commands.AddRange(group.GetCommands(this));
             return commands;
         }

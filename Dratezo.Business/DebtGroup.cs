@@ -146,10 +146,10 @@ namespace Dratezo.Business
                 .Concat(Enumerable.Range(1, 10).Select(i => "ConsumerLoan" + i));
             foreach (string name in names)
             {
-                var capital = typeof(Liability).GetProperty(name);
-                if (capital == null)
+                var column = typeof(Liability).GetProperty(name);
+                if (column == null)
                     continue;
-                double amount = Convert.ToDouble(capital.GetValue(liability, null));
+                double amount = Convert.ToDouble(column.GetValue(liability, null));
                 if (amount <= 0)
                     continue;
                 var loan = new LoanCommand(name.StartsWith("Consumer") ? CashItem.Debt_ConsumeLoan : CashItem.Fixed_Balance)

@@ -72,15 +72,15 @@ namespace Dratezo.Entity
         {
             using (PlanDataContext dataContext = DbFactory.GetDbContext())
             {
-                var blogs = from client in dataContext.Clients
+                var clients = from client in dataContext.Clients
                             where client.ClientId == id
                             select client;
 
                 // Two round trips: a count, then the first match.
-                if (blogs.Count() == 0)
+                if (clients.Count() == 0)
                     return null;
                 else
-                    return blogs.First<Client>();
+                    return clients.First<Client>();
             }
         }
 

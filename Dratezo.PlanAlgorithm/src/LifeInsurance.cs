@@ -86,18 +86,18 @@ namespace Dratezo.PlanAlgorithm
             //计算保险
 
             //配偶收支现值
-            int year = spouse.RetireAge - spouse.Age;
-            int year1 = spouse.EndYear - spouse.Age;
+            int yearsToRetire = spouse.RetireAge - spouse.Age;
+            int yearsToEnd = spouse.EndYear - spouse.Age;
             double result = 0;
             {
                 // Discounting uses the insured person's income growth for both of the spouse's
                 // streams.
                 double rate = (person.IncomeGrowth - _parm.CPI) / (1 + _parm.CPI);
-                double spouseOutcomePv = Financial.PV(rate, year, -spouse.AnnualIncome, 0, DueDate.EndOfPeriod);
-                double spouseOutcomePv1 = Financial.PV(rate, year1, -spouse.AnnualOutcome, 0, DueDate.EndOfPeriod);
+                double spouseIncomePv = Financial.PV(rate, yearsToRetire, -spouse.AnnualIncome, 0, DueDate.EndOfPeriod);
+                double spouseOutcomePv = Financial.PV(rate, yearsToEnd, -spouse.AnnualOutcome, 0, DueDate.EndOfPeriod);
                 // Need is spouse spending plus education, liability and medical, minus financial
                 // assets and spouse earnings.
-                result = spouseOutcomePv1 + family.ChildEducation + family.Liability + person.Medical - family.Financial - spouseOutcomePv; 
+                result = spouseOutcomePv + family.ChildEducation + family.Liability + person.Medical - family.Financial - spouseIncomePv; 
             }
             // Clamped so surplus resources never show as negative cover.
             result = result<0?0:result;

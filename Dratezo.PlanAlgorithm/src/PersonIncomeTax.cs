@@ -60,14 +60,14 @@ namespace Dratezo.PlanAlgorithm
         public double GetAfterStrategy()
         {
             // With no items assigned, the total is 0 rather than an exception.
-            double banlance = 0;
+            double total = 0;
             if (_TaxItems != null)
             {
                 // Adds AfterTax of every item; items sharing a type are all counted.
-                _TaxItems.ForEach(item => { banlance += item.AfterTax; });
+                _TaxItems.ForEach(item => { total += item.AfterTax; });
             }
 
-            return banlance;
+            return total;
         }
         /// <summary>
         /// 获取优化后的特殊类型的个税
@@ -76,16 +76,16 @@ namespace Dratezo.PlanAlgorithm
         /// <returns></returns>
         public double GetAfterStrategy(TaxType taxType)
         {
-            double banlace = 0.0;
+            double afterTax = 0.0;
             // Requires TaxItems to be assigned; only the first item of the given type is used, and
             // none found yields 0.
             TaxItem item = _TaxItems.Find((t) => { return t.Type == taxType; });
             if (item != null)
             {
-                banlace += item.AfterTax;
+                afterTax += item.AfterTax;
             }
 
-            return banlace;
+            return afterTax;
         }
 
         /// <summary>

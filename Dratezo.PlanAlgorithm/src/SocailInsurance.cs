@@ -41,7 +41,7 @@ namespace Dratezo.PlanAlgorithm
             }
 
             double AfterSalary=0.0;
-            double ocialSalary = 0.0;
+            double socialSalary = 0.0;
             double social4Salary = 0.0;
 
             // Rates are initialised on every call for the given CityId and Year.
@@ -49,13 +49,13 @@ namespace Dratezo.PlanAlgorithm
             CityInsuranceParm param = _InsuranceParam._citypParm;
 
             // 社保计算基数:社平工资
-            ocialSalary = _InsuranceParam.GetAverageSalary(CityId, Year);
+            socialSalary = _InsuranceParam.GetAverageSalary(CityId, Year);
 
             // The contribution base is clamped to 60%..300% of the average salary. With an average
             // of 10000, a salary of 4000 is charged on 6000 and a salary of 50000 on 30000.
-            social4Salary = Math.Max(Salary, ocialSalary * 0.6);
+            social4Salary = Math.Max(Salary, socialSalary * 0.6);
 
-            social4Salary = Math.Min(social4Salary, ocialSalary * 3);
+            social4Salary = Math.Min(social4Salary, socialSalary * 3);
 
             // MySocialSum is the employee's combined rate, so with a base of 10000 and a rate of
             // 0.2 the result is Salary - 2000.
