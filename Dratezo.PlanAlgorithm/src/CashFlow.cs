@@ -118,8 +118,7 @@ namespace Dratezo.PlanAlgorithm
 
             // Liquidity is removed from TNA and the projected liquidity is added back, so with no
             // changes the total asset equals TNA.
-            var sum = param.TNA - param.Liquidity + _fixedAsset + liquitty;
-            return sum;
+            return param.TNA - param.Liquidity + _fixedAsset + liquitty;
         }
 
         public List<DebtItem> GetDebts(int Year)

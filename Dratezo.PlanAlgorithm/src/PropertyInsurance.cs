@@ -118,9 +118,7 @@ namespace Dratezo.PlanAlgorithm
 
         private double GetNormalRate()
         {
-            double rate = 0;
-            rate = _beTheft ? 2 : 1;
-            return rate;
+            return _beTheft ? 2 : 1;
         }
 
         private double GetHouseFee()

@@ -17,20 +17,18 @@ namespace Dratezo.PlanAlgorithm
         {
             // Annual rate becomes monthly, e.g. 0.06 becomes 0.005, so months must count months.
             rate /= 12;//转换成月收益
-            double monthRate = 0;
+            double monthPay = 0;
 
             // Payments fall at the start of each month. The reserve goes in as a negative PV
             // against a positive target; a surplus (positive Pmt) means no payment is needed.
-            monthRate = Financial.Pmt(Rate: rate, NPer: months, PV: -currentmoney, FV: futuremoney, Due: DueDate.BegOfPeriod);
-            monthRate = monthRate > 0 ? 0 : Math.Abs(monthRate);
-            return monthRate;
+            monthPay = Financial.Pmt(Rate: rate, NPer: months, PV: -currentmoney, FV: futuremoney, Due: DueDate.BegOfPeriod);
+            monthPay = monthPay > 0 ? 0 : Math.Abs(monthPay);
+            return monthPay;
         }
         public static double GetFurtureMoney(double currentmoney,double dMonthPay,double months,double rate)
         {
             rate /= 12;//转换成月收益
-            double retValue=0;
-            retValue = Financial.FV(Rate: rate, NPer: months, Pmt: -dMonthPay, PV: -currentmoney, Due: DueDate.BegOfPeriod);
-            return retValue;
+            return Financial.FV(Rate: rate, NPer: months, Pmt: -dMonthPay, PV: -currentmoney, Due: DueDate.BegOfPeriod);
         }
 
         /// <summary>

@@ -19,16 +19,14 @@ namespace Dratezo.PlanAlgorithm.Tax
             var per = Total * 0.2;
             per = per > 800 ? per : 800;
             var pretax = Total - per;
-            var taxIncome = TaxAfterDonation(pretax);
-            return taxIncome;
+            return TaxAfterDonation(pretax);
         }
         /// <summary>
         /// Tax is reduced by 30% after the normal computation, e.g. 1000 becomes 700.
         /// </summary>
         internal override double GetRatal()
         {
-            var basetax = base.GetRatal();
-            return basetax * 0.7;
+            return base.GetRatal() * 0.7;
         }
     }
 }

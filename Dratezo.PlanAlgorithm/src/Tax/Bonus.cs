@@ -55,8 +55,7 @@ namespace Dratezo.PlanAlgorithm.Tax
 
         internal override double GetIncomeTax()
         {
-            var taxIncome = TaxAfterDonation(Total + _shortfall);
-            return taxIncome;
+            return TaxAfterDonation(Total + _shortfall);
         }
     }
 }

@@ -16,8 +16,7 @@ namespace Dratezo.PlanAlgorithm.Tax
         {
             var leave_outin = _Param.GetValue<double>("Rate/Base");
             var pretax = Total - leave_outin;
-            var taxIncome = TaxAfterDonation(pretax);
-            return taxIncome;
+            return TaxAfterDonation(pretax);
         }
     }
 }

@@ -65,17 +65,14 @@ namespace Dratezo.PlanAlgorithm.Tax
 
         internal virtual double GetIncomeTax()
         {
-            var taxIncome = TaxAfterDonation(Total);
-            return taxIncome;
+            return TaxAfterDonation(Total);
         }
 
         internal virtual double GetRate()
         {
-            double rate = 0;
             double banlan = 0;
             var taxIncome = GetIncomeTax();
-            rate = GetRate(taxIncome, ref banlan);
-            return rate;
+            return GetRate(taxIncome, ref banlan);
         }
 
         /// <summary>
@@ -108,9 +105,9 @@ namespace Dratezo.PlanAlgorithm.Tax
                     maxres = TaxRateParam.GetValue<double>(item.SelectSingleNode("@Max"), double.NaN);
                     minres = TaxRateParam.GetValue<double>(item.SelectSingleNode("@Min"), double.NaN);
 
-                    bool minrst = double.IsNaN(minres) || (TaxIncome >= minres);
-                    bool maxrst = double.IsNaN(maxres) || TaxIncome < maxres;
-                    if (minrst && maxrst)
+                    bool aboveMin = double.IsNaN(minres) || (TaxIncome >= minres);
+                    bool belowMax = double.IsNaN(maxres) || TaxIncome < maxres;
+                    if (aboveMin && belowMax)
                     {
                         break;
                     }

@@ -41,8 +41,7 @@ namespace Dratezo.PlanAlgorithm.Tax
             // taxable.
             var base_line = pretax > 4000 ? pretax * 0.2 : 800;
 
-            var taxIncome = TaxAfterDonation(pretax - base_line);
-            return taxIncome;
+            return TaxAfterDonation(pretax - base_line);
         }
     }
 }

@@ -34,8 +34,7 @@ namespace Dratezo.PlanAlgorithm.Tax
                 leave_outin += in_fav;
             }
             var pretax = Total - leave_outin;
-            var taxIncome = TaxAfterDonation(pretax);
-            return taxIncome;
+            return TaxAfterDonation(pretax);
         }
     }
 }

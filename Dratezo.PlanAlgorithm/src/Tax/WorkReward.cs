@@ -22,8 +22,7 @@ namespace Dratezo.PlanAlgorithm.Tax
             per = per > 800 ? per : 800;
             double pretax = Total - per;
 
-            var taxIncome = TaxAfterDonation(pretax);
-            return taxIncome;
+            return TaxAfterDonation(pretax);
         }
     }
 }
