@@ -540,7 +540,7 @@ namespace CFP.Modules.InvestPlan
                 else
                 {
                     MovePoint0.YValue = YMin;
-                    MovePoint0.XValue = (double)XMin;
+                    MovePoint0.XValue = XMin;
                 }
                 MovePoint0.MarkerSize = 8;
                 MovePoint0.MarkerType = MarkerTypes.Circle;
@@ -554,7 +554,7 @@ namespace CFP.Modules.InvestPlan
                 else
                 {
                     MovePoint1.YValue = YMin;
-                    MovePoint1.XValue = (double)XMin;
+                    MovePoint1.XValue = XMin;
                 }
                 MovePoint1.MarkerScale = 4;
                 ds.DataPoints.Add(MovePoint1);
@@ -562,12 +562,12 @@ namespace CFP.Modules.InvestPlan
                 if (!double.IsNaN(CurStd) && !double.IsNaN(CurReturn))
                 {
                     MovePoint2.YValue = CurReturn * 100;
-                    MovePoint2.XValue = (double)XMin;
+                    MovePoint2.XValue = XMin;
                 }
                 else
                 {
                     MovePoint2.YValue = YMin;
-                    MovePoint2.XValue = (double)XMin;
+                    MovePoint2.XValue = XMin;
                 }
                 MovePoint2.MarkerEnabled = false;
                 ds.DataPoints.Add(MovePoint2);
@@ -656,7 +656,7 @@ namespace CFP.Modules.InvestPlan
             ds.ShowInLegend = false;
             DataPoint dataPointLeft = new DataPoint();
             dataPointLeft.YValue = YMin + 1;
-            dataPointLeft.XValue = (double)XMin;
+            dataPointLeft.XValue = XMin;
             dataPointLeft.MarkerSize = 15;
             dataPointLeft.MarkerType = MarkerTypes.Circle;
             dataPointLeft.Color = Brushes.Orange;
@@ -668,7 +668,7 @@ namespace CFP.Modules.InvestPlan
 
             DataPoint dataPointRight = new DataPoint();
             dataPointRight.YValue = YMin + 1;
-            dataPointRight.XValue = (double)XMax;
+            dataPointRight.XValue = XMax;
             dataPointRight.MarkerSize = 15;
             dataPointRight.MarkerType = MarkerTypes.Circle;
             dataPointRight.Color = Brushes.Orange;
@@ -767,7 +767,7 @@ namespace CFP.Modules.InvestPlan
                     MovePoint0.XValue = FrontierData[index, 0] * 100;
 
                     MovePoint2.YValue = FrontierData[index, 1] * 100;
-                    MovePoint2.XValue = (double)XMin;
+                    MovePoint2.XValue = XMin;
                     CurrentDataPointIndex = index;
                     isUpdateCurrentAssetsLocation = true;
                     #region 当前X，Y坐标
@@ -806,7 +806,7 @@ namespace CFP.Modules.InvestPlan
                     MovePoint0.XValue = FrontierData[index, 0] * 100;
 
                     MovePoint2.YValue = FrontierData[index, 1] * 100;
-                    MovePoint2.XValue = (double)XMin;
+                    MovePoint2.XValue = XMin;
                     CurrentDataPointIndex = index;
                     isUpdateCurrentAssetsLocation = true;
                     #region 当前X，Y坐标
@@ -997,7 +997,7 @@ namespace CFP.Modules.InvestPlan
                     MovePoint0.XValue = FrontierData[index, 0] * 100;
 
                     MovePoint2.YValue = FrontierData[index, 1] * 100;
-                    MovePoint2.XValue = (double)XMin;
+                    MovePoint2.XValue = XMin;
                     CurrentDataPointIndex = index;
                     isUpdateCurrentAssetsLocation = true;
                     #region 当前X，Y坐标
