@@ -64,8 +64,8 @@ namespace CFP.Modules.Clients
                                   );
                     }
 
-                    // A nonzero sort flag means descending, so the comparison is reversed.
-                    if ((int)sortColumns[position] != 0)
+                    // A descending sort reverses the comparison.
+                    if (sortColumns[position] != System.ComponentModel.ListSortDirection.Ascending)
                     {
                         Sumresult = Sumresult * -1;
                     }

@@ -465,7 +465,7 @@ namespace CFP.Modules.EducationPlan
             if (group == null) return;
             FamilyMember[] members = Enum.GetValues(typeof(FamilyMember)) as FamilyMember[];
             if (members == null) return;
-            int start = 3;
+            int start = (int)FamilyMember.Child1;
             foreach (var one in members)
             {
                 if ((int)one >= start)
@@ -504,7 +504,7 @@ namespace CFP.Modules.EducationPlan
 
             FamilyMember[] members = Enum.GetValues(typeof(FamilyMember)) as FamilyMember[];
             if (members == null) return;
-            int start = 3;
+            int start = (int)FamilyMember.Child1;
             foreach (var one in members)
             {
                 AddChlidEducation(one, start);

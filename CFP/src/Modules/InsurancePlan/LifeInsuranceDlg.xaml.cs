@@ -118,9 +118,9 @@ namespace CFP.Modules.InsurancePlan
            // The index is cast straight to LifeInsuranceType, so the item order bound in
            // InitializeComboBox must match the enum order.
            int  idx =  this.cboInsuranceType.SelectedIndex;
-           // Only product index 3 shows the pension fields; this runs before the negative-index
+           // Only the endowment type shows the pension fields; this runs before the negative-index
            // check so a cleared selection hides them.
-           PensionPanel.Visibility = (idx == 3) ? Visibility.Visible : Visibility.Collapsed;
+           PensionPanel.Visibility = (idx == (int)LifeInsuranceType.Endowment) ? Visibility.Visible : Visibility.Collapsed;
 
            if (idx < 0)
                return;

@@ -370,7 +370,7 @@ namespace CFP.Modules.InsurancePlan
                     // A deep copy, so the stored plan and the grid list never share nodes.
                     element = new XElement(medicalPalan);
                     int memberid = element.Element("Insured").ToInt32();
-                    if (memberid == 1)
+                    if (memberid == (int)FamilyMember.Client)
                     {
                         clientEle.Add(element); 
                     }
@@ -403,7 +403,7 @@ namespace CFP.Modules.InsurancePlan
                 {
                     element = new XElement(specialPalan);
                     int memberid = element.Element("Insured").ToInt32();
-                    if (memberid == 1)
+                    if (memberid == (int)FamilyMember.Client)
                     {
                         clientEle.Add(element); 
                     }
@@ -434,7 +434,7 @@ namespace CFP.Modules.InsurancePlan
                 {
                     element = new XElement(specialPalan);
                     int memberid = element.Element("Insured").ToInt32();
-                    if (memberid == 1)
+                    if (memberid == (int)FamilyMember.Client)
                     {
                         clientEle.Add(element);
                     }
@@ -777,10 +777,10 @@ namespace CFP.Modules.InsurancePlan
                 // Amount is entered in units of ten thousand, as the grid header shows, so 50
                 // becomes 500000. Insured 1 is the client and 2 is the spouse; other values count
                 // for neither here.
-                cLife = _LifeInsurancePlanData.Elements("LifeInsurancePlan").Where(item => item.Element("Insured").ToInt32() == 1).Sum(item => item.Element("Amount").ToDouble() * 10000);
-                cLifeAccount = _LifeInsurancePlanData.Elements("LifeInsurancePlan").Where(item => item.Element("Insured").ToInt32() == 1).Sum(item => item.Element("AnnualPay").ToDouble());
-                sLife = _LifeInsurancePlanData.Elements("LifeInsurancePlan").Where(item => item.Element("Insured").ToInt32() == 2).Sum(item => item.Element("Amount").ToDouble() * 10000);
-                sLifeAccount = _LifeInsurancePlanData.Elements("LifeInsurancePlan").Where(item => item.Element("Insured").ToInt32() == 2).Sum(item => item.Element("AnnualPay").ToDouble());
+                cLife = _LifeInsurancePlanData.Elements("LifeInsurancePlan").Where(item => item.Element("Insured").ToInt32() == (int)FamilyMember.Client).Sum(item => item.Element("Amount").ToDouble() * 10000);
+                cLifeAccount = _LifeInsurancePlanData.Elements("LifeInsurancePlan").Where(item => item.Element("Insured").ToInt32() == (int)FamilyMember.Client).Sum(item => item.Element("AnnualPay").ToDouble());
+                sLife = _LifeInsurancePlanData.Elements("LifeInsurancePlan").Where(item => item.Element("Insured").ToInt32() == (int)FamilyMember.Sponse).Sum(item => item.Element("Amount").ToDouble() * 10000);
+                sLifeAccount = _LifeInsurancePlanData.Elements("LifeInsurancePlan").Where(item => item.Element("Insured").ToInt32() == (int)FamilyMember.Sponse).Sum(item => item.Element("AnnualPay").ToDouble());
                 cAccount += cLife;
                 sAccount += sLife;
                 // ClientOutcome premiums are monthly; a monthly 300 adds 3600 to the yearly total.
@@ -814,11 +814,11 @@ namespace CFP.Modules.InsurancePlan
             {
                 // Medical cover is stored in Account and in plain money, unlike Amount on life and
                 // accident plans.
-                cMedica = _MedicalInsurancePlanData.Elements("MedicalPlan").Where(item => item.Element("Insured").ToInt32() == 1).Sum(item => item.Element("Account").ToDouble());
-                cMedicalAccount = _MedicalInsurancePlanData.Elements("MedicalPlan").Where(item => item.Element("Insured").ToInt32() == 1).Sum(item => item.Element("AnnualPay").ToDouble());
+                cMedica = _MedicalInsurancePlanData.Elements("MedicalPlan").Where(item => item.Element("Insured").ToInt32() == (int)FamilyMember.Client).Sum(item => item.Element("Account").ToDouble());
+                cMedicalAccount = _MedicalInsurancePlanData.Elements("MedicalPlan").Where(item => item.Element("Insured").ToInt32() == (int)FamilyMember.Client).Sum(item => item.Element("AnnualPay").ToDouble());
 
-                sMedica = _MedicalInsurancePlanData.Elements("MedicalPlan").Where(item => item.Element("Insured").ToInt32() == 2).Sum(item => item.Element("Account").ToDouble());
-                sMedicalAccount = _MedicalInsurancePlanData.Elements("MedicalPlan").Where(item => item.Element("Insured").ToInt32() == 2).Sum(item => item.Element("AnnualPay").ToDouble());
+                sMedica = _MedicalInsurancePlanData.Elements("MedicalPlan").Where(item => item.Element("Insured").ToInt32() == (int)FamilyMember.Sponse).Sum(item => item.Element("Account").ToDouble());
+                sMedicalAccount = _MedicalInsurancePlanData.Elements("MedicalPlan").Where(item => item.Element("Insured").ToInt32() == (int)FamilyMember.Sponse).Sum(item => item.Element("AnnualPay").ToDouble());
                 cMedicalAccount += result.HMInsurance * 12;
                 sMedicalAccount += result.WMInsurance * 12;
             }
@@ -839,10 +839,10 @@ namespace CFP.Modules.InsurancePlan
             if (_AccidentInsurancePlanData != null)
             {
                 // Accident Amount is in units of ten thousand, as for life: 20 becomes 200000.
-                cAccident = _AccidentInsurancePlanData.Elements("AccidentPlan").Where(item => item.Element("Insured").ToInt32() == 1).Sum(item => item.Element("Amount").ToDouble() * 10000);
-                cAccidentPay = _AccidentInsurancePlanData.Elements("AccidentPlan").Where(item => item.Element("Insured").ToInt32() == 1).Sum(item => item.Element("AnnualPay").ToDouble());
-                sAccident = _AccidentInsurancePlanData.Elements("AccidentPlan").Where(item => item.Element("Insured").ToInt32() == 2).Sum(item => item.Element("Amount").ToDouble() * 10000);
-                sAccidentPay = _AccidentInsurancePlanData.Elements("AccidentPlan").Where(item => item.Element("Insured").ToInt32() == 2).Sum(item => item.Element("AnnualPay").ToDouble());
+                cAccident = _AccidentInsurancePlanData.Elements("AccidentPlan").Where(item => item.Element("Insured").ToInt32() == (int)FamilyMember.Client).Sum(item => item.Element("Amount").ToDouble() * 10000);
+                cAccidentPay = _AccidentInsurancePlanData.Elements("AccidentPlan").Where(item => item.Element("Insured").ToInt32() == (int)FamilyMember.Client).Sum(item => item.Element("AnnualPay").ToDouble());
+                sAccident = _AccidentInsurancePlanData.Elements("AccidentPlan").Where(item => item.Element("Insured").ToInt32() == (int)FamilyMember.Sponse).Sum(item => item.Element("Amount").ToDouble() * 10000);
+                sAccidentPay = _AccidentInsurancePlanData.Elements("AccidentPlan").Where(item => item.Element("Insured").ToInt32() == (int)FamilyMember.Sponse).Sum(item => item.Element("AnnualPay").ToDouble());
             }
             this.cAccidentInsurancePlan.Text = cAccident.ToMoney();
             this.cAccidentInsuranceYearPayPlan.Text = cAccidentPay.ToMoney();

@@ -8,6 +8,7 @@ using CFP.Infrastructure;
 using CFP.Utils;
 using CFP.Commands;
 using Dratezo.Business;
+using Dratezo.Tools.DataDictionary;
 
 namespace CFP.Modules.OverAllPlan
 {
@@ -211,15 +212,15 @@ namespace CFP.Modules.OverAllPlan
                 if (CarAge.HasValue)
                  {
                      // Find returns null when the plan type is absent, and SetItemValue would then
-                     // throw. Types 15 and 14 follow CarAge and HouseAge as they are written.
-                     plan = cplans.Find(item => item.PlanTypeId == 15);
+                     // throw. The car and house plans follow CarAge and HouseAge as they are written.
+                     plan = cplans.Find(item => item.PlanTypeId == (int)PlanType.Car);
                      // The stored value is a calendar year, the age plus the birth year; for
                      // example, age 40 with birth year 1980 gives 2020.
                      plan.SetItemValue("//BeginYear", CarAge.Value + ClientData.Get().ClientInfo.ClientBirth.Year);
                  }
                 if (HouseAge.HasValue)
                 {
-                    plan = cplans.Find(item => item.PlanTypeId == 14);
+                    plan = cplans.Find(item => item.PlanTypeId == (int)PlanType.House);
                     plan.SetItemValue("//BeginYear", HouseAge.Value + ClientData.Get().ClientInfo.ClientBirth.Year);
                 }
             }

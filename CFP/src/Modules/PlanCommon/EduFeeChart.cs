@@ -35,8 +35,8 @@ namespace CFP.Modules.PlanCommon
             if (members == null)
                 return;
 
-            // Only members whose enum value is 3 or more are charted as children.
-            int start = 3;
+            // Only members from Child1 on are charted as children.
+            int start = (int)FamilyMember.Child1;
             int birthYear = ClientData.Get().ClientInfo.ClientBirth.Year;
 
             double feeTotal = 0;

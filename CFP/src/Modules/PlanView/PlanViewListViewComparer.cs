@@ -47,7 +47,7 @@ namespace CFP.Utils
                         result = string.Compare(objX == null ? "" : objX.ToString(), objY == null ? "" : objY.ToString());
                     }
 
-                    if ((sortColumns[column]) != 0)
+                    if (sortColumns[column] != System.ComponentModel.ListSortDirection.Ascending)
                     {
                         result = -1 * result;
                     }

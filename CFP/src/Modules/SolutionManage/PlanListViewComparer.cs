@@ -55,9 +55,8 @@ namespace CFP.Modules.SolutionManage
                         result = string.Compare(objX == null ? "" : objX.ToString(), objY == null ? "" : objY.ToString());
                     }
 
-                    // A nonzero entry for the column reverses the result, giving descending order
-                    // for that key.
-                    if ((sortColumns[column] ) != 0)
+                    // A descending entry for the column reverses the result for that key.
+                    if (sortColumns[column] != System.ComponentModel.ListSortDirection.Ascending)
                     {
                         result = -1 * result;
                     }
