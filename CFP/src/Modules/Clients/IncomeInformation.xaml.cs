@@ -209,7 +209,7 @@ namespace CFP.Modules.Clients
                     {
                         // The snapshot is taken after GetSamePayMonth has run, so the recomputed
                         // bank values do not show up as an edit.
-                        _oldObjectString = _oldObjectString = Common.ConvertObjectToString(this._income) + Common.ConvertObjectToString(this._outcome);
+                        _oldObjectString = Common.ConvertObjectToString(this._income) + Common.ConvertObjectToString(this._outcome);
                     }
                 }
                 catch { }
@@ -382,10 +382,10 @@ namespace CFP.Modules.Clients
             this.HTotalIncome.Content = Common.FormatterNumber(this._income.HSalary + this._income.HRental + this._income.HLabor + this._income.HInvest, "money");
             this.FamilyTotalIncome.Content = Common.FormatterNumber(this._income.FamilySalary + this._income.FamilyRental + this._income.FamilyLabor + this._income.FamilyInvest, "money");
 
-            int wpaaenting = this._outcome.WParenting + this._outcome.WElder + this._outcome.WEducation + this._outcome.WGift;
+            int wParenting = this._outcome.WParenting + this._outcome.WElder + this._outcome.WEducation + this._outcome.WGift;
             int hparenting = this._outcome.HParenting + this._outcome.HElder + this._outcome.HEducation + this._outcome.HGift;
             int familyparenting = this._outcome.FamilyParenting + this._outcome.FamilyElder + this._outcome.FamilyEducation + this._outcome.FamilyGift;
-            this.WTotalParenting.Content = Common.FormatterNumber(wpaaenting, "money");
+            this.WTotalParenting.Content = Common.FormatterNumber(wParenting, "money");
             this.HTotalParenting.Content = Common.FormatterNumber(hparenting, "money");
             this.FamilyTotalParenting.Content = Common.FormatterNumber(familyparenting, "money");
 
@@ -403,33 +403,33 @@ namespace CFP.Modules.Clients
             this.HTotalFamilylife.Content = Common.FormatterNumber(HTotalLife, "money");
             this.FamilyTotalFamilylife.Content = Common.FormatterNumber(familyLife, "money");
 
-            double tmpTotalOut = this._outcome.WBank + this._outcome.WInsurance + this._outcome.WMInsurance + this._outcome.WPInsurance +
-                wpaaenting +
+            double wOutcome = this._outcome.WBank + this._outcome.WInsurance + this._outcome.WMInsurance + this._outcome.WPInsurance +
+                wParenting +
                 wTotalEntr + WTotalLife;
-            this.WMonthOutcome.Text = Common.FormatterNumber(tmpTotalOut, "money");
+            this.WMonthOutcome.Text = Common.FormatterNumber(wOutcome, "money");
 
-            double tmpTotalOut2 = this._outcome.HBank + this._outcome.HInsurance + this._outcome.HMInsurance + this._outcome.HPInsurance +
+            double hOutcome = this._outcome.HBank + this._outcome.HInsurance + this._outcome.HMInsurance + this._outcome.HPInsurance +
                 hparenting +
                 hTotalEntr + HTotalLife;
-            this.HMonthOutcome.Text = Common.FormatterNumber(tmpTotalOut2, "money");
+            this.HMonthOutcome.Text = Common.FormatterNumber(hOutcome, "money");
 
-            double tmpTotalOut3 = this._outcome.FamilyBank + this._outcome.FamilyInsurance + this._outcome.FamilyMInsurance + this._outcome.FamilyPInsurance +
+            double familyOutcome = this._outcome.FamilyBank + this._outcome.FamilyInsurance + this._outcome.FamilyMInsurance + this._outcome.FamilyPInsurance +
                                familyparenting +
                                familyEntr + familyLife;
-            this.FamilyYearOutcome.Text = Common.FormatterNumber(tmpTotalOut3, "money"); ;
+            this.FamilyYearOutcome.Text = Common.FormatterNumber(familyOutcome, "money"); ;
 
-            double TotalIn = this._income.WInvest + this._income.WLabor + this._income.WRental + this._income.WSalary;
-            this.WMonthIncome.Text = Common.FormatterNumber(TotalIn, "money");
+            double wIncome = this._income.WInvest + this._income.WLabor + this._income.WRental + this._income.WSalary;
+            this.WMonthIncome.Text = Common.FormatterNumber(wIncome, "money");
 
-            double TotalIn2 = this._income.HInvest + this._income.HLabor + this._income.HRental + this._income.HSalary;
-            this.HMonthIncome.Text = Common.FormatterNumber(TotalIn2, "money");
+            double hIncome = this._income.HInvest + this._income.HLabor + this._income.HRental + this._income.HSalary;
+            this.HMonthIncome.Text = Common.FormatterNumber(hIncome, "money");
 
-            double TotalIn3 = this._income.FamilyInvest + this._income.FamilyLabor + this._income.FamilyRental + this._income.FamilySalary;
-            this.FamilyYearIncome.Text = Common.FormatterNumber(TotalIn3, "money");
+            double familyIncome = this._income.FamilyInvest + this._income.FamilyLabor + this._income.FamilyRental + this._income.FamilySalary;
+            this.FamilyYearIncome.Text = Common.FormatterNumber(familyIncome, "money");
 
-            this.HMonthSavingMoney.Text = Common.FormatterNumber(TotalIn2 - tmpTotalOut2, "money");
-            this.WMonthSavingMoney.Text = Common.FormatterNumber(TotalIn - tmpTotalOut, "money");
-            this.FamilyYearSavingMoney.Text = Common.FormatterNumber(TotalIn3 - tmpTotalOut3, "money");
+            this.HMonthSavingMoney.Text = Common.FormatterNumber(hIncome - hOutcome, "money");
+            this.WMonthSavingMoney.Text = Common.FormatterNumber(wIncome - wOutcome, "money");
+            this.FamilyYearSavingMoney.Text = Common.FormatterNumber(familyIncome - familyOutcome, "money");
         }
 
         #endregion

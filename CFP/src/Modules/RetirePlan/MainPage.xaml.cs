@@ -24,7 +24,7 @@ namespace CFP.Modules.RetirePlan
 
         DataListCtl list = new DataListCtl();
         private XElement _RetirePlanClient=null, _RetirePlanSponse=null;
-        private XElement _OriginaletirePlanClient, _OriginaletireRetirePlanSponse;
+        private XElement _OriginalRetirePlanClient, _OriginalRetirePlanSponse;
 
         private XElement _SocailInsuranceClient, _OriginalSocailInsuranceClient;
         private XElement _SocailInsuranceSponse, _OriginalSocailInsuranceSponse;
@@ -91,8 +91,8 @@ namespace CFP.Modules.RetirePlan
         {
             _RetirePlanClient = null;
             _RetirePlanSponse = null;
-            _OriginaletirePlanClient = null;
-            _OriginaletireRetirePlanSponse = null;
+            _OriginalRetirePlanClient = null;
+            _OriginalRetirePlanSponse = null;
 
             _SocailInsuranceClient = null;
             _OriginalSocailInsuranceClient = null;
@@ -450,8 +450,8 @@ namespace CFP.Modules.RetirePlan
         /// </summary>
         private void CopyDataSource()
         {
-            _OriginaletirePlanClient =_RetirePlanClient.Copy();
-            _OriginaletireRetirePlanSponse = _RetirePlanSponse.Copy();
+            _OriginalRetirePlanClient =_RetirePlanClient.Copy();
+            _OriginalRetirePlanSponse = _RetirePlanSponse.Copy();
 
             _OriginalSocailInsuranceClient = _SocailInsuranceClient.Copy();
             _OriginalSocailInsuranceSponse = _SocailInsuranceSponse.Copy();
@@ -468,9 +468,9 @@ namespace CFP.Modules.RetirePlan
         {
             // The checks stop at the first element that differs from its baseline. Any new field
             // must be added both here and in CopyDataSource.
-            bool result = !_RetirePlanClient.EqualsEx(_OriginaletirePlanClient);
+            bool result = !_RetirePlanClient.EqualsEx(_OriginalRetirePlanClient);
             if (!result)
-                result = !_RetirePlanSponse.EqualsEx(_OriginaletireRetirePlanSponse);
+                result = !_RetirePlanSponse.EqualsEx(_OriginalRetirePlanSponse);
 
             if (!result)
                 result = !_SocailInsuranceClient.EqualsEx(_OriginalSocailInsuranceClient);
@@ -500,8 +500,8 @@ namespace CFP.Modules.RetirePlan
         {
             // Cancel restores copies, not the snapshots themselves, so the baseline stays intact
             // for a later comparison or a second cancel.
-            _RetirePlanClient = _OriginaletirePlanClient.Copy();
-            _RetirePlanSponse = _OriginaletireRetirePlanSponse.Copy();
+            _RetirePlanClient = _OriginalRetirePlanClient.Copy();
+            _RetirePlanSponse = _OriginalRetirePlanSponse.Copy();
 
             _SocailInsuranceClient = _OriginalSocailInsuranceClient.Copy();
             _SocailInsuranceSponse = _OriginalSocailInsuranceSponse.Copy();
@@ -687,9 +687,9 @@ namespace CFP.Modules.RetirePlan
 
                 // Without a spouse birth date the current age counts as 0, so only the lower bound
                 // of 1 and the work-years rule apply.
-                var spoeeageage = ClientData.Get().ClientInfo.SponseBirth.HasValue ? DateTime.Now.Year - ClientData.Get().ClientInfo.SponseBirth.Value.Year : 0;
+                var spouseAge = ClientData.Get().ClientInfo.SponseBirth.HasValue ? DateTime.Now.Year - ClientData.Get().ClientInfo.SponseBirth.Value.Year : 0;
                 workyear = ClientData.Get().ClientInfo.SponseWorkYears.HasValue ? (int?)ClientData.Get().ClientInfo.SponseWorkYears.Value : null;
-                if (retireage < spoeeageage || (workyear.HasValue && retireage < (DateTime.Now.Year - workyear.Value)))
+                if (retireage < spouseAge || (workyear.HasValue && retireage < (DateTime.Now.Year - workyear.Value)))
                 {
                     SponseAge.ShowTips();
                     return false;

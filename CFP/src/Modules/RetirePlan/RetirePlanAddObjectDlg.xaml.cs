@@ -64,15 +64,15 @@ namespace CFP.Modules.RetirePlan
             #region 开户年龄
             //END年龄
             DateTime birth = ClientData.Get().ClientInfo.ClientBirth;
-            int currYear = birth.Year;
+            int birthYear = birth.Year;
             // Age counts by calendar year only, so the birthday is ignored.
-            int age = DateTime.Today.Year - currYear;
+            int age = DateTime.Today.Year - birthYear;
             int beginAge = beginage.Text.ToInt32(-1);
             // The start age cannot be earlier than the current age. Text that does not parse as a
             // number becomes -1 and fails here.
             if (beginAge >= age)
             {
-                _DataElement.SetElementValue("BeginYear", beginAge + currYear);
+                _DataElement.SetElementValue("BeginYear", beginAge + birthYear);
             }
             else
             {

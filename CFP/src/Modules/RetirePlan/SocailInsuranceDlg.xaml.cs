@@ -109,10 +109,10 @@ namespace CFP.Modules.RetirePlan
                     bInputSponse = Dratezo.Business.ClientData.Get().RetireGroup.NeedUserInput(FamilyMember.Sponse);
                 }                
                 #region 计算工资品
-                double rate = Dratezo.Business.ClientData.Get().RetireGroup.GetSalaryStandard();
-                DlgResultClient.SetElementValue("SalaryStandard", rate.ToFN(0));
+                double salaryStandard = Dratezo.Business.ClientData.Get().RetireGroup.GetSalaryStandard();
+                DlgResultClient.SetElementValue("SalaryStandard", salaryStandard.ToFN(0));
                 if (DlgResultSponse != null)
-                    DlgResultSponse.SetElementValue("SalaryStandard", rate.ToFN(0));
+                    DlgResultSponse.SetElementValue("SalaryStandard", salaryStandard.ToFN(0));
                 #endregion
                 #region 客户社保养老金收入
                 int year = DateTime.Now.Year;
@@ -123,7 +123,7 @@ namespace CFP.Modules.RetirePlan
                     int start = DlgResultClient.Element("SocailStartYear").ToInt32(DateTime.Now.Year);
                     // The pension is only computed when no positive income is stored, using a zero
                     // balance and the default rate of 5.
-                    Dratezo.Business.ClientData.Get().RetireGroup.GetSocailInsurancePensionAll(FamilyMember.Client, 0, start, 5, rate, ref inc, ref year);
+                    Dratezo.Business.ClientData.Get().RetireGroup.GetSocailInsurancePensionAll(FamilyMember.Client, 0, start, 5, salaryStandard, ref inc, ref year);
                     DlgResultClient.SetElementValue("RetireYearIncome", inc.ToFN(0));
                     DlgResultClient.SetElementValue("EndYear", year);
                 }
@@ -141,7 +141,7 @@ namespace CFP.Modules.RetirePlan
                         inc = 0;
                         // The end year from the client computation is passed in again here as the
                         // starting ref value.
-                        Dratezo.Business.ClientData.Get().RetireGroup.GetSocailInsurancePensionAll(FamilyMember.Sponse, 0, start, 5, rate, ref inc, ref year);
+                        Dratezo.Business.ClientData.Get().RetireGroup.GetSocailInsurancePensionAll(FamilyMember.Sponse, 0, start, 5, salaryStandard, ref inc, ref year);
                         DlgResultSponse.SetElementValue("RetireYearIncome", inc.ToFN(0));
                         DlgResultSponse.SetElementValue("EndYear", year);
                     }
@@ -200,16 +200,16 @@ namespace CFP.Modules.RetirePlan
             }
             XElement el = (GridData.DataContext as XElement);
             int year = el.Element("SocailStartYear").ToInt32(DateTime.Now.Year);
-            int endY = 0;
+            int endYear = 0;
             double banlance = el.Element("Banlance").ToDouble();
-            double ng = el.Element("NGFee").ToDouble();
-            double sta = el.Element("SalaryStandard").ToDouble();
-            double dbl = 0;
+            double ngFee = el.Element("NGFee").ToDouble();
+            double salaryStandard = el.Element("SalaryStandard").ToDouble();
+            double retireYearIncome = 0;
             // The calculation uses the member type of the data currently bound.
             FamilyMember member = (el == DlgResultSponse) ? FamilyMember.Sponse : FamilyMember.Client;
-            Dratezo.Business.ClientData.Get().RetireGroup.GetSocailInsurancePensionAll(member, banlance, year, ng, sta, ref dbl, ref endY);
-            el.SetElementValue("RetireYearIncome", dbl.ToFN(0));
-            el.SetElementValue("EndYear", endY);
+            Dratezo.Business.ClientData.Get().RetireGroup.GetSocailInsurancePensionAll(member, banlance, year, ngFee, salaryStandard, ref retireYearIncome, ref endYear);
+            el.SetElementValue("RetireYearIncome", retireYearIncome.ToFN(0));
+            el.SetElementValue("EndYear", endYear);
         }
 
         /// <summary>
