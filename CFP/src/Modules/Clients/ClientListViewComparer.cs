@@ -17,13 +17,13 @@ namespace CFP.Modules.Clients
         {
             // Compares column by column until one differs. The result of the last column compared
             // is returned, which is 0 when every column is equal.
-            int Sumresult;
+            int result;
             try
             {
                 sp_GetUserClientResult p1 = (sp_GetUserClientResult)x;
                 sp_GetUserClientResult p2 = (sp_GetUserClientResult)y;
 
-                Sumresult = 0;
+                result = 0;
                 // Each key looks like "type_Property". For example, "decimal_Amount" compares the
                 // Amount property as decimal, and any other prefix compares as text. A key with no
                 // underscore makes IndexOf return -1, so Substring throws and the method returns
@@ -33,49 +33,49 @@ namespace CFP.Modules.Clients
                     //得到分隔位置
                     int splitPosition = position.IndexOf('_');
                     //得到类型
-                    string clientType = position.Substring(0, splitPosition).ToLower();
+                    string valueType = position.Substring(0, splitPosition).ToLower();
                     //得到列名
-                    string clientColumn = position.Substring(splitPosition + 1);
+                    string propertyName = position.Substring(splitPosition + 1);
 
                     //得到sp_GetUserClientResult类中的属性，用于取数据
-                    PropertyInfo pi1 = p1.GetType().GetProperty(clientColumn);
-                    PropertyInfo pi2 = p2.GetType().GetProperty(clientColumn);
+                    PropertyInfo pi1 = p1.GetType().GetProperty(propertyName);
+                    PropertyInfo pi2 = p2.GetType().GetProperty(propertyName);
 
-                    object color1 = pi1.GetValue(p1, null);
-                    object color2 = pi2.GetValue(p2, null);
+                    object value1 = pi1.GetValue(p1, null);
+                    object value2 = pi2.GetValue(p2, null);
 
                     //根据类型进行比较
-                    if (clientType == "decimal")
+                    if (valueType == "decimal")
                     {
                         // A null value becomes decimal.MinValue, so nulls sort before every real
                         // value in ascending order.
-                        Sumresult = decimal.Compare
+                        result = decimal.Compare
                                 (
-                                    color1 == null ? decimal.MinValue : (decimal)color1,
-                                    color2 == null ? decimal.MinValue : (decimal)color2
+                                    value1 == null ? decimal.MinValue : (decimal)value1,
+                                    value2 == null ? decimal.MinValue : (decimal)value2
                                 );
                     }
                     else
                     {
-                        Sumresult = string.Compare
+                        result = string.Compare
                                   (
-                                          color1 == null ? "" : color1.ToString(),
-                                          color2 == null ? "" : color2.ToString()
+                                          value1 == null ? "" : value1.ToString(),
+                                          value2 == null ? "" : value2.ToString()
                                   );
                     }
 
                     // A descending sort reverses the comparison.
                     if (sortColumns[position] != System.ComponentModel.ListSortDirection.Ascending)
                     {
-                        Sumresult = Sumresult * -1;
+                        result = result * -1;
                     }
 
-                    if (Sumresult != 0)
+                    if (result != 0)
                     {
                         break;
                     }
                 }
-                return Sumresult;
+                return result;
 
             }
 

@@ -574,8 +574,8 @@ namespace CFP.Modules.EducationPlan
             if (member < FamilyMember.Child1 || member > FamilyMember.Child5)
                 return result;
 
-            FamilyMember buttom = member;
-            List<FamilyMember> _pairFMembers = new List<FamilyMember>();
+            FamilyMember nextSlot = member;
+            List<FamilyMember> keptMembers = new List<FamilyMember>();
             for (; member <= FamilyMember.Child6; member++)
             {
                 XElement el = _ChildEdu.Elements("ChildEducation").SingleOrDefault(item => item.Element("Type").ToEnum<FamilyMember>() == member);
@@ -584,18 +584,18 @@ namespace CFP.Modules.EducationPlan
                     int age = EducationGroup.GetChildAge(member);
                     if (age > 0)
                     {
-                        _pairFMembers.Add(member);
+                        keptMembers.Add(member);
                         continue;
                     }
                     // Skip slots already held by existing children, so a planned child never takes
                     // the number of a real one.
-                    while (_pairFMembers.Contains(buttom))
+                    while (keptMembers.Contains(nextSlot))
                     {
-                        _pairFMembers.Remove(buttom);
-                        buttom++;
+                        keptMembers.Remove(nextSlot);
+                        nextSlot++;
                     }
-                    el.SetElementValue("Type", buttom.ToString());
-                    buttom++;
+                    el.SetElementValue("Type", nextSlot.ToString());
+                    nextSlot++;
                     result = true;
                 }
             }
@@ -619,44 +619,44 @@ namespace CFP.Modules.EducationPlan
             int childAge = EducationGroup.GetChildAge(member);
             bool valid = childAge > 0;
 
-            XElement deatail = ClientData.Get().EducationGroup.GetChildEducation(member);
-            bool isExsit = deatail != null && deatail.HasElements;
+            XElement savedEducation = ClientData.Get().EducationGroup.GetChildEducation(member);
+            bool hasSavedRecord = savedEducation != null && savedEducation.HasElements;
 
             int savedChildAge = -1;
-            if (deatail != null)
+            if (savedEducation != null)
             {
-                savedChildAge = deatail.Element("Age").ToInt32();
+                savedChildAge = savedEducation.Element("Age").ToInt32();
             }
             // A missing record leaves savedChildAge at -1, so it counts as having no saved age.
             bool dead = savedChildAge <= 0;
 
-            if (isExsit)
+            if (hasSavedRecord)
             {
                 if (!valid && !dead)
                 {
-                    deatail = null;
+                    savedEducation = null;
                     bNeedRefresh = true;
                     bNeedReset = true;
                 }
                 else if ((valid && childAge == savedChildAge) || (!valid && dead != false))
                 {
-                    deatail.SetElementValue("Type", member.ToString());
+                    savedEducation.SetElementValue("Type", member.ToString());
                 }
                 else if (valid && childAge != savedChildAge)
                 { //年龄变化
-                    deatail = GetDefaultChlidEducation(member, childAge);
+                    savedEducation = GetDefaultChlidEducation(member, childAge);
                     bNeedReset = true;
                 }
             }
             else if (valid)
             {
-                deatail = GetDefaultChlidEducation(member, childAge);
+                savedEducation = GetDefaultChlidEducation(member, childAge);
                 bNeedReset = true;
             }
 
             // Records without child elements are not shown, so an empty slot stays hidden.
-            if (deatail != null && deatail.HasElements)
-                _ChildEdu.Add(deatail);
+            if (savedEducation != null && savedEducation.HasElements)
+                _ChildEdu.Add(savedEducation);
         }
 
         private XElement GetDefaultChlidEducation(FamilyMember member, int age)

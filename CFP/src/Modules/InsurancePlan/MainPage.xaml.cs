@@ -365,10 +365,10 @@ namespace CFP.Modules.InsurancePlan
             {
                 IEnumerable<XElement> eles = _MedicalInsurancePlanData.Elements("MedicalPlan");
                 XElement element;
-                foreach (XElement medicalPalan in eles)
+                foreach (XElement medicalPlan in eles)
                 {
                     // A deep copy, so the stored plan and the grid list never share nodes.
-                    element = new XElement(medicalPalan);
+                    element = new XElement(medicalPlan);
                     int memberid = element.Element("Insured").ToInt32();
                     if (memberid == (int)FamilyMember.Client)
                     {
@@ -399,9 +399,9 @@ namespace CFP.Modules.InsurancePlan
             {
                 IEnumerable<XElement> eles = _LifeInsurancePlanData.Elements("LifeInsurancePlan");
                 XElement element;
-                foreach (XElement specialPalan in eles)
+                foreach (XElement lifePlan in eles)
                 {
-                    element = new XElement(specialPalan);
+                    element = new XElement(lifePlan);
                     int memberid = element.Element("Insured").ToInt32();
                     if (memberid == (int)FamilyMember.Client)
                     {
@@ -430,9 +430,9 @@ namespace CFP.Modules.InsurancePlan
             {
                 IEnumerable<XElement> elements = _AccidentInsurancePlanData.Elements("AccidentPlan");
                 XElement element;
-                foreach (XElement specialPalan in elements)
+                foreach (XElement accidentPlan in elements)
                 {
-                    element = new XElement(specialPalan);
+                    element = new XElement(accidentPlan);
                     int memberid = element.Element("Insured").ToInt32();
                     if (memberid == (int)FamilyMember.Client)
                     {
