@@ -55,6 +55,26 @@ namespace CFP.Tests.Update
             return "2.1.30|" + package + "|" + Convert.ToBase64String(Encoding.UTF8.GetBytes("修复若干问题")) + "|" + userId;
         }
 
+        // answers every request with the package, setting requested, until the listener is closed
+        static void Serve(HttpListener listener, byte[] package, ManualResetEventSlim requested)
+        {
+            Task.Run(() =>
+            {
+                try
+                {
+                    while (true)
+                    {
+                        HttpListenerContext context = listener.GetContext();
+                        requested.Set();
+                        context.Response.ContentLength64 = package.Length;
+                        context.Response.OutputStream.Write(package, 0, package.Length);
+                        context.Response.Close();
+                    }
+                }
+                catch (Exception) { }  // the listener is closed
+            });
+        }
+
         static void Run(string file, string arguments, string dir, string[] x, int timeout)
         {
             using (Process p = Start(file, arguments, dir, x))
@@ -94,21 +114,7 @@ namespace CFP.Tests.Update
                 {
                     listener.Prefixes.Add(url);
                     listener.Start();
-                    Task.Run(() =>
-                    {
-                        try
-                        {
-                            while (true)
-                            {
-                                HttpListenerContext context = listener.GetContext();
-                                requested.Set();
-                                context.Response.ContentLength64 = package.Length;
-                                context.Response.OutputStream.Write(package, 0, package.Length);
-                                context.Response.Close();
-                            }
-                        }
-                        catch (Exception) { }  // the listener is closed
-                    });
+                    Serve(listener, package, requested);
 
                     // the script prints the display, its authority file and the updater's process id, then waits for the updater
                     using (Process xvfb = Start("xvfb-run", "-a sh -c \"mono CFPUpdate.exe \\\"$0\\\" >&2 & echo $DISPLAY $XAUTHORITY $!; wait $!\" \"" + argument + "\"", dir, null))
@@ -181,21 +187,7 @@ namespace CFP.Tests.Update
             HttpListener listener = new HttpListener();
             listener.Prefixes.Add(url);
             listener.Start();
-            byte[] broken = Encoding.ASCII.GetBytes("not a zip");
-            Task.Run(() =>
-            {
-                try
-                {
-                    while (true)
-                    {
-                        HttpListenerContext context = listener.GetContext();
-                        context.Response.ContentLength64 = broken.Length;
-                        context.Response.OutputStream.Write(broken, 0, broken.Length);
-                        context.Response.Close();
-                    }
-                }
-                catch (Exception) { }  // the listener is closed
-            });
+            Serve(listener, Encoding.ASCII.GetBytes("not a zip"), new ManualResetEventSlim());
             Thread main = new Thread(() => typeof(AutoUpdateDlg).Assembly.EntryPoint.Invoke(null, new object[] { new[] { argument } }));
             main.SetApartmentState(ApartmentState.STA);
             main.Start();
