@@ -83,7 +83,7 @@ namespace CFP.Modules.InsurancePlan
             // Setting DataContext raises the combo boxes' SelectionChanged handlers, which wait
             // for the dialog to load; the record's pay types and pension fields are shown here,
             // with its saved pay type. The flag keeps GetPayEndAge quiet until binding is done,
-            // then one explicit call recomputes it.
+            // then one explicit call works it out for a new plan; a saved plan keeps its own.
             int paymenttype = _DataElement.Element("PaymentType").ToInt32();
             isInitializecomboBox = true;
             LifeInsuranceGrid.DataContext = _DataElement;
@@ -91,7 +91,8 @@ namespace CFP.Modules.InsurancePlan
             cboPayType.SelectedIndex = paymenttype;
             isInitializecomboBox = false;
 
-            GetPayEndAge();
+            if (data == null)
+                GetPayEndAge();
         }
 
 
@@ -190,8 +191,8 @@ namespace CFP.Modules.InsurancePlan
 
 
         /// <summary>
-        /// Years left to pay = pay-end age - current age - years already paid; e.g. end age 60, age
-        /// 40, 5 paid gives 15. The result can be zero or negative.
+        /// Years left to pay = pay-end age - current age, as the pay-end age already counts the
+        /// years paid; e.g. end age 55, age 40 gives 15. The result can be zero or negative.
         /// </summary>
         int GetNeedYears()
         {
@@ -212,10 +213,7 @@ namespace CFP.Modules.InsurancePlan
             int payendage = VeldedexExtension.ToInt32(VeldedexExtension.TryTrim(tx_payendage.Text));
 
 
-            int haspayyears = VeldedexExtension.ToInt32(VeldedexExtension.TryTrim(tx_haspayyears.Text));
-
-
-            int needyears = payendage - ageinsured - haspayyears;
+            int needyears = payendage - ageinsured;
 
 
 
