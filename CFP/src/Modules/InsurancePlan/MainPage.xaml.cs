@@ -128,7 +128,7 @@ namespace CFP.Modules.InsurancePlan
             double cSimpleInsuranceFee = 0, sSimpleInsuranceFee = 0;
             // Read once, before the background work starts. Both the fee lookups and the chart
             // values below depend on this same answer, so the spouse fees are fetched and shown
-            // only when a spouse birth date exists.
+            // only when a spouse birth date exists; the client's always are.
             bool hasSponse = ClientData.Get().ClientInfo.SponseBirth.HasValue;
             // Only reads and copies plan data and fetches fees here. Binding and chart updates are
             // left to the completion handler.
@@ -137,13 +137,13 @@ namespace CFP.Modules.InsurancePlan
                 // Rebuilds the working lists and their backups, so IsModified reports false right
                 // after a load.
                 this.GetGroupData();
+                cForIncomeFee = ClientData.Get().InsuranceGroup.GetForIncomeFee(FamilyMember.Client);
+                cForFamilyFee = ClientData.Get().InsuranceGroup.GetForFamilyFee(FamilyMember.Client);
+                cSimpleInsuranceFee = ClientData.Get().InsuranceGroup.GetSimpleInsuranceFee(FamilyMember.Client);
                 if (hasSponse)
                 {
-                    cForIncomeFee = ClientData.Get().InsuranceGroup.GetForIncomeFee(FamilyMember.Client);
                     sForIncomeFee = ClientData.Get().InsuranceGroup.GetForIncomeFee(FamilyMember.Sponse);
-                    cForFamilyFee = ClientData.Get().InsuranceGroup.GetForFamilyFee(FamilyMember.Client);
                     sForFamilyFee = ClientData.Get().InsuranceGroup.GetForFamilyFee(FamilyMember.Sponse);
-                    cSimpleInsuranceFee = ClientData.Get().InsuranceGroup.GetSimpleInsuranceFee(FamilyMember.Client);
                     sSimpleInsuranceFee = ClientData.Get().InsuranceGroup.GetSimpleInsuranceFee(FamilyMember.Sponse);
                 }
             };
@@ -155,9 +155,9 @@ namespace CFP.Modules.InsurancePlan
                 this.BindDataSource();
                 this.ShowInsuranceInfo();
                 this.RefreshChart();
+                this.ClientChart.SetInsuraceVal(cForIncomeFee, cForFamilyFee, cSimpleInsuranceFee);
                 if (hasSponse)
                 {
-                    this.ClientChart.SetInsuraceVal(cForIncomeFee, cForFamilyFee, cSimpleInsuranceFee);
                     this.SpouseChart.SetInsuraceVal(sForIncomeFee, sForFamilyFee, sSimpleInsuranceFee);
                 }
             };
