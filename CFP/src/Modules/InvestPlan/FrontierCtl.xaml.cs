@@ -222,10 +222,10 @@ namespace CFP.Modules.InvestPlan
                 double min = GetYMinimum();
                 if (!double.IsNaN(min))
                 {
-                    // The Y axis minimum is truncated toward zero by the int cast: -0.0234 gives
-                    // -2.34, then -2. A negative minimum can therefore sit above the lowest point.
+                    // The Y axis minimum is rounded down to a whole percent: -0.0234 gives -2.34,
+                    // then -3, so the axis starts below the lowest point.
                     min = Math.Round(min * 100, 2);
-                    AxexY.AxisMinimum = (int)min;
+                    AxexY.AxisMinimum = Math.Floor(min);
                     YMin = Convert.ToDouble(AxexY.AxisMinimum);
 
                     double max = GetYMaximum();
@@ -238,8 +238,9 @@ namespace CFP.Modules.InvestPlan
                     }
                 }
                 // NaN propagates through the Get*Minimum comparisons, because every comparison
-                // with NaN is false. A NaN in the first inputs can survive and leave XMin as NaN,
-                // and DrawMovePoint and DrawArrow use that value.
+                // with NaN is false. A risk result left at NaN gives way to the tangency point, but
+                // with both NaN the NaN can survive and leave XMin as NaN, and DrawMovePoint and
+                // DrawArrow use that value.
                 double minX = GetXMinimum() * 100;
                 if (!double.IsNaN(minX) && minX != double.MaxValue && minX != double.MinValue)
                 {
@@ -834,9 +835,10 @@ namespace CFP.Modules.InvestPlan
         private double GetYMinimum()
         {
             double yMinimum = double.NaN;
-            // The minimum starts from the lesser of the risk result and the tangency return. Each
-            // later value only lowers it; the first frontier row is taken as the lowest return.
-            if (RiskResult > FrontierBestY)
+            // The minimum starts from the lesser of the risk result and the tangency return (the
+            // tangency return alone while there is no risk result). Each later value only lowers
+            // it; the first frontier row is taken as the lowest return.
+            if (RiskResult > FrontierBestY || double.IsNaN(RiskResult))
             {
                 yMinimum = FrontierBestY;
             }
@@ -871,7 +873,7 @@ namespace CFP.Modules.InvestPlan
         private double GetYMaximum()
         {
             double yMaximum = double.NaN;
-            if (RiskResult < FrontierBestY)
+            if (RiskResult < FrontierBestY || double.IsNaN(RiskResult))
             {
                 yMaximum = FrontierBestY;
             }
@@ -912,7 +914,7 @@ namespace CFP.Modules.InvestPlan
         private double GetXMinimum()
         {
             double xMin = double.NaN;
-            if (RiskStd > FrontierBestX)
+            if (RiskStd > FrontierBestX || double.IsNaN(RiskStd))
             {
                 xMin = FrontierBestX;
             }
@@ -938,7 +940,7 @@ namespace CFP.Modules.InvestPlan
         private double GetXMaximum()
         {
             double xMax = double.NaN;
-            if (RiskStd < FrontierBestX)
+            if (RiskStd < FrontierBestX || double.IsNaN(RiskStd))
             {
                 xMax = FrontierBestX;
             }
