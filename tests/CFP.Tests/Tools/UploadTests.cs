@@ -68,6 +68,25 @@ namespace CFP.Tests.Tools
         }
 
         [Fact]
+        public void UploadLeavesTheFileFree()
+        {
+            string file = Path.Combine(dir, "report.txt");
+            File.WriteAllText(file, "net worth 42");
+            string url;
+            using (HttpListener listener = Listen(out url))
+            {
+                Task.Run(() =>
+                {
+                    HttpListenerContext context = listener.GetContext();
+                    new StreamReader(context.Request.InputStream).ReadToEnd();
+                    context.Response.Close();
+                });
+                new UploadFile().Upload(file, url, "", "", new CookieContainer());
+            }
+            using (new FileStream(file, FileMode.Open, FileAccess.ReadWrite, FileShare.None)) { }
+        }
+
+        [Fact]
         public void ResponseCookiesAreEachStoredWithTheirOwnValue()
         {
             string cookies = Path.Combine(dir, "cookies.txt");

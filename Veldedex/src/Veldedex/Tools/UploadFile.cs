@@ -106,6 +106,7 @@ namespace Veldedex.Tools
                 Array.Copy(filebuffer, 0, buffer, splitBegin.Length + offset, read);
                 offset += read;
             }
+            fileStream.Close();
         splitEnd.CopyTo(buffer, splitBegin.Length + offset);
         return buffer;
         }
