@@ -219,7 +219,7 @@ namespace CFP.Modules.Clients
                 if (objectToFind is TextBox)
                 {
                     TextBox tb = (TextBox)objectToFind;
-                    if (string.IsNullOrEmpty(tb.Text))
+                    if (double.IsNaN(tb.Text.ToDouble(double.NaN)))
                     {
                         Common.MessageBoxShow("请填上最大承受损失比例！");
                         tb.Focus();
@@ -233,7 +233,8 @@ namespace CFP.Modules.Clients
             bool loop = true;
             while (loop)
             {
-                for (int i = 1; i < 6; i++)
+                // A question has at most five options, so a sixth is never found either.
+                for (int i = 1; i < 7; i++)
                 {
                     radioName = string.Format("R{0}{1}", index, i);
                     objectToFind = _currentFlowDocument.Document.FindName(radioName);
@@ -644,9 +645,9 @@ namespace CFP.Modules.Clients
                         string anwser = tb.Text.ToString();
                         if (!string.IsNullOrEmpty(anwser))
                         {
-                            // T1 is clamped to the range 0 to 50. For example, 70 counts as 50 and
-                            // -5 counts as 0.
-                            int tempAnwser = int.Parse(anwser);
+                            // T1 is rounded to a whole number and clamped to the range 0 to 50. For
+                            // example, 70 counts as 50, 12.5 as 13 and -5 as 0.
+                            int tempAnwser = VeldedexExtension.ToInt32(anwser);
                             if (tempAnwser < 0)
                             {
                                 tempAnwser = 0;
@@ -949,8 +950,11 @@ namespace CFP.Modules.Clients
                         }
                     }
                 }
-                catch
+                catch (Exception e)
                 {
+                    Logger.GetLogger().Error(e);
+                    Common.MessageBoxShow("风险评估保存失败!", MessageBoxImage.Error);
+                    return false;
                 }
 
                 #region 线程保存
@@ -1187,6 +1191,7 @@ namespace CFP.Modules.Clients
                 }
                 else
                 {
+                    _currentFlowDocument = FlowDocRdr;
                     FlowDocRdr.Visibility = Visibility.Visible;
                     AdvFlowDocRdr.Visibility = Visibility.Collapsed;
                     RiskResultGroupBox.Visibility = Visibility.Collapsed;
